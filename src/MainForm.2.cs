@@ -1,0 +1,885 @@
+using System;
+using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
+using C1.Win.C1Chart;
+
+public sealed partial class MainForm : Form
+{
+	/// <summary>
+	/// Berechnet die Prüfungsparameter und zeigt sie an
+	/// </summary>
+	private void CalculateAndShowResult()
+	{
+		double zwischenwert;
+		
+		if (ReportBuilderField.amr == (int)ScaleMode.Normalsaugend || ReportBuilderField.amr == (int)ScaleMode.Tauchdruckend)
+		{
+			// The calculation starts only when at least one section is given, either by a diameter
+			// or by both sides of a rectangle. Otherwise the fields are cleared and anp becomes 0.
+			if (ReportBuilderField.aof.bwp != 0 || (ReportBuilderField.aof.bwn != 0 && ReportBuilderField.aof.bwo != 0) || ReportBuilderField.aof.bwt != 0 || (ReportBuilderField.aof.bwr != 0 && ReportBuilderField.aof.bws != 0) || ReportBuilderField.aof.bwx != 0 || (ReportBuilderField.aof.bwv != 0 && ReportBuilderField.aof.bww != 0))
+			{
+				double hr1 = 0;
+				double hr2 = 0;
+				double hr3 = 0;
+				
+				//////////////////////////////// WdP Prüfung /////////////////////////////////
+				
+				//Schluckseite/Schlucksäule
+				if (ReportBuilderField.aof.bwp != 0 || (ReportBuilderField.aof.bwn != 0 && ReportBuilderField.aof.bwo != 0))
+				{
+					// A rectangle uses the two side values; any other shape uses the diameter. A
+					// section that is not given keeps area 0 and adds nothing to the sum.
+					if (ReportBuilderField.aof.bwm == ShapeKind.Quader)
+					{
+						hr1 = AppUtilities.GetRectangleArea(ReportBuilderField.aof.bwn, ReportBuilderField.aof.bwo);
+					}
+					else
+					{
+						hr1 = AppUtilities.GetCircleArea(ReportBuilderField.aof.bwp);
+					}
+				}
+				
+				//Förderseite Variante 1 / Schlucksäule Prüfgefäß
+				if (ReportBuilderField.aof.bwt != 0 || (ReportBuilderField.aof.bwr != 0 && ReportBuilderField.aof.bws != 0))
+				{
+					if (ReportBuilderField.aof.bwq == ShapeKind.Quader)
+					{
+						hr2 = AppUtilities.GetRectangleArea(ReportBuilderField.aof.bwr, ReportBuilderField.aof.bws);
+					}
+					else
+					{
+						hr2 = AppUtilities.GetCircleArea(ReportBuilderField.aof.bwt);
+					}
+				}
+				
+				//Förderseite Variante 2 / Höhe im Boden
+				if (ReportBuilderField.aof.bwx != 0 || (ReportBuilderField.aof.bwv != 0 && ReportBuilderField.aof.bww != 0))
+				{
+					if (ReportBuilderField.aof.bwu == ShapeKind.Quader)
+					{
+						hr3 = AppUtilities.GetRectangleArea(ReportBuilderField.aof.bwv, ReportBuilderField.aof.bww);
+					}
+					else
+					{
+						hr3 = AppUtilities.GetCircleArea(ReportBuilderField.aof.bwx);
+					}
+				}
+				
+				//Prüfungsparameter 1: Summe Wasserdruckprüfung
+				ReportBuilderField.anp = hr1 + hr2 + hr3;
+				
+				//Prüfungsparameter 2: Berechneter Wert Q-min bzw. Volumenstrom                 
+				if (ReportBuilderField.amr == (int)ScaleMode.Normalsaugend)
+				{
+					ReportBuilderField.ann = AppUtilities.GetPeriodBufferSize(ReportBuilderField.anp);
+				}
+				else if(ReportBuilderField.amr == (int)ScaleMode.Tauchdruckend)
+				{
+					ReportBuilderField.ann = AppUtilities.GetDoubleBufferSize(ReportBuilderField.anp);
+				}
+				
+				// The phase is set from ann before the rounded limit bxh is derived from it, so
+				// the phase uses the unrounded value.
+				TrendBuffer.SetPhase(ReportBuilderField.ann);
+				
+				//Prüfungsparameter 3: Umrechnung in maximaler Förderstrom
+				ReportBuilderField.aof.bxh = AppUtilities.RoundToStep(ReportBuilderField.ann);
+				
+				// Converts the flow limit to a start offset: bxh is divided by 1000 twice and by
+				// anp, then multiplied by 1000 and by 0.0980665, then by 100. Round then Truncate
+				// keeps two decimals. Example: bxh 2000 with anp 0.5 gives 0.004 × 1000 ×
+				// 0.0980665 ≈ 0.39. A zero anp cannot reach this line, because the enclosing
+				// condition only lets non-zero dimensions through.
+				TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(ReportBuilderField.aof.bxh / 1000d / 1000d / ReportBuilderField.anp * 1000d * 0.0980665 * 100d)) / 100d);
+				
+				//Textboxen zuweisen 
+				InputBox65.Text = ReportBuilderField.aof.bxh.ToString();
+				InputBox66.Text = ReportBuilderField.anp.ToString(ResourceStrings.GetString(-2118648972));
+				InputBox67.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.ann);
+			}
+			else
+			{
+				//Textboxen zurücksetzen 
+				InputBox65.Text = string.Empty;
+				InputBox66.Text = string.Empty;
+				InputBox67.Text = string.Empty;
+				
+				//Prüfungsparameter 0: Zurücksetzen Prüfungsparameter 3: Umrechnung in maximaler Förderstrom        
+				TrendBuffer.SetStartOffset(0);
+				
+				//Prüfungsparameter 1: Summe Wasserdruckprüfung
+				ReportBuilderField.anp = 0;                
+			}                            
+		}
+		else if (ReportBuilderField.amr == (int)ScaleMode.Druckend)
+		{
+			if (AlarmQueueField.dkg())
+			{
+				zwischenwert = AppUtilities.GetCircleArea(ReportBuilderField.aof.bwy);
+				if (zwischenwert != 0)
+				{
+					//Prüfungsparameter: Summe Wasserdruckprüfung
+					ReportBuilderField.anp = zwischenwert;
+					
+					//Prüfungsparameter: Berechneter Wert Q-min bzw. Volumenstrom
+					ReportBuilderField.ann = AppUtilities.GetPeriodBufferSize(ReportBuilderField.anp);
+					
+					TrendBuffer.SetPhase(ReportBuilderField.ann);
+					
+					//Prüfungsparameter: Umrechnung in maximaler Förderstrom
+					ReportBuilderField.aof.bxh = AppUtilities.RoundToStep(ReportBuilderField.ann);
+
+					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(ReportBuilderField.aof.bxh / 1000d / 1000d / ReportBuilderField.anp * 1000d * 0.0980665 * 100d)) / 100d);
+
+					InputBox65.Text = ReportBuilderField.aof.bxh.ToString();
+					InputBox66.Text = ReportBuilderField.anp.ToString(ResourceStrings.GetString(-2118648972));
+					InputBox67.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.ann);
+				}
+				else
+				{
+					//Textboxen zurücksetzen 
+					InputBox65.Text = string.Empty;
+					InputBox66.Text = string.Empty;
+					InputBox67.Text = string.Empty;
+					
+					//Prüfungsparameter: Zurücksetzen, Prüfungsparameter: Umrechnung in maximaler Förderstrom                    
+					TrendBuffer.SetStartOffset(0);
+					
+					//Prüfungsparameter: Summe Wasserdruckprüfung
+					ReportBuilderField.anp = 0;                
+				}
+			}
+			else
+			{
+				//Textboxen zurücksetzen 
+				InputBox65.Text = string.Empty;
+				InputBox66.Text = string.Empty;
+				InputBox67.Text = string.Empty;
+				
+				//Prüfungsparameter: Zurücksetzen, Prüfungsparameter: Umrechnung in maximaler Förderstrom
+				TrendBuffer.SetStartOffset(0);
+				
+				//Prüfungsparameter: Summe Wasserdruckprüfung
+				ReportBuilderField.anp = 0;                
+			}
+		}
+		else if (ReportBuilderField.amr == (int)ScaleMode.Saugend)
+		{
+			double zwischenwert3 = 0;
+			double zwischenwert4 = 0;
+			double zwischenwert5 = 0;
+			double zwischenwert6 = 0;
+			double zwischenwert7 = 0;
+			
+			// All eight inputs have to be valid; if any one fails, every derived value and box is
+			// reset.
+			if (AlarmQueueField.dkg() && AlarmQueueField.dki() && AlarmQueueField.dns() && AlarmQueueField.dnu() && AlarmQueueField.dky() && AlarmQueueField.dko() && AlarmQueueField.dks() && AlarmQueueField.dnw())
+			{                
+				//Schlauch
+				zwischenwert = AppUtilities.GetLateralArea(ReportBuilderField.aof.bwy, ReportBuilderField.aof.bwz);
+				
+				//Prüfgefäß und Schöpfhöhe 
+				double zwischenwert11 = AppUtilities.GetCircleArea(ReportBuilderField.aof.bwy);
+				
+				double zwischenwert2 = AppUtilities.GetCircleArea(ReportBuilderField.aof.bxa);
+				
+				// The lateral area of bxa over height bxb, plus the ring of the bwy circle that
+				// the bxa circle does not cover.
+				zwischenwert3 = AppUtilities.GetLateralArea(ReportBuilderField.aof.bxa, ReportBuilderField.aof.bxb) + (AppUtilities.GetCircleArea(ReportBuilderField.aof.bwy) - zwischenwert2);
+				
+				zwischenwert4 = AppUtilities.GetLateralArea(ReportBuilderField.aof.bxa, ReportBuilderField.aof.bxc);
+				
+				//Saugleitung
+				zwischenwert5 = AppUtilities.GetArcLength(ReportBuilderField.aof.bxd, ReportBuilderField.aof.bxa, ReportBuilderField.aof.bxe);
+
+				// bxf is divided by 1000 here and in every later use, so it is a thousandth-scaled
+				// length compared with the other dimensions.
+				zwischenwert6 = AppUtilities.GetLateralArea(ReportBuilderField.aof.bxd, (ReportBuilderField.aof.bxf / 1000d));
+				
+				zwischenwert7 = AppUtilities.GetCircleArea(ReportBuilderField.aof.bxd);
+				
+				// Volumes are multiplied by 1000 twice so they share the scale of bxh. The order
+				// of weight, loss ratio and bias matters, because the start offset branches below
+				// compare bxh against their cumulative sums.
+				TrendBuffer.SetWeight(AppUtilities.GetCylinderVolume(ReportBuilderField.aof.bxa, ReportBuilderField.aof.bxb + ReportBuilderField.aof.bxc) * 1000d * 1000d);
+				
+				TrendBuffer.SetLossRatio(AppUtilities.GetConeVolume(ReportBuilderField.aof.bxd, ReportBuilderField.aof.bxa, ReportBuilderField.aof.bxe) * 1000d * 1000d);
+				
+				TrendBuffer.SetBias(AppUtilities.GetCylinderVolume(ReportBuilderField.aof.bxd, (ReportBuilderField.aof.bxf / 1000d)) * 1000d * 1000d);
+				
+				ReportBuilderField.aof.bxg = zwischenwert + zwischenwert3 + zwischenwert4 + zwischenwert5 + zwischenwert6;
+				
+				InputBox121.Text = ReportBuilderField.aof.bxg.ToString(ResourceStrings.GetString(-2118648972));
+				
+				// The limit is the summed surface multiplied by 400 and floored to an integer. For
+				// example, bxg 1.234 gives 493.
+				ReportBuilderField.aof.bxh = (int)Math.Floor(ReportBuilderField.aof.bxg * 400d);
+				
+				InputBox65.Text = ReportBuilderField.aof.bxh.ToString(ResourceStrings.GetString(-2118649008));
+				
+				ReportBuilderField.anp = zwischenwert7;
+				
+				InputBox66.Text = ReportBuilderField.anp.ToString(ResourceStrings.GetString(-2118648972));
+				
+				if (ReportBuilderField.aof.bxh > (TrendBuffer.GetWeight() + TrendBuffer.GetLossRatio() + TrendBuffer.GetBias()))
+				{
+					// This branch applies when the flow limit exceeds all three stored volumes
+					// together. The excess volume is spread over the circle area zwischenwert11,
+					// and the heights bxb, bxc, bxe and bxf/1000 are added before converting to
+					// the offset.
+					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(((ReportBuilderField.aof.bxh - TrendBuffer.GetWeight() - TrendBuffer.GetLossRatio() - TrendBuffer.GetBias()) / 1000d / 1000d / zwischenwert11 + ReportBuilderField.aof.bxb + ReportBuilderField.aof.bxc + ReportBuilderField.aof.bxe + (ReportBuilderField.aof.bxf / 1000d)) * 1000d * 0.0980665 * 100d)) / 100d);                    
+				}
+				else if (ReportBuilderField.aof.bxh > (TrendBuffer.GetBias() + TrendBuffer.GetLossRatio()))
+				{
+					// This branch applies when the volume fills the cone and the cylinder (bias
+					// plus loss ratio) but not the weight volume. The excess is spread over
+					// zwischenwert2, the circle area of bxa, and heights bxe and bxf/1000 are
+					// added.
+					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(((ReportBuilderField.aof.bxh - TrendBuffer.GetLossRatio() - TrendBuffer.GetBias()) / 1000d / 1000d / zwischenwert2 + ReportBuilderField.aof.bxe + (ReportBuilderField.aof.bxf / 1000d)) * 1000d * 0.0980665 * 100d)) / 100d);
+				}
+				else if (ReportBuilderField.aof.bxh > TrendBuffer.GetBias())
+				{
+					double wasser = 0;
+					double hagliches = 0;
+					
+					double bestH = 0;
+					double newH = 0;
+					
+					// This is the volume left after the bias cylinder, scaled down by 1000 twice
+					// to the unit used by GetCylinderVolume and GetFrustumVolume. The search below
+					// finds the fill height newH whose volume first reaches it.
+					double hasserZahl = (ReportBuilderField.aof.bxh - TrendBuffer.GetBias()) / 1000d / 1000d;
+					double qin = 0;
+					
+					double zabel = 0.01;
+					
+					// The height is searched with a shrinking step, 0.01, then 0.005 and so on by
+					// halving. Once the floor rounding makes the step 0 the loop ends. Each pass
+					// raises newH until the volume wasser reaches hasserZahl.
+					while (zabel != 0)
+					{
+						while (wasser < hasserZahl)
+						{
+							bestH = wasser;
+							hagliches = newH;
+							newH = (newH + zabel);
+							qin = AppUtilities.GetCylinderVolume(ReportBuilderField.aof.bxd, newH);
+							wasser = qin + AppUtilities.GetFrustumVolume(ReportBuilderField.aof.bxd, ReportBuilderField.aof.bxa, ReportBuilderField.aof.bxe, newH);
+						}
+						
+						// Unless the step is already the finest one, the search steps back one
+						// increment. That way the next, smaller step restarts just below the
+						// target instead of past it.
+						if (zabel != 0.0001)
+						{
+							newH = hagliches;
+							wasser = bestH;
+						}
+						
+						if (zabel <= 0.001)
+						{
+							// Floor halving at four decimals: 0.001 becomes 0.0005, then 0.0002,
+							// 0.0001, 0.0000. When the step reaches zero, the outer loop ends.
+							zabel = Math.Floor(zabel * 10000 / 2) / 10000;
+						}
+						else if (zabel <= 0.01)
+						{
+							// Floor halving at three decimals: 0.01 becomes 0.005, and 0.005 stays
+							// 0.005 here until it falls under the 0.001 rule. 0.005 halves to
+							// 0.002, then 0.001, then switches to four decimals.
+							zabel = Math.Floor(zabel * 1000 / 2) / 1000;
+						}
+					}
+					
+					// The found fill height plus bxf/1000 (a millimetre value turned into metres)
+					// is converted with the same 1000 × 0.0980665 factor and kept to two decimals.
+					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round((newH + ReportBuilderField.aof.bxf / 1000d) * 1000d * 0.0980665 * 100d)) / 100d);
+				}
+				else
+				{
+					// This branch applies when the volume does not exceed the bias cylinder. It
+					// uses the same formula as the other modes, dividing by anp, which equals
+					// zwischenwert7, the circle area of bxd.
+					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(ReportBuilderField.aof.bxh / 1000d / 1000d / ReportBuilderField.anp * 1000d * 0.0980665 * 100d)) / 100d);
+				}                                    
+			}
+			else
+			{
+				//Prüfungsparameter: Summe Laminarer Fluss
+				ReportBuilderField.aof.bxg = 0;
+				
+				InputBox121.Text = string.Empty;
+				//Prüfungsparameter: Umrechnung in Qmin bzw. in einem maximalen Volumenstrom
+				ReportBuilderField.aof.bxh = 0;
+				
+				InputBox65.Text = string.Empty;
+				//Prüfungsparameter: Max. Druck
+				ReportBuilderField.anp = 0;
+				
+				InputBox66.Text = string.Empty;
+				//Prüfungsparameter 0: Zurücksetzen, Prüfungsparameter: Umrechnung in maximaler Förderstrom                
+				TrendBuffer.SetStartOffset(0);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Setzt Anzeige, Chart und Messwerte zurück und bereitet die Prüfung je nach Prüfart vor
+	/// </summary>
+	private void ResetMeasurement()
+	{
+		//Aktivieren bzw. Deaktivieren der Buttons
+		primaryButton.Enabled = false;
+		secondaryButton.Enabled = false;
+		
+		TrendBuffer.SetActiveItem(Phase.Vorbereitung);
+		TrendBuffer.SetIsComplete(false);
+		// -1000 serves as a "no value yet" mark here and for the report fields below. Comparisons
+		// against real readings treat it as below any real reading.
+		TrendBuffer.SetLastSample(-1000d);
+		// double.MinValue clears the target value. The pressure test sets it again below, other
+		// tests leave it unset.
+		TrendBuffer.SetTimeSpan(double.MinValue);
+		TrendBuffer.SetEndOffset(0d);
+		TrendBuffer.SetGainRatio(0d);
+		AlarmQueueField.djr(true);
+		
+		//Textdarstellungen
+		statusLabel.Text = string.Empty;
+		statusLabel.ForeColor = SystemColors.ControlText;
+		CaptionLabel73.Text = string.Empty;
+		CaptionLabel73.ForeColor = Color.Black;
+		CaptionLabel76.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetSampleCount());
+		CaptionLabel77.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetPhase());
+		valueLabel.Text = string.Empty;
+		CaptionLabel85.Text = string.Empty;
+		CaptionLabel86.Text = string.Empty;
+		CaptionLabel86.ForeColor = Color.Black;
+		CaptionLabel87.Text = string.Empty;
+		CaptionLabel87.ForeColor = Color.Black;
+		CaptionLabel68.Text = string.Empty;
+		CaptionLabel68.ForeColor = Color.Black;
+		primaryButton.Text = ResourceStrings.GetString(-2118651750);
+		secondaryButton.Text = ResourceStrings.GetString(-2118649985);
+		
+		chart.ChartGroups.Group0.ChartData.SeriesList[0].X.Clear();
+		chart.ChartGroups.Group0.ChartData.SeriesList[0].Y.Clear();
+		chart.ChartGroups.Group0.ChartData.SeriesList[1].X.Clear();
+		chart.ChartGroups.Group0.ChartData.SeriesList[1].Y.Clear();
+		chart.ChartGroups.Group1.ChartData.SeriesList.Clear();
+		
+		YFunction myYFunction = (YFunction)chart.ChartGroups.Group0.ChartData.FunctionsList[0];
+		
+		chart.ChartLabels.LabelsCollection.Clear();
+		
+		ReportBuilderField.anq = -1000d;
+		ReportBuilderField.anr = -1000d;
+		ReportBuilderField.ans = -1000d;
+		ReportBuilderField.ant = -1000d;
+		ReportBuilderField.anx = -1000d;
+		ReportBuilderField.any = -1000d;
+		
+		//Erste Testansicht Achse einstellen
+		chart.ChartArea.AxisX.AnnoFormat = (FormatEnum)17;
+		
+		if (ReportBuilderField.amq == TestKind.Wasserdruckpruefung)
+		{
+			ReportBuilderField.amw = SettingsStoreField.GetStringSettingWithFallback();
+			
+			statusLabel.Text = ResourceStrings.GetString(-2118650001);
+			
+			CaptionLabel73.Font = new Font(ResourceStrings.GetString(-2118663898), 80F, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(0)));
+			primaryButton.Enabled = false;
+			
+			// The target pressure is 1.1 × hh, and the axis maximum adds another 10% and rounds
+			// up. For example, hh 10 gives a target of 11 and an axis maximum of 13.
+			TrendBuffer.SetTimeSpan(ReportBuilderField.aod.hh * 1.1);
+			
+			chart.ChartArea.AxisY.Text = ResourceStrings.GetString(-2118650037);
+			chart.ChartArea.AxisY.Min = 0;
+			chart.ChartArea.AxisY.Max = Math.Ceiling(TrendBuffer.GetTimeSpan() * 1.1);
+			
+			chart.ChartArea.AxisY.UnitMajor = 0.5;
+			chart.ChartArea.AxisY.UnitMinor = 0.25;
+			
+			switch (ReportBuilderField.amr)
+			{
+				case (int)ScaleMode.Normalsaugend:
+					chart.ChartArea.AxisY.UnitMajor = 1;
+					chart.ChartArea.AxisY.UnitMinor = 0.5;
+					
+					break;
+				case (int)ScaleMode.Tauchdruckend:
+					chart.ChartArea.AxisY.UnitMajor = 5;
+					chart.ChartArea.AxisY.UnitMinor = 2.5;
+					
+					break;
+				case (int)ScaleMode.Druckend:
+					chart.ChartArea.AxisY.UnitMajor = 10;
+					chart.ChartArea.AxisY.UnitMinor = 5;
+					
+					break;
+				case (int)ScaleMode.Saugend:
+					chart.ChartArea.AxisY.UnitMajor = 20;
+					chart.ChartArea.AxisY.UnitMinor = 10;
+					
+					break;
+				case (int)ScaleMode.VSG_Normalsaugend:
+					chart.ChartArea.AxisY.UnitMajor = 10;
+					chart.ChartArea.AxisY.UnitMinor = 5;
+					
+					break;
+				case (int)ScaleMode.VSG_Tauchdruckend:
+					chart.ChartArea.AxisY.UnitMajor = 1;
+					chart.ChartArea.AxisY.UnitMinor = 0.5;
+					
+					break;
+				case (int)ScaleMode.VSG_Druckend:
+					chart.ChartArea.AxisY.UnitMajor = 5;
+					chart.ChartArea.AxisY.UnitMinor = 2.5;
+					
+					break;
+				case (int)ScaleMode.VSG_Saugend:
+					chart.ChartArea.AxisY.UnitMajor = 10;
+					chart.ChartArea.AxisY.UnitMinor = 5;
+					break;
+				case (int)ScaleMode.VSG_Trockenaufstellung:
+					chart.ChartArea.AxisY.UnitMajor = 20;
+					chart.ChartArea.AxisY.UnitMinor = 10;
+					break;
+			}
+			
+			//Y-Funktion = gewünschter Prüfdruck als dauerhafte Linie über das Diagramm ziehen
+			myYFunction.CodeText = TrendBuffer.GetTimeSpan().ToString(CultureInfo.InvariantCulture);
+			
+			CaptionLabel72.Text = ResourceStrings.GetString(-2118650058);
+			CaptionLabel81.Text = ResourceStrings.GetString(-2118650074);
+			CaptionLabel82.Text = ResourceStrings.GetString(-2118650104);
+			CaptionLabel87.Text = ReportBuilderField.aod.he.ToString(ResourceStrings.GetString(-2118649873));
+			// The pressure test returns here, so none of the layout that follows, meant for the
+			// flow-type tests, is applied.
+			return;
+		}
+		
+		ReportBuilderField.amw = SettingsStoreField.GetStringSetting3().Replace(ResourceStrings.GetString(-2118649887), ResourceStrings.GetString(-2118649893) + StatusMonitorField.GetDeviceIdText().ToString(CultureInfo.InvariantCulture));
+		
+		statusLabel.Text = ResourceStrings.GetString(-2118649901);
+		
+		CaptionLabel73.Font = new Font(ResourceStrings.GetString(-2118663898), 64F, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(0)));
+		primaryButton.Enabled = true;
+		
+		chart.ChartArea.AxisY.Text = ResourceStrings.GetString(-2118650037);
+		chart.ChartArea.AxisY.Min = 0;
+		chart.ChartArea.AxisY.Max = 35;
+		
+		chart.ChartArea.AxisY.UnitMajor = 0.2;
+		chart.ChartArea.AxisY.UnitMinor = 0.1;
+		
+		myYFunction.CodeText = string.Empty;
+		
+		CaptionLabel72.Text = ResourceStrings.GetString(-2118649965);
+		CaptionLabel81.Text = ResourceStrings.GetString(-2118650249);
+		CaptionLabel82.Text = ResourceStrings.GetString(-2118650280);
+		
+		//Vorgegebene Grenzwerte je nach Prüfungsart anzeigen
+		if (ReportBuilderField.amq == TestKind.Volumenstrompruefung)
+		{
+			CaptionLabel87.Text = ReportBuilderField.aoe.bew.ToString(ResourceStrings.GetString(-2118648972));
+			return;
+		}
+		
+		if (ReportBuilderField.amq == TestKind.Gegenstrompruefung)
+		{
+			CaptionLabel87.Text = ReportBuilderField.aob.bia.ToString(ResourceStrings.GetString(-2118648972));
+			return;
+		}
+		
+		if (ReportBuilderField.amq == TestKind.Leistungspruefung)
+		{
+			CaptionLabel81.Text = ResourceStrings.GetString(-2118650306);
+			CaptionLabel82.Text = ResourceStrings.GetString(-2118650336);
+			CaptionLabel87.Text = ReportBuilderField.aof.bxh.ToString();
+			
+			if (ReportBuilderField.amr != (int)ScaleMode.Saugend)
+			{
+				CaptionLabel76.Text = ResourceStrings.GetString(-2118662264);
+				primaryButton.Text = ResourceStrings.GetString(-2118650361);
+				
+				if ((int)ReportBuilderField.aof.bwl == 0)
+				{
+					CaptionLabel81.Text = string.Empty;
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Fragt nach, ob die Prüfung beendet werden soll
+	/// </summary>
+	private void OnStartButtonClick(object sender, EventArgs e)
+	{
+		// The run is marked complete and both buttons are disabled before the dialog opens, so the
+		// measurement loop and repeat clicks stop while the question is shown.
+		TrendBuffer.SetIsComplete(true);
+		primaryButton.Enabled = false;
+		secondaryButton.Enabled = false;
+		
+		ReportBuilderField.amp = PaperSize.Pruefen;
+		
+		DialogResult result = MessageBox.Show(this, ResourceStrings.GetString(-2118650514), ResourceStrings.GetString(-2118663514), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+		
+		if (result == DialogResult.Yes)
+		{
+			// The evaluation runs under the buffer's lock so it cannot overlap a sample being
+			// written.
+			lock (TrendBuffer.GetSyncLock())
+			{
+				HandleMeasurementStep(true);
+			}
+		}
+		else
+		{
+			ResetForm();
+		}
+	}
+
+	/// <summary>
+	/// Hier werden die Ergebnisse ausgewertet und angezeigt
+	/// </summary>
+	private void HandleMeasurementStep(bool abgebrochen)
+	{
+		primaryButton.Text = ResourceStrings.GetString(-2118650503);
+		
+		// A cancelled run only ends the phase; no pass or fail is set, and amp stays at Pruefen.
+		if (abgebrochen)
+		{
+			TrendBuffer.SetIsPaused(false);
+			TrendBuffer.SetActiveItem(Phase.Ende);
+			statusLabel.Text = ResourceStrings.GetString(-2118650784);
+			primaryButton.Enabled = true;
+			return;
+		}
+		
+		//Letzten Testdruck holen
+		ReportBuilderField.anr = TrendBuffer.GetLastSample();
+		
+		//Testergebnis anzeigen
+		CaptionLabel85.Text = ReportBuilderField.anr.ToString(ResourceStrings.GetString(-2118662749));
+		
+		//Max. aufgetretenen Testdruck holen
+		ReportBuilderField.any = TrendBuffer.GetPeakSample();
+		
+		if (ReportBuilderField.amq == TestKind.Wasserdruckpruefung)
+		{
+			//Komplettes Ablassen
+			TrendBuffer.SetActiveItem(Phase.Ablassen);
+			TrendBuffer.SetIsPaused(true);
+			
+			statusLabel.Text = ResourceStrings.GetString(-2118650596);
+			
+			CaptionLabel86.Text = ReportBuilderField.ans.ToString(ResourceStrings.GetString(-2118649873));
+			
+			// The test fails when the value ans exceeds the allowed value he; equal to the limit
+			// still passes.
+			if (ReportBuilderField.ans > ReportBuilderField.aod.he)
+			{
+				CaptionLabel86.ForeColor = Color.Red;
+				
+				CaptionLabel68.Text = ResourceStrings.GetString(-2118650382);
+				
+				ReportBuilderField.amp = PaperSize.Nicht_Ok;
+				return;
+			}
+			
+			CaptionLabel86.ForeColor = Color.Green;
+			
+			CaptionLabel68.Text = ResourceStrings.GetString(-2118650407);
+			
+			ReportBuilderField.amp = PaperSize.Ok;
+			return;
+		}
+		
+		TrendBuffer.SetIsPaused(false);
+		TrendBuffer.SetActiveItem(Phase.Ende);
+		
+		statusLabel.Text = ResourceStrings.GetString(-2118650423);
+		
+		//Ergebnis weiterverarbeiten
+		if (ReportBuilderField.amq == TestKind.Volumenstrompruefung)
+		{
+			InputDialog dialog = new InputDialog(ResourceStrings.GetString(-2118650448), ResourceStrings.GetString(-2118650489), string.Empty, false);
+			// If the dialog is cancelled, bev keeps its earlier value, which is still added to ant
+			// below.
+			if (dialog.ShowDialog(this) == DialogResult.OK)
+			{
+				ReportBuilderField.aoe.bev = dialog.acz();
+			}
+			
+			ReportBuilderField.ant = ReportBuilderField.ant + ReportBuilderField.aoe.bev;
+			
+			CaptionLabel86.Text = ReportBuilderField.ant.ToString(ResourceStrings.GetString(-2118648972));
+			
+			// bgb is the divisor; a zero value gives infinity or NaN, not an exception, because
+			// this is double division.
+			ReportBuilderField.anu = (ReportBuilderField.ant / ReportBuilderField.aoe.bgb);
+			
+			if (ReportBuilderField.ant > ReportBuilderField.aoe.bew)
+			{
+				CaptionLabel86.ForeColor = Color.Red;
+				
+				CaptionLabel68.Text = ResourceStrings.GetString(-2118650382);
+				
+				ReportBuilderField.amp = PaperSize.Nicht_Ok;
+			}
+			else
+			{
+				CaptionLabel86.ForeColor = Color.Green;
+				
+				CaptionLabel68.Text = ResourceStrings.GetString(-2118650407);
+				
+				ReportBuilderField.amp = PaperSize.Ok;
+			}
+		}
+		else if(ReportBuilderField.amq == TestKind.Gegenstrompruefung)
+		{
+			if (ReportBuilderField.amr == (int)ScaleMode.Normalsaugend && (int)ReportBuilderField.aob.bho == 0)
+			{
+				// In this mode ant works as a flag: 1 selects one text, and any other value gives
+				// anu 0.
+				if (ReportBuilderField.ant == 1)
+				{
+					CaptionLabel86.Text = ResourceStrings.GetString(-2118650770);
+					ReportBuilderField.anu = 1;
+				}
+				else
+				{
+					CaptionLabel86.Text = ResourceStrings.GetString(-2118649008);
+					ReportBuilderField.anu = 0;
+				}
+			}
+			else
+			{
+				CaptionLabel86.Text = ReportBuilderField.ant.ToString(ResourceStrings.GetString(-2118648972));
+				
+				ReportBuilderField.anu = (ReportBuilderField.ant / ReportBuilderField.aob.big);
+			}
+			
+			if (ReportBuilderField.ant > ReportBuilderField.aob.bia)
+			{
+				CaptionLabel86.ForeColor = Color.Red;
+				
+				CaptionLabel68.Text = ResourceStrings.GetString(-2118650382);
+
+				ReportBuilderField.amp = PaperSize.Nicht_Ok;
+			}
+			else
+			{
+				CaptionLabel86.ForeColor = Color.Green;
+				
+				CaptionLabel68.Text = ResourceStrings.GetString(-2118650407);
+
+				ReportBuilderField.amp = PaperSize.Ok;
+			}
+		}
+		else if(ReportBuilderField.amq == TestKind.Leistungspruefung)
+		{
+			if ((int)ReportBuilderField.aof.bwl == 0)
+			{
+				// With bwl zero the test passes when the last reading reaches the stored reference
+				// anq. Because anq starts at -1000, the test passes unless anq has been set.
+				if (ReportBuilderField.anr >= ReportBuilderField.anq)
+				{
+					CaptionLabel68.Text = ResourceStrings.GetString(-2118650407);
+					ReportBuilderField.amp = PaperSize.Ok;
+				}
+				else
+				{
+					CaptionLabel68.Text = ResourceStrings.GetString(-2118650382);
+					ReportBuilderField.amp = PaperSize.Nicht_Ok;
+				}
+			}
+			else
+			{
+				CaptionLabel86.Text = ReportBuilderField.ant.ToString(ResourceStrings.GetString(-2118649008));
+				
+				if (ReportBuilderField.ant > ReportBuilderField.aof.bxh)
+				{
+					CaptionLabel86.ForeColor = Color.Red;
+					
+					CaptionLabel68.Text = ResourceStrings.GetString(-2118650382);
+					
+					ReportBuilderField.amp = PaperSize.Nicht_Ok;
+				}
+				else
+				{
+					CaptionLabel86.ForeColor = Color.Green;
+					
+					CaptionLabel68.Text = ResourceStrings.GetString(-2118650407);
+					
+					ReportBuilderField.amp = PaperSize.Ok;
+				}
+			}
+		}
+		
+		primaryButton.Enabled = true;
+	}
+
+	/// <summary>
+	/// Startet einen neuen Prüfungsdurchlauf
+	/// </summary>
+	private void StartNewRun()
+	{
+		ResetMeasurement();
+		TrendBuffer.SetIsPaused(true);
+		StatusMonitorField.SetSecondaryScanPaused(true);
+		StatusMonitorField.SetPrimaryScanPaused(true);
+		SelectTab((ScanProfile)6);
+		ActiveConfig.Start();
+	}
+
+	/// <summary>
+	/// Trägt einen Messpunkt mit Beschriftung in den Chart ein
+	/// </summary>
+	private void AddPointLabel(DateTime zeitpunkt, double wert, LabelCompassEnum richtung, int abstand, string text, string name)
+	{
+		// The index of the added point ties the label to this point through DataIndex attachment
+		// on series 1.
+		int punktIndex = chart.ChartGroups.Group0.ChartData.SeriesList[1].X.Add(zeitpunkt);
+		chart.ChartGroups.Group0.ChartData.SeriesList[1].Y.Add(wert);
+		
+		C1.Win.C1Chart.Label label = chart.ChartLabels.LabelsCollection.AddNewLabel();
+		label.Name = name;
+		label.AttachMethod = AttachMethodEnum.DataIndex;
+		label.AttachMethodData.GroupIndex = 0;
+		label.AttachMethodData.SeriesIndex = 1;
+		label.AttachMethodData.PointIndex = punktIndex;
+		label.Compass = richtung;
+		label.Offset = abstand;
+		label.Text = text + ResourceStrings.GetString(-2118650671) + zeitpunkt.ToString(ResourceStrings.GetString(-2118650678));
+		label.Connected = true;
+		label.Visible = true;
+	}
+
+	/// <summary>
+	/// Zeigt an, ob der Grenzwert des Durchflusses überschritten wurde
+	/// </summary>
+	private void UpdateFlowIndicator(double wert)
+	{
+		if (ReportBuilderField.amq == TestKind.Wasserdruckpruefung)
+		{
+			if (wert > SettingsStoreField.GetDoubleSettingWithFallback())
+			{
+				// djq and djr act as a latch, so the colour and text only change when the state
+				// flips, not on every reading.
+				if (AlarmQueueField.djq())
+				{
+					CaptionLabel71.BackColor = Color.Red;
+					CaptionLabel71.Text = ResourceStrings.GetString(-2118650695);
+					AlarmQueueField.djr(false);
+				}
+			}
+			else if (!AlarmQueueField.djq())
+			{
+				CaptionLabel71.BackColor = Color.Green;
+				CaptionLabel71.Text = ResourceStrings.GetString(-2118650714);
+				AlarmQueueField.djr(true);
+			}
+			return;
+		}
+		
+		if (wert > SettingsStoreField.GetDoubleSetting4())
+		{
+			if (AlarmQueueField.djq())
+			{
+				CaptionLabel71.BackColor = Color.Red;
+				CaptionLabel71.Text = ResourceStrings.GetString(-2118650721);
+				AlarmQueueField.djr(false);
+			}
+		}
+		else if (!AlarmQueueField.djq())
+		{
+			CaptionLabel71.BackColor = Color.Green;
+			CaptionLabel71.Text = ResourceStrings.GetString(-2118650714);
+			AlarmQueueField.djr(true);
+		}
+	}
+
+	/// <summary>
+	/// Färbt den aktuellen Messwert je nach Phase ein und zeigt ihn an
+	/// </summary>
+	private void UpdateValueColor(double wert)
+	{
+		if (TrendBuffer.GetActiveItem() == Phase.Beruhigung)
+		{
+			if (wert < TrendBuffer.GetTimeSpan())
+			{
+				CaptionLabel73.ForeColor = Color.Red;
+			}
+			else
+			{
+				CaptionLabel73.ForeColor = Color.Green;
+			}
+		}
+		else if (TrendBuffer.GetActiveItem() == Phase.Prüfen)
+		{
+			if (wert < TrendBuffer.GetLowSample())
+			{
+				CaptionLabel73.ForeColor = Color.Red;
+			}
+			else
+			{
+				CaptionLabel73.ForeColor = Color.Green;
+			}
+		}
+		else
+		{
+			CaptionLabel73.ForeColor = Color.Black;
+		}
+		
+		CaptionLabel73.Text = wert.ToString(ResourceStrings.GetString(-2118653064));
+	}
+
+	/// <summary>
+	/// Zeigt den aktuellen Messwert und gegebenenfalls einen zweiten Wert an
+	/// </summary>
+	private void UpdateValueDisplay(double wert, double zweiterWert)
+	{
+		if (TrendBuffer.GetActiveItem() == Phase.Prüfen)
+		{
+			if (wert < TrendBuffer.GetLowSample())
+			{
+				CaptionLabel73.ForeColor = Color.Red;
+			}
+			else
+			{
+				CaptionLabel73.ForeColor = Color.Green;
+			}
+		}
+		else
+		{
+			CaptionLabel73.ForeColor = Color.Black;
+		}
+		
+		// double.MinValue means there is no second value, so only the first value is shown.
+		if (!zweiterWert.Equals(double.MinValue))
+		{
+			if (ReportBuilderField.amq == TestKind.Leistungspruefung)
+			{
+				CaptionLabel73.Text = wert.ToString(ResourceStrings.GetString(-2118653073)) + ResourceStrings.GetString(-2118653089) + zweiterWert.ToString(ResourceStrings.GetString(-2118653097));
+				return;
+			}
+			
+			if (ReportBuilderField.amq == TestKind.Gegenstrompruefung && ReportBuilderField.amr == (int)ScaleMode.Normalsaugend && (int)ReportBuilderField.aob.bho == 0 && zweiterWert == 1)
+			{
+				CaptionLabel73.Text = wert.ToString(ResourceStrings.GetString(-2118653073)) + ResourceStrings.GetString(-2118653110);
+				return;
+			}
+			
+			CaptionLabel73.Text = wert.ToString(ResourceStrings.GetString(-2118653073)) + ResourceStrings.GetString(-2118653089) + zweiterWert.ToString(ResourceStrings.GetString(-2118653121));
+			return;
+		}
+		
+		CaptionLabel73.Text = wert.ToString(ResourceStrings.GetString(-2118653073));
+	}
+}

@@ -1,0 +1,1012 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using C1.Win.C1List;
+using C1.Win.C1List.ListBase;
+using C1.C1Zip;
+
+public sealed partial class MainForm : Form
+{
+	private void ShowRecordDetails()
+	{
+		// This field is hidden for TypeA and for TypeD in mode 0. Its caption text changes below
+		// depending on whether the record is TypeD.
+		if(ReportBuilderField.Kind == TestKind.TypeA || (ReportBuilderField.Kind == TestKind.TypeD && ReportBuilderField.KindDDetails.Mode == 0))
+		{
+			CaptionLabel126.Visible = false;
+			InputBox37.Visible = false;
+		}
+		else
+		{
+			CaptionLabel126.Visible = true;
+			InputBox37.Visible = true;
+		}
+
+		// For TypeD, these fields are shown only for SubType 3.
+		if(ReportBuilderField.Kind == TestKind.TypeD && ReportBuilderField.SubType != 3)
+		{
+			CaptionLabel122.Visible = false;
+			InputBox34.Visible = false;
+			CaptionLabel125.Visible = false;
+			InputBox36.Visible = false;
+		}
+		else
+		{
+			CaptionLabel122.Visible = true;
+			InputBox34.Visible = true;
+			CaptionLabel125.Visible = true;
+			InputBox36.Visible = true;
+		}
+
+		if(ReportBuilderField.Kind == TestKind.TypeD)
+		{
+			CaptionLabel126.Text = ResourceStrings.GetString(-2118650306);
+		}
+		else
+		{
+			CaptionLabel126.Text = ResourceStrings.GetString(-2118653139);
+		}
+
+		if((ReportBuilderField.Paper == PaperSize.Narrow || ReportBuilderField.Paper == PaperSize.Wide) == false)
+		{
+			// A value of -1000 or less means there is no reading, and a placeholder text is shown
+			// instead of a number. This check only applies when the paper is neither Narrow nor
+			// Wide; for those two sizes the values are always formatted as they are.
+			if(ReportBuilderField.Value1 > -1000)
+			{
+				InputBox32.Text = ReportBuilderField.Value1.ToString(ResourceStrings.GetString(-2118662749));
+			}
+			else
+			{
+				InputBox32.Text = ResourceStrings.GetString(-2118662264);
+			}
+
+			if(ReportBuilderField.Value2 > -1000)
+			{
+				InputBox33.Text = ReportBuilderField.Value2.ToString(ResourceStrings.GetString(-2118662749));
+			}
+			else
+			{
+				InputBox33.Text = ResourceStrings.GetString(-2118662264);
+			}
+
+			if(ReportBuilderField.Value3 > -1000)
+			{
+				InputBox36.Text = ReportBuilderField.Value3.ToString(ResourceStrings.GetString(-2118662749));
+			}
+			else
+			{
+				InputBox36.Text = ResourceStrings.GetString(-2118662264);
+			}
+
+			if(ReportBuilderField.Value4 > -1000)
+			{
+				// A TypeC record with SubType 0, Mode 0 and Value4 equal to 1 shows a fixed text
+				// instead of the number. TypeD shows Value4 alone, and all other kinds show Value4
+				// and Value5 together.
+				if(ReportBuilderField.Kind == TestKind.TypeC && ReportBuilderField.SubType == 0 && ReportBuilderField.KindCDetails.Mode == 0 && ReportBuilderField.Value4 == 1)
+				{
+					InputBox37.Text = ResourceStrings.GetString(-2118653171);
+				}
+				else if(ReportBuilderField.Kind == TestKind.TypeD)
+				{
+					InputBox37.Text = ReportBuilderField.Value4.ToString(ResourceStrings.GetString(-2118649008));
+				}
+				else
+				{
+					InputBox37.Text = ReportBuilderField.Value4.ToString(ResourceStrings.GetString(-2118648972)) + ResourceStrings.GetString(-2118649030) + ReportBuilderField.Value5.ToString(ResourceStrings.GetString(-2118662749));
+				}
+			}
+			else
+			{
+				InputBox37.Text = ResourceStrings.GetString(-2118662264);
+			}
+		}
+		else
+		{
+			InputBox32.Text = ReportBuilderField.Value1.ToString(ResourceStrings.GetString(-2118662749));
+			InputBox33.Text = ReportBuilderField.Value2.ToString(ResourceStrings.GetString(-2118662749));
+			InputBox36.Text = ReportBuilderField.Value3.ToString(ResourceStrings.GetString(-2118662749));
+
+			if(ReportBuilderField.Kind == TestKind.TypeC && ReportBuilderField.SubType == 0 && ReportBuilderField.KindCDetails.Mode == 0 && ReportBuilderField.Value4 == 1)
+			{
+				InputBox37.Text = ResourceStrings.GetString(-2118653171);
+			}
+			else if(ReportBuilderField.Kind == TestKind.TypeD)
+			{
+				InputBox37.Text = ReportBuilderField.Value4.ToString(ResourceStrings.GetString(-2118649008));
+			}
+			else
+			{
+				InputBox37.Text = ReportBuilderField.Value4.ToString(ResourceStrings.GetString(-2118648972)) + ResourceStrings.GetString(-2118649030) + ReportBuilderField.Value5.ToString(ResourceStrings.GetString(-2118662749));
+			}
+		}
+
+		InputBox34.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.Duration1);
+		InputBox35.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.Duration2);
+		CaptionLabel127.Text = AppUtilities.GetStatusText(ReportBuilderField.Paper);
+
+		// A new record has nothing to open or export, so the button is turned off and the notes
+		// are cleared rather than taken from the previous record.
+		if(AlarmQueueField.IsNewRecord())
+		{
+			ActionButton12.Enabled = false;
+			InputBox38.Text = string.Empty;
+			InputBox39.Text = string.Empty;
+		}
+		else
+		{
+			ActionButton12.Enabled = true;
+			InputBox38.Text = ReportBuilderField.Note1;
+			InputBox39.Text = ReportBuilderField.Note2;
+		}
+
+		// Print Area 초기화
+		AlarmQueueField.SetPageIndex(1);
+
+		// Print Area 값 설정 시작
+		AlarmQueueField.SetFlags(null);
+		// Each array gets four slots, one per print page, and every slot starts empty.
+		// ShowCurrentPage reads the slot for the current page straight away, so a new record must
+		// still have all four slots filled.
+		AlarmQueueField.SetFlags(new Boolean[4]);
+		AlarmQueueField.SetImagePaths(null);
+		AlarmQueueField.SetImagePaths(new String[] { string.Empty, string.Empty, string.Empty, string.Empty });
+		AlarmQueueField.SetCaptions(null);
+		AlarmQueueField.SetCaptions(new String[] { string.Empty, string.Empty, string.Empty, string.Empty });
+
+		// For a new record, the empty paths and captions set above are kept. A disabled print area
+		// also keeps an empty path, and ShowCurrentPage then shows no image for it.
+		if(AlarmQueueField.IsNewRecord() == false)
+		{
+			if(ReportBuilderField.PrintAreas[0].Enabled == true)
+			{
+				AlarmQueueField.GetImagePaths()[0] = AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660670) + ReportBuilderField.PrintAreas[0].Folder + ResourceStrings.GetString(-2118660468) + ReportBuilderField.PrintAreas[0].FileName + ResourceStrings.GetString(-2118660412);
+			}
+			else
+			{
+				AlarmQueueField.GetImagePaths()[0] = string.Empty;
+			}
+
+			if(ReportBuilderField.PrintAreas[1].Enabled == true)
+			{
+				AlarmQueueField.GetImagePaths()[1] = AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660670) + ReportBuilderField.PrintAreas[1].Folder + ResourceStrings.GetString(-2118660468) + ReportBuilderField.PrintAreas[1].FileName + ResourceStrings.GetString(-2118660412);
+			}
+			else
+			{
+				AlarmQueueField.GetImagePaths()[1] = string.Empty;
+			}
+
+			if(ReportBuilderField.PrintAreas[2].Enabled == true)
+			{
+				AlarmQueueField.GetImagePaths()[2] = AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660670) + ReportBuilderField.PrintAreas[2].Folder + ResourceStrings.GetString(-2118660468) + ReportBuilderField.PrintAreas[2].FileName + ResourceStrings.GetString(-2118660412);
+			}
+			else
+			{
+				AlarmQueueField.GetImagePaths()[2] = string.Empty;
+			}
+
+			if(ReportBuilderField.PrintAreas[3].Enabled == true)
+			{
+				AlarmQueueField.GetImagePaths()[3] = AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660670) + ReportBuilderField.PrintAreas[3].Folder + ResourceStrings.GetString(-2118660468) + ReportBuilderField.PrintAreas[3].FileName + ResourceStrings.GetString(-2118660412);
+			}
+			else
+			{
+				AlarmQueueField.GetImagePaths()[3] = string.Empty;
+			}
+
+			AlarmQueueField.GetCaptions()[0] = ReportBuilderField.PrintAreas[0].Caption;
+			AlarmQueueField.GetCaptions()[1] = ReportBuilderField.PrintAreas[1].Caption;
+			AlarmQueueField.GetCaptions()[2] = ReportBuilderField.PrintAreas[2].Caption;
+			AlarmQueueField.GetCaptions()[3] = ReportBuilderField.PrintAreas[3].Caption;
+		}
+
+		ShowCurrentPage();
+	}
+
+	private void OnEditRecordClick(Object Sender, EventArgs e)
+	{
+		// This only raises the profile to Editing. A profile that is already higher is left as it
+		// is.
+		if(TrendBuffer.GetProfile() < ScanProfile.Editing)
+		{
+			TrendBuffer.SetProfile(ScanProfile.Editing);
+		}
+
+		if(ReportBuilderField.Kind == TestKind.TypeA)
+		{
+			SelectTab(ScanProfile.TypeAPage);
+			return;
+		}
+
+		if(ReportBuilderField.Kind == TestKind.TypeB)
+		{
+			SelectTab(ScanProfile.TypeBPage);
+			return;
+		}
+
+		if(ReportBuilderField.Kind == TestKind.TypeC)
+		{
+			SelectTab(ScanProfile.TypeCPage);
+			return;
+		}
+
+		if(ReportBuilderField.Kind == TestKind.TypeD)
+		{
+			SelectTab(ScanProfile.TypeDPage);
+		}
+	}
+
+	private void OnSaveRecordClick(Object Sender, EventArgs e)
+	{
+		ImageExportJob job = new ImageExportJob();
+		job.form = this;
+
+		ReportBuilderField.Note1 = InputBox38.Text;
+		ReportBuilderField.Note2 = InputBox39.Text;
+
+		// Page numbers run 1 to 4 while the caption slots run 0 to 3, so the caption for page 2
+		// lives in slot 1. The text box holds only the visible page's caption, so it must be
+		// copied back here or an edit made on the current page is lost on save.
+		AlarmQueueField.GetCaptions()[AlarmQueueField.GetPageIndex() - 1] = InputBox80.Text;
+
+		if(AlarmQueueField.IsNewRecord() == false)
+		{
+			// DateTime.Parse throws if the masked text is not a full, valid date. Nothing saved so
+			// far is rolled back.
+			ReportBuilderField.StartDate = DateTime.Parse(MaskedInput1.Text);
+			ReportBuilderField.Detail1 = InputBox10.Text;
+			ReportBuilderField.Detail2 = InputBox11.Text;
+			ReportBuilderField.EndDate = DateTime.Parse(MaskedInput2.Text);
+			ReportBuilderField.Detail3 = InputBox5.Text;
+			ReportBuilderField.Detail4 = InputBox6.Text;
+			ReportBuilderField.Detail5 = InputBox7.Text;
+			ReportBuilderField.Detail6 = InputBox8.Text;
+			ReportBuilderField.Detail7 = InputBox1.Text;
+			ReportBuilderField.Detail8 = InputBox2.Text;
+			ReportBuilderField.Detail9 = InputBox3.Text;
+			ReportBuilderField.Detail10 = InputBox4.Text;
+
+			// SelectedIndex must be 0 or more here. A value of -1 would make the indexer throw.
+			ReportBuilderField.Profile = PendingItems[SelectorBox2.SelectedIndex].GetValue();
+
+			if(ReportBuilderField.Kind == TestKind.TypeA || ReportBuilderField.Kind == TestKind.TypeB)
+			{
+				if(ReportBuilderField.Kind == TestKind.TypeA)
+				{
+					ReportBuilderField.Name = InputBox51.Text;
+
+					ReportBuilderField.GeneralDetails.Text1 = InputBox52.Text;
+					ReportBuilderField.GeneralDetails.Text2 = InputBox53.Text;
+					ReportBuilderField.GeneralDetails.Text3 = InputBox54.Text;
+					ReportBuilderField.GeneralDetails.Text4 = InputBox50.Text;
+					ReportBuilderField.GeneralDetails.Scope = (ScopeKind)SelectorBox12.SelectedIndex;
+					ReportBuilderField.GeneralDetails.Category = (CategoryKind)SelectorBox11.SelectedIndex;
+
+					if(String.IsNullOrEmpty(InputBox49.Text))
+					{
+						ReportBuilderField.Count = 0;
+					}
+					else
+					{
+						// NumberStyles.None accepts digits only, with no sign, spaces or group
+						// separators. Anything else throws a FormatException. An empty box is
+						// saved as 0 instead of being parsed.
+						ReportBuilderField.Count = Int32.Parse(InputBox49.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+					}
+
+					if(String.IsNullOrEmpty(InputBox55.Text))
+					{
+						ReportBuilderField.GeneralDetails.Number1 = 0;
+					}
+					else
+					{
+						ReportBuilderField.GeneralDetails.Number1 = Int32.Parse(InputBox55.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+					}
+
+					if(String.IsNullOrEmpty(InputBox56.Text))
+					{
+						ReportBuilderField.GeneralDetails.Number2 = 0;
+					}
+					else
+					{
+						ReportBuilderField.GeneralDetails.Number2 = Int32.Parse(InputBox56.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+					}
+
+					ReportBuilderField.Remarks = InputBox57.Text;
+					// Unlike the counts above, this has no empty check. An empty box throws, and a
+					// minus sign is also rejected.
+					ReportBuilderField.KindADetails.Ratio = Double.Parse(InputBox59.Text, NumberStyles.AllowDecimalPoint, CultureInfo.CurrentCulture);
+				}
+				else if(ReportBuilderField.Kind == TestKind.TypeB)
+				{
+					ReportBuilderField.Name = InputBox83.Text;
+
+					ReportBuilderField.GeneralDetails.Text1 = InputBox84.Text;
+					ReportBuilderField.GeneralDetails.Text2 = InputBox85.Text;
+					ReportBuilderField.GeneralDetails.Text3 = InputBox86.Text;
+					ReportBuilderField.GeneralDetails.Text4 = InputBox82.Text;
+					ReportBuilderField.GeneralDetails.Scope = (ScopeKind)SelectorBox17.SelectedIndex;
+					ReportBuilderField.GeneralDetails.Category = (CategoryKind)SelectorBox16.SelectedIndex;
+
+					// The component and channel are only written when these flags say they are
+					// editable. Otherwise the stored values stay unchanged.
+					if(AlarmQueueField.IsComponentEditable())
+					{
+						ReportBuilderField.KindBDetails.Component = (ComponentType)SelectorBox21.SelectedIndex;
+					}
+
+					if(AlarmQueueField.IsChannelEditable())
+					{
+						ReportBuilderField.KindBDetails.Channel = (ChannelKind)SelectorBox22.SelectedIndex;
+					}
+
+					if(String.IsNullOrEmpty(InputBox81.Text))
+					{
+						ReportBuilderField.Count = 0;
+					}
+					else
+					{
+						ReportBuilderField.Count = Int32.Parse(InputBox81.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+					}
+
+					if(String.IsNullOrEmpty(InputBox87.Text))
+					{
+						ReportBuilderField.GeneralDetails.Number1 = 0;
+					}
+					else
+					{
+						ReportBuilderField.GeneralDetails.Number1 = Int32.Parse(InputBox87.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+					}
+
+					if(String.IsNullOrEmpty(InputBox88.Text))
+					{
+						ReportBuilderField.GeneralDetails.Number2 = 0;
+					}
+					else
+					{
+						ReportBuilderField.GeneralDetails.Number2 = Int32.Parse(InputBox88.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+					}
+
+					ReportBuilderField.Remarks = InputBox89.Text;
+
+					if(SelectorBox23.SelectedIndex == 0)
+					{
+						ReportBuilderField.Toggle = ToggleState.Ja;
+					}
+					else
+					{
+						ReportBuilderField.Toggle = ToggleState.Nein;
+					}
+				}
+			}
+			else if(ReportBuilderField.Kind == TestKind.TypeC)
+			{
+				ReportBuilderField.Name = InputBox12.Text;
+
+				ReportBuilderField.KindCDetails.Text1 = InputBox13.Text;
+				ReportBuilderField.KindCDetails.Text2 = InputBox14.Text;
+
+				if(String.IsNullOrEmpty(InputBox15.Text))
+				{
+					ReportBuilderField.Count = 0;
+				}
+				else
+				{
+					ReportBuilderField.Count = Int32.Parse(InputBox15.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+				}
+
+				ReportBuilderField.Remarks = InputBox16.Text;
+
+				if(SelectorBox7.SelectedIndex == 0)
+				{
+					ReportBuilderField.Toggle = ToggleState.Ja;
+				}
+				else
+				{
+					ReportBuilderField.Toggle = ToggleState.Nein;
+				}
+			}
+			else if(ReportBuilderField.Kind == TestKind.TypeD)
+			{
+				ReportBuilderField.Name = InputBox68.Text;
+
+				ReportBuilderField.KindDDetails.Text1 = InputBox69.Text;
+				ReportBuilderField.KindDDetails.Text2 = InputBox70.Text;
+				ReportBuilderField.KindDDetails.Text3 = InputBox75.Text;
+				ReportBuilderField.KindDDetails.Text4 = InputBox71.Text;
+				ReportBuilderField.KindDDetails.Text5 = InputBox76.Text;
+				ReportBuilderField.KindDDetails.Text6 = InputBox78.Text;
+
+				if(String.IsNullOrEmpty(InputBox72.Text))
+				{
+					ReportBuilderField.Count = 0;
+				}
+				else
+				{
+					ReportBuilderField.Count = Int32.Parse(InputBox72.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+				}
+
+				ReportBuilderField.Remarks = InputBox77.Text;
+
+				if(SelectorBox15.SelectedIndex == 0)
+				{
+					ReportBuilderField.Toggle = ToggleState.Ja;
+				}
+				else
+				{
+					ReportBuilderField.Toggle = ToggleState.Nein;
+				}
+			}
+		}
+
+		// The job takes the selector index only after every field has been copied into the record.
+		job.index = SelectorBox2.SelectedIndex;
+
+		ShowStatus(ResourceStrings.GetString(-2118652931));
+
+		FormRecord Cs = new FormRecord(job.ExportImages);
+		RunJob(Cs);
+	}
+
+	private void OnCancelEditClick(Object Sender, EventArgs e)
+	{
+		DialogResult result = DialogResult.None;
+
+		if(AlarmQueueField.IsNewRecord())
+		{
+			result = MessageBox.Show(this, ResourceStrings.GetString(-2118652967), ResourceStrings.GetString(-2118662622), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+		}
+		else
+		{
+			result = MessageBox.Show(this, ResourceStrings.GetString(-2118662640), ResourceStrings.GetString(-2118662622), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+		}
+
+		if(result == DialogResult.Yes)
+		{
+			ResetForm();
+		}
+	}
+
+	private void OnNextPageClick(Object Sender, EventArgs e)
+	{
+		// Store the visible caption before moving on, because ShowCurrentPage overwrites the text
+		// box with the next page's caption.
+		AlarmQueueField.GetCaptions()[AlarmQueueField.GetPageIndex() - 1] = InputBox80.Text;
+		AlarmQueueField.SetPageIndex(AlarmQueueField.GetPageIndex() + 1);
+
+		ShowCurrentPage();
+	}
+
+	private void ShowCurrentPage()
+	{
+		// Page 1 maps to slot 0. The previous and next buttons keep the page within 1 to 4, which
+		// keeps this index inside the four-slot arrays.
+		Int32 gg = AlarmQueueField.GetPageIndex() - 1;
+		String imagePath = AlarmQueueField.GetImagePaths()[gg];
+
+		CaptionLabel197.Text = ResourceStrings.GetString(-2118653396) + AlarmQueueField.GetPageIndex().ToString() + ResourceStrings.GetString(-2118653408);
+		if(String.IsNullOrEmpty(imagePath) == false)
+		{
+			try
+			{
+				ImageBox3.Image = AppUtilities.LoadBitmap(imagePath);
+			}
+			catch(Exception) { }
+		}
+		else
+		{
+			ImageBox3.Image = null;
+		}
+
+		InputBox80.Text = AlarmQueueField.GetCaptions()[gg];
+
+		if(AlarmQueueField.GetPageIndex() > 1)
+		{
+			ActionButton28.Enabled = true;
+		}
+		else
+		{
+			ActionButton28.Enabled = false;
+		}
+
+		// The arrays hold four pages, so going forward is turned off on page 4.
+		if(AlarmQueueField.GetPageIndex() < 4)
+		{
+			ActionButton27.Enabled = true;
+		}
+		else
+		{
+			ActionButton27.Enabled = false;
+		}
+	}
+
+	// 저장 목록 불러오기
+	private void FillRecordList(Boolean a)
+	{
+		Int32 jp;
+		// The selection is remembered by its position, not by record id. When the list is rebuilt
+		// it returns to the same row, even if a different record now sits there.
+		Int32 index = ((C1ListBase)ListControl).SelectedIndex;
+
+		((C1ListBase)ListControl).ClearSelected();
+		((C1ListBase)ListControl).ClearItems();
+
+		List<Int64> bg = ChartDataSourceField.GetIds();
+		// The ids list is indexed up to GetCount, so both must describe the same set of records.
+		for(jp = 0; jp < ChartDataSourceField.GetCount(); jp++)
+		{
+			((C1ListBase)ListControl).AddItem(ChartDataSourceField[bg[jp]].Id.ToString(CultureInfo.CurrentCulture) + ResourceStrings.GetString(-2118653419) +
+											ChartDataSourceField[bg[jp]].StartDate.ToString(ResourceStrings.GetString(-2118662272)) + ResourceStrings.GetString(-2118653419) +
+											ChartDataSourceField[bg[jp]].CreatedAt.ToString(ResourceStrings.GetString(-2118662272)) + ResourceStrings.GetString(-2118653419) +
+											AppUtilities.GetTypeLabel(ChartDataSourceField[bg[jp]].Kind) + ResourceStrings.GetString(-2118653419) +
+											AppUtilities.GetSubTypeLabel(ChartDataSourceField[bg[jp]].Kind, ChartDataSourceField[bg[jp]].SubType) + ResourceStrings.GetString(-2118653419) +
+											ChartDataSourceField[bg[jp]].Detail3);
+		}
+
+		((C1ListBase)ListControl).Splits[0].DisplayColumns[0].AutoSize();
+		((C1ListBase)ListControl).Splits[0].DisplayColumns[1].AutoSize();
+		((C1ListBase)ListControl).Splits[0].DisplayColumns[2].AutoSize();
+		((C1ListBase)ListControl).Splits[0].DisplayColumns[3].AutoSize();
+		((C1ListBase)ListControl).Splits[0].DisplayColumns[4].AutoSize();
+		((C1ListBase)ListControl).Splits[0].DisplayColumns[5].AutoSize();
+
+		// When a is true, the list stays with nothing selected. This happens, for example, after a
+		// delete.
+		if(a == false)
+		{
+			((C1ListBase)ListControl).SelectedIndex = index;
+		}
+	}
+
+	private void RefreshRecordList(Boolean a)
+	{
+		// Jobs started with RunJob can call this from a worker thread. List controls must only be
+		// changed on the UI thread, so the call is moved there with Invoke.
+		if(this.InvokeRequired)
+		{
+			this.Invoke(new UiAction(() => FillRecordList(a)));
+			return;
+		}
+
+		FillRecordList(a);
+	}
+
+	private void OnDeleteRecordClick(Object Sender, EventArgs e)
+	{
+		if(SelectRecord())
+		{
+			DialogResult result = MessageBox.Show(this, ResourceStrings.GetString(-2118653201), ResourceStrings.GetString(-2118663514), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+			if(result == DialogResult.Yes)
+			{
+				ShowStatus(ResourceStrings.GetString(-2118653269));
+
+				FormRecord Cs = new FormRecord(() =>
+				{
+					// If the delete fails, the failure message stays up for four seconds and the
+					// current record is kept. The record is only cleared after a successful
+					// delete.
+					if(ChartDataSourceField.Delete(ReportBuilderField.Id) == false)
+					{
+						ShowStatus(ResourceStrings.GetString(-2118691810));
+						Application.DoEvents();
+						Thread.Sleep(4000);
+						return;
+					}
+
+					ReportBuilderField = null;
+				});
+				RunJob(Cs);
+			}
+		}
+	}
+
+	private void OnNewRecordClick(Object Sender, EventArgs e)
+	{
+		ReportBuilderField = null;
+		CaptionLabel133.Text = string.Empty;
+		TrendBuffer.SetEditing(false);
+		ActiveConfig.Reset();
+		TrendBuffer.SetProfile(ScanProfile.Main);
+		SelectTab(ScanProfile.Main);
+	}
+
+	private Boolean SelectRecord()
+	{
+		if(((C1ListBase)ListControl).SelectedIndex != -1)
+		{
+			// Column 0 holds the Id that FillRecordList writes first, using CurrentCulture. It has
+			// to be parsed back with the same culture.
+			ReportBuilderField = ChartDataSourceField[Int64.Parse((String)((C1ListBase)ListControl).Columns[0].CellValue(((C1ListBase)ListControl).SelectedIndex), CultureInfo.CurrentCulture)];
+			return true;
+		}
+		else
+		{
+			ReportBuilderField = null;
+			return false;
+		}
+	}
+
+	private void LoadSettings()
+	{
+		// These flags start as valid and unchanged, so leftovers from an earlier visit cannot
+		// block or alter the next save.
+		AlarmQueueField.SetPhoneValid(true);
+		AlarmQueueField.SetDataPathChanged(false);
+		AlarmQueueField.SetLogoChanged(false);
+		AlarmQueueField.SetTextValid(true);
+		AlarmQueueField.SetPageCountValid(true);
+		AlarmQueueField.SetLogoPath(string.Empty);
+		AlarmQueueField.SetDataPath(string.Empty);
+
+		InputBox42.Text = SettingsStoreField.GetLine1();
+		InputBox43.Text = SettingsStoreField.GetLine2();
+		InputBox41.Text = SettingsStoreField.GetPhone();
+		InputBox44.Text = SettingsStoreField.GetLine3();
+		InputBox45.Text = SettingsStoreField.GetLine4();
+		SelectorBox13.SelectedIndex = (Int32)SettingsStoreField.GetHeaderKind();
+
+		if(SettingsStoreField.GetHeaderKind() == Header.Image)
+		{
+			try
+			{
+				ImageBox2.Image = AppUtilities.LoadBitmap(AppUtilities.AppDirectory + ResourceStrings.GetString(-2118663304) + SettingsStoreField.GetLogoFile());
+			}
+			catch(Exception) { }
+		}
+
+		InputBox47.Text = SettingsStoreField.GetPageCount().ToString(CultureInfo.InvariantCulture);
+		InputBox46.Text = SettingsStoreField.GetFooterText();
+		SelectorBox14.SelectedIndex = (Int32)SettingsStoreField.GetFooterKind();
+
+		if(SettingsStoreField.GetExtraOption())
+		{
+			SelectorBox29.SelectedIndex = 1;
+		}
+		else
+		{
+			SelectorBox29.SelectedIndex = 0;
+		}
+
+		// Starts with no entry selected in this selector.
+		SelectorBox10.SelectedIndex = -1;
+	}
+
+	private void OnSaveSettingsClick(Object Sender, EventArgs e)
+	{
+		if(ValidateInputs() == false)
+		{
+			return;
+		}
+
+		SettingsStoreField.SetLine1(InputBox42.Text);
+		SettingsStoreField.SetLine2(InputBox43.Text);
+		SettingsStoreField.SetPhone(InputBox41.Text);
+		SettingsStoreField.SetLine3(InputBox44.Text);
+		SettingsStoreField.SetLine4(InputBox45.Text);
+
+		// The header kind and the logo file are updated only when the logo-changed flag is set.
+		// OnHeaderKindChanged sets this flag when the selected kind no longer matches whether a
+		// logo file is stored.
+		if(AlarmQueueField.IsLogoChanged())
+		{
+			SettingsStoreField.SetHeaderKind((Header)SelectorBox13.SelectedIndex);
+
+			if(SettingsStoreField.GetHeaderKind() == Header.Image)
+			{
+				String folder = AppUtilities.AppDirectory + ResourceStrings.GetString(-2118663304);
+				// The old logo is deleted before the new one is copied, so only one logo file
+				// remains. Because the copy overwrites, picking a file with the same name also
+				// works.
+				if(File.Exists(folder + SettingsStoreField.GetLogoFile()))
+				{
+					File.Delete(folder + SettingsStoreField.GetLogoFile());
+				}
+
+				String fileName = Path.GetFileName(AlarmQueueField.GetLogoPath());
+				File.Copy(AlarmQueueField.GetLogoPath(), folder + fileName, true);
+				SettingsStoreField.SetLogoFile(Path.GetFileName(AlarmQueueField.GetLogoPath()));
+
+				Image logo = AppUtilities.LoadBitmap(AppUtilities.AppDirectory + ResourceStrings.GetString(-2118663304) + SettingsStoreField.GetLogoFile());
+				ImageBox2.Image = logo;
+				// The size is stored from the image as it was loaded. OnBrowseLogoClick limits
+				// this to 230 by 70 pixels.
+				SettingsStoreField.SetLogoWidth(ImageBox2.Image.Width);
+				SettingsStoreField.SetLogoHeight(ImageBox2.Image.Height);
+			}
+			else
+			{
+				// Switching away from an image header deletes the stored logo and sets its size to
+				// 0 by 0.
+				String logoPath = AppUtilities.AppDirectory + ResourceStrings.GetString(-2118663304) + SettingsStoreField.GetLogoFile();
+				ImageBox2.Image = null;
+				if(File.Exists(logoPath))
+				{
+					File.Delete(logoPath);
+				}
+
+				SettingsStoreField.SetLogoFile(string.Empty);
+				SettingsStoreField.SetLogoWidth(0);
+				SettingsStoreField.SetLogoHeight(0);
+			}
+		}
+
+		// The page count is parsed with the current culture by default. OnPageCountTextChanged
+		// marks 0 and non-digit text as invalid.
+		SettingsStoreField.SetPageCount(Int32.Parse(InputBox47.Text));
+		SettingsStoreField.SetFooterText(InputBox46.Text);
+		SettingsStoreField.SetFooterKind((Footer)SelectorBox14.SelectedIndex);
+
+		if(SelectorBox29.SelectedIndex == 0)
+		{
+			SettingsStoreField.SetExtraOption(false);
+		}
+		else
+		{
+			SettingsStoreField.SetExtraOption(true);
+		}
+
+		// The data path is written only if it was changed during this visit to the settings
+		// screen.
+		if(AlarmQueueField.IsDataPathChanged())
+		{
+			SettingsStoreField.SetDataPath(AlarmQueueField.GetDataPath());
+		}
+
+		SettingsStoreField.Save();
+		SelectTab(ScanProfile.Main);
+	}
+
+	private void OnCancelSettingsClick(Object Sender, EventArgs e)
+	{
+		DialogResult result = MessageBox.Show(this, ResourceStrings.GetString(-2118662640), ResourceStrings.GetString(-2118662622), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
+		if(result == DialogResult.Yes)
+		{
+			TrendBuffer.SetProfile(ScanProfile.Main);
+
+			if(AlarmQueueField.IsDataPathChanged())
+			{
+				// If the data path was changed but the change is cancelled, the path saved in the
+				// settings is opened again.
+				SessionHandleField.Open(SettingsStoreField.GetDataPath());
+			}
+
+			SelectTab(ScanProfile.Main);
+			// Reloading puts the saved values back into the controls and resets the validity and
+			// change flags.
+			LoadSettings();
+		}
+	}
+
+	private void OnBrowseLogoClick(Object Sender, EventArgs e)
+	{
+		Image logo = null;
+
+		OpenFileDialog dialog = new OpenFileDialog();
+		dialog.Multiselect = false;
+		dialog.InitialDirectory = ResourceStrings.GetString(-2118653052);
+		dialog.Title = ResourceStrings.GetString(-2118653308);
+		dialog.Filter = ResourceStrings.GetString(-2118653583);
+
+		if(dialog.ShowDialog(this) == DialogResult.OK)
+		{
+			String fileName = dialog.FileName;
+			if(String.IsNullOrEmpty(fileName) == false)
+			{
+				if(File.Exists(fileName))
+				{
+					logo = AppUtilities.LoadBitmap(fileName);
+				}
+			}
+
+			if(logo != null)
+			{
+				// Logos larger than 230 by 70 pixels are rejected. The previously chosen path and
+				// the preview stay as they were.
+				if(logo.Width > 230 || logo.Height > 70)
+				{
+					MessageBox.Show(this, ResourceStrings.GetString(-2118653659), ResourceStrings.GetString(-2118662622), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					return;
+				}
+
+				AlarmQueueField.SetLogoPath(fileName);
+				ImageBox2.Image = logo;
+			}
+		}
+	}
+
+	private void OnImportClick(Object Sender, EventArgs e)
+	{
+		FileLoadJob job = new FileLoadJob();
+		job.form = this;
+
+		OpenFileDialog dialog = new OpenFileDialog();
+		dialog.Multiselect = false;
+		dialog.InitialDirectory = ResourceStrings.GetString(-2118653052);
+		dialog.Title = ResourceStrings.GetString(-2118653478);
+		dialog.Filter = ResourceStrings.GetString(-2118653499);
+		// The dialog result is not checked. Cancel leaves FileName empty, so the checks below stop
+		// the import.
+		dialog.ShowDialog(this);
+
+		job.filePath = dialog.FileName;
+		if(String.IsNullOrEmpty(job.filePath) == false)
+		{
+			if(File.Exists(job.filePath))
+			{
+				ShowStatus(ResourceStrings.GetString(-2118653533));
+
+				FormRecord Cs = new FormRecord(job.LoadFile);
+				RunJob(Cs);
+			}
+		}
+	}
+
+	private void OnBackupClick(Object Sender, EventArgs e)
+	{
+		BackupRequest request = new BackupRequest();
+		request.form = this;
+		// The total size is in bytes and adds two folders, one file and two folders under
+		// Documents.
+		request.size = AppUtilities.GetFolderSize(AppUtilities.AppDirectory + ResourceStrings.GetString(-2118653839)) +
+						AppUtilities.GetFileLength(AppUtilities.AppDirectory + ResourceStrings.GetString(-2118663337)) +
+						AppUtilities.GetDirectorySize(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + ResourceStrings.GetString(-2118663368)) +
+						AppUtilities.GetDirectorySize(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + ResourceStrings.GetString(-2118663405));
+
+		// The size is shown in megabytes, rounded up. For example, 5,300,000 bytes is about 5.05
+		// MB and is shown as 6.
+		MessageBox.Show(this, ResourceStrings.GetString(-2118653850) + Math.Ceiling(request.size / 1024d / 1024d).ToString() + ResourceStrings.GetString(-2118653885), ResourceStrings.GetString(-2118653912), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+
+		FolderBrowserDialog dialog = new FolderBrowserDialog();
+		dialog.RootFolder = Environment.SpecialFolder.MyComputer;
+		dialog.Description = ResourceStrings.GetString(-2118653934);
+		// The user cannot create a folder here, so only an existing folder can be chosen. The
+		// checks below also confirm it exists and can be written to.
+		dialog.ShowNewFolderButton = false;
+
+		if(dialog.ShowDialog(this) == DialogResult.OK)
+		{
+			ZipBackupJob job = new ZipBackupJob();
+			job.request = request;
+			job.folder = dialog.SelectedPath;
+
+			if(String.IsNullOrEmpty(job.folder) == false && Directory.Exists(job.folder))
+			{
+				if(AppUtilities.HasWriteAccess(job.folder) == false)
+				{
+					MessageBox.Show(this, ResourceStrings.GetString(-2118653723), ResourceStrings.GetString(-2118662622), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					return;
+				}
+
+				ShowStatus(ResourceStrings.GetString(-2118653790));
+
+				FormRecord Cs = new FormRecord(job.CreateArchive);
+				RunJob(Cs);
+			}
+		}
+	}
+
+	private void AddFilesToZip(ref C1ZipFile zip, String[] files, Int32 pathLevels, Boolean showProgress, String title)
+	{
+		// The file count is read once, and the progress text shows entries as j plus 1 of that
+		// count.
+		for(Int32 count = files.Length, j = 0; j < count; j++)
+		{
+			if(showProgress)
+			{
+				ShowStatus(ResourceStrings.GetString(-2118653821) + title + ResourceStrings.GetString(-2118652046) + (j + 1) + ResourceStrings.GetString(-2118652053) + count + ResourceStrings.GetString(-2118659838));
+			}
+
+			// Any path that contains this text is skipped and not added to the archive.
+			if(files[j].Contains(ResourceStrings.GetString(-2118652065)) == false)
+			{
+				try
+				{
+					// pathLevels controls how many trailing folder levels of each path are kept in
+					// the entry name. DoEvents keeps the window responsive during long archives.
+					zip.Entries.Add(files[j], pathLevels);
+					Application.DoEvents();
+				}
+				catch(Exception ex)
+				{
+					// The first failure stops the loop, and the remaining files are not added.
+					// Only the message of the original error is kept.
+					throw new Exception(ex.Message);
+				}
+			}
+		}
+	}
+
+	private void OnHeaderKindChanged(Object Sender, EventArgs e)
+	{
+		// Index 0 is the choice that uses a logo. When no logo file is stored it counts as a
+		// change, and when one is stored it does not. The reverse applies to the other choices.
+		if(SelectorBox13.SelectedIndex == 0)
+		{
+			if(String.IsNullOrEmpty(SettingsStoreField.GetLogoFile()))
+			{
+				AlarmQueueField.SetLogoChanged(true);
+			}
+			else
+			{
+				AlarmQueueField.SetLogoChanged(false);
+			}
+
+			ImageBox2.Enabled = true;
+			ActionButton20.Enabled = true;
+		}
+		else
+		{
+			if(String.IsNullOrEmpty(SettingsStoreField.GetLogoFile()))
+			{
+				AlarmQueueField.SetLogoChanged(false);
+			}
+			else
+			{
+				AlarmQueueField.SetLogoChanged(true);
+			}
+
+			ImageBox2.Enabled = false;
+			ActionButton20.Enabled = false;
+		}
+	}
+
+	// 텍스트박스 체크
+	private void OnPhoneTextChanged(Object Sender, EventArgs e)
+	{
+		// The configured text is removed on every edit. Setting Text raises this event again, but
+		// the second pass finds nothing to remove.
+		InputBox41.Text = InputBox41.Text.Replace(AppUtilities.ConfigValue, string.Empty);
+
+		// An empty phone number is allowed. Anything else must be all digits.
+		if(String.IsNullOrEmpty(InputBox41.Text))
+		{
+			InputBox41.ForeColor = SystemColors.ControlText;
+			AlarmQueueField.SetPhoneValid(true);
+		}
+		else
+		{
+			if(AppUtilities.IsAllDigits(InputBox41.Text))
+			{
+				InputBox41.ForeColor = SystemColors.ControlText;
+				AlarmQueueField.SetPhoneValid(true);
+			}
+			else
+			{
+				InputBox41.ForeColor = Color.Red;
+				AlarmQueueField.SetPhoneValid(false);
+			};
+		};
+	}
+
+	// 텍스트박스 체크
+	private void OnPageCountTextChanged(Object Sender, EventArgs e)
+	{
+		Int32 cc = 0;
+
+		if(Int32.TryParse(InputBox47.Text, NumberStyles.None, CultureInfo.CurrentCulture, out cc))
+		{
+			// A page count of 0 is rejected. So is any text that is not plain digits, such as a
+			// sign or spaces.
+			if(cc != 0)
+			{
+				InputBox47.ForeColor = SystemColors.ControlText;
+				AlarmQueueField.SetPageCountValid(true);
+			}
+			else
+			{
+				InputBox47.ForeColor = Color.Red;
+				AlarmQueueField.SetPageCountValid(false);
+			};
+		}
+		else
+		{
+			InputBox47.ForeColor = Color.Red;
+			AlarmQueueField.SetPageCountValid(false);
+		};
+	}
+};
