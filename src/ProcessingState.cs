@@ -18,7 +18,7 @@ internal sealed class ProcessingState
     /// </summary>
     private readonly object syncLock = new object();
 
-    private volatile Phase activeItem = null;
+    private volatile Phase activeItem = default(Phase);
 
     private volatile bool isPaused = false;
 
@@ -43,7 +43,7 @@ internal sealed class ProcessingState
     /// </summary>
     private int phase = 0;
 
-    private ScanProfile profile = null;
+    private ScanProfile profile = default(ScanProfile);
 
     private double lowSample;
 
@@ -101,6 +101,14 @@ internal sealed class ProcessingState
     }
 
     internal void SetIsComplete(bool value)
+    {
+        this.isComplete = value;
+    }
+
+    /// <summary>
+    /// A record opened for editing is a complete run: the same flag under the form's name.
+    /// </summary>
+    internal void SetEditing(bool value)
     {
         this.isComplete = value;
     }

@@ -1,0 +1,6 @@
+/// <summary>
+/// A child of a settings node.
+/// </summary>
+internal sealed class ChildEntry
+{
+}

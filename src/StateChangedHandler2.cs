@@ -1,0 +1,1 @@
+internal delegate void StateChangedHandler2(DeviceState state);

@@ -1,0 +1,1 @@
+internal delegate void StatusChangedHandler(FolderTarget status, string deviceIdText);
