@@ -7,7 +7,7 @@ using System.Net.NetworkInformation;
 
 internal static class Ascii85Decoder
 {
-    private static readonly uint[] powers;
+    private static readonly uint[] powers = { 52200625u, 614125u, 7225u, 85u, 1u };
 
     /// <summary>
     /// Decodes Ascii85 text, and any invalid input throws. The stream's starting capacity assumes

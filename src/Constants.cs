@@ -512,6 +512,11 @@ internal sealed class ExtendedNumber : ValueNode
         }
     }
 
+    public long bmp()
+    {
+        return this.value;
+    }
+
     [SpecialName]
     public override object GetValue()
     {

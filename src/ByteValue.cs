@@ -1,0 +1,54 @@
+using System;
+
+internal sealed class ByteValue : ValueNode
+{
+	private byte value;
+
+	public byte ajk()
+	{
+		return value;
+	}
+
+	public override object GetValue()
+	{
+		return value;
+	}
+
+	public override void SetValue(object value)
+	{
+		this.value = Convert.ToByte(value);
+	}
+
+	public override int GetKind()
+	{
+		return 10;
+	}
+
+	// Only its own kind and the object holder (23) are accepted, as in the other holders.
+	public override ValueNode CopyFrom(ValueNode source)
+	{
+		SetTargetType(source.GetTargetType());
+		int num = source.GetKind();
+		if (num == 10)
+		{
+			value = ((ByteValue)source).ajk();
+		}
+		else if (num == 23)
+		{
+			SetValue(((ObjectValue)source).GetContent());
+		}
+		else
+		{
+			throw new ArgumentOutOfRangeException();
+		}
+		return this;
+	}
+
+	public override ValueNode Clone()
+	{
+		ByteValue copy = new ByteValue();
+		copy.value = value;
+		copy.SetTargetType(GetTargetType());
+		return copy;
+	}
+}
