@@ -1,0 +1,5 @@
+internal enum ChannelKind
+{
+    Ungiessen = 0,
+    Beton = 1
+}

@@ -1,0 +1,4 @@
+internal enum ComponentType
+{
+    Beton = 1
+}

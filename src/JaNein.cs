@@ -1,0 +1,7 @@
+/// <summary>
+/// The default 0 never enters the refill phase.
+/// </summary>
+internal enum JaNein
+{
+    Ja = 1
+}
