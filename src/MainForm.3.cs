@@ -890,7 +890,7 @@ public sealed partial class MainForm : Form
 		}
 	}
 
-	private void AddFilesToZip(ref C1ZipFile zip, String[] files, Int32 pathLevels, Boolean showProgress, String title)
+	private void AddFilesToArchive(ref C1ZipFile zip, String[] files, Int32 pathLevels, Boolean showProgress, String title)
 	{
 		// The file count is read once, and the progress text shows entries as j plus 1 of that
 		// count.

@@ -13,7 +13,6 @@ using CsQuery;
 using C1.C1Zip;
 using C1.Win.C1Chart;
 using C1.Win.C1List;
-using C1.Win.C1TouchToolKit;
 
 public sealed partial class MainForm : Form
 {
@@ -310,7 +309,7 @@ public sealed partial class MainForm : Form
     {
         public MainForm form = null;
 
-        public FolderTarget target = null;
+        public FolderTarget target;
 
         public string path = string.Empty;
 
@@ -350,7 +349,7 @@ public sealed partial class MainForm : Form
     {
         public MainForm form = null;
 
-        public DeviceState node = null;
+        public DeviceState node;
 
         public void RunNodeAction()
         {

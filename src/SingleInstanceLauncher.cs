@@ -22,7 +22,7 @@ internal static class SingleInstanceLauncher
 			var rule = new MutexAccessRule(sid, MutexRights.FullControl, AccessControlType.Allow);
 			MutexSecurity authOptions = new MutexSecurity();
 			authOptions.AddAccessRule(rule);
-			mutex.SetAccessControl(authOptions);
+			try { mutex.SetAccessControl(authOptions); } catch (PlatformNotSupportedException) { } // Mono keeps no access rules on mutexes
 			bool hasHandle = false;
 			try
 			{
