@@ -1244,6 +1244,7 @@ internal sealed class SerialDeviceMonitor
 
     internal void StartPolling()
     {
+        stopRequested = false;
         if (pollingThread != null)
         {
             if (!pollingThread.IsAlive)

@@ -3,6 +3,7 @@
 set -eo pipefail
 cd "$(dirname "$0")/.."
 dotnet build tests/Tests.csproj -nologo -v q
+bash stubs/devices/devices.sh build
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 rm -f tests/results.xml
 status=0
