@@ -256,192 +256,7 @@ public sealed partial class MainForm : Form
 
 		if(AlarmQueueField.IsNewRecord() == false)
 		{
-			// DateTime.Parse throws if the masked text is not a full, valid date. Nothing saved so
-			// far is rolled back.
-			ReportBuilderField.StartDate = DateTime.Parse(MaskedInput1.Text);
-			ReportBuilderField.Detail1 = InputBox10.Text;
-			ReportBuilderField.Detail2 = InputBox11.Text;
-			ReportBuilderField.EndDate = DateTime.Parse(MaskedInput2.Text);
-			ReportBuilderField.Detail3 = InputBox5.Text;
-			ReportBuilderField.Detail4 = InputBox6.Text;
-			ReportBuilderField.Detail5 = InputBox7.Text;
-			ReportBuilderField.Detail6 = InputBox8.Text;
-			ReportBuilderField.Detail7 = InputBox1.Text;
-			ReportBuilderField.Detail8 = InputBox2.Text;
-			ReportBuilderField.Detail9 = InputBox3.Text;
-			ReportBuilderField.Detail10 = InputBox4.Text;
-
-			// SelectedIndex must be 0 or more here. A value of -1 would make the indexer throw.
-			ReportBuilderField.Profile = PendingItems[SelectorBox2.SelectedIndex].GetValue();
-
-			if(ReportBuilderField.Kind == TestKind.TypeA || ReportBuilderField.Kind == TestKind.TypeB)
-			{
-				if(ReportBuilderField.Kind == TestKind.TypeA)
-				{
-					ReportBuilderField.Name = InputBox51.Text;
-
-					ReportBuilderField.GeneralDetails.Text1 = InputBox52.Text;
-					ReportBuilderField.GeneralDetails.Text2 = InputBox53.Text;
-					ReportBuilderField.GeneralDetails.Text3 = InputBox54.Text;
-					ReportBuilderField.GeneralDetails.Text4 = InputBox50.Text;
-					ReportBuilderField.GeneralDetails.Scope = (ScopeKind)SelectorBox12.SelectedIndex;
-					ReportBuilderField.GeneralDetails.Category = (CategoryKind)SelectorBox11.SelectedIndex;
-
-					if(String.IsNullOrEmpty(InputBox49.Text))
-					{
-						ReportBuilderField.Count = 0;
-					}
-					else
-					{
-						// NumberStyles.None accepts digits only, with no sign, spaces or group
-						// separators. Anything else throws a FormatException. An empty box is
-						// saved as 0 instead of being parsed.
-						ReportBuilderField.Count = Int32.Parse(InputBox49.Text, NumberStyles.None, CultureInfo.CurrentCulture);
-					}
-
-					if(String.IsNullOrEmpty(InputBox55.Text))
-					{
-						ReportBuilderField.GeneralDetails.Number1 = 0;
-					}
-					else
-					{
-						ReportBuilderField.GeneralDetails.Number1 = Int32.Parse(InputBox55.Text, NumberStyles.None, CultureInfo.CurrentCulture);
-					}
-
-					if(String.IsNullOrEmpty(InputBox56.Text))
-					{
-						ReportBuilderField.GeneralDetails.Number2 = 0;
-					}
-					else
-					{
-						ReportBuilderField.GeneralDetails.Number2 = Int32.Parse(InputBox56.Text, NumberStyles.None, CultureInfo.CurrentCulture);
-					}
-
-					ReportBuilderField.Remarks = InputBox57.Text;
-					// Unlike the counts above, this has no empty check. An empty box throws, and a
-					// minus sign is also rejected.
-					ReportBuilderField.KindADetails.Ratio = Double.Parse(InputBox59.Text, NumberStyles.AllowDecimalPoint, CultureInfo.CurrentCulture);
-				}
-				else if(ReportBuilderField.Kind == TestKind.TypeB)
-				{
-					ReportBuilderField.Name = InputBox83.Text;
-
-					ReportBuilderField.GeneralDetails.Text1 = InputBox84.Text;
-					ReportBuilderField.GeneralDetails.Text2 = InputBox85.Text;
-					ReportBuilderField.GeneralDetails.Text3 = InputBox86.Text;
-					ReportBuilderField.GeneralDetails.Text4 = InputBox82.Text;
-					ReportBuilderField.GeneralDetails.Scope = (ScopeKind)SelectorBox17.SelectedIndex;
-					ReportBuilderField.GeneralDetails.Category = (CategoryKind)SelectorBox16.SelectedIndex;
-
-					// The component and channel are only written when these flags say they are
-					// editable. Otherwise the stored values stay unchanged.
-					if(AlarmQueueField.IsComponentEditable())
-					{
-						ReportBuilderField.KindBDetails.Component = (ComponentType)SelectorBox21.SelectedIndex;
-					}
-
-					if(AlarmQueueField.IsChannelEditable())
-					{
-						ReportBuilderField.KindBDetails.Channel = (ChannelKind)SelectorBox22.SelectedIndex;
-					}
-
-					if(String.IsNullOrEmpty(InputBox81.Text))
-					{
-						ReportBuilderField.Count = 0;
-					}
-					else
-					{
-						ReportBuilderField.Count = Int32.Parse(InputBox81.Text, NumberStyles.None, CultureInfo.CurrentCulture);
-					}
-
-					if(String.IsNullOrEmpty(InputBox87.Text))
-					{
-						ReportBuilderField.GeneralDetails.Number1 = 0;
-					}
-					else
-					{
-						ReportBuilderField.GeneralDetails.Number1 = Int32.Parse(InputBox87.Text, NumberStyles.None, CultureInfo.CurrentCulture);
-					}
-
-					if(String.IsNullOrEmpty(InputBox88.Text))
-					{
-						ReportBuilderField.GeneralDetails.Number2 = 0;
-					}
-					else
-					{
-						ReportBuilderField.GeneralDetails.Number2 = Int32.Parse(InputBox88.Text, NumberStyles.None, CultureInfo.CurrentCulture);
-					}
-
-					ReportBuilderField.Remarks = InputBox89.Text;
-
-					if(SelectorBox23.SelectedIndex == 0)
-					{
-						ReportBuilderField.Toggle = ToggleState.Ja;
-					}
-					else
-					{
-						ReportBuilderField.Toggle = ToggleState.Nein;
-					}
-				}
-			}
-			else if(ReportBuilderField.Kind == TestKind.TypeC)
-			{
-				ReportBuilderField.Name = InputBox12.Text;
-
-				ReportBuilderField.KindCDetails.Text1 = InputBox13.Text;
-				ReportBuilderField.KindCDetails.Text2 = InputBox14.Text;
-
-				if(String.IsNullOrEmpty(InputBox15.Text))
-				{
-					ReportBuilderField.Count = 0;
-				}
-				else
-				{
-					ReportBuilderField.Count = Int32.Parse(InputBox15.Text, NumberStyles.None, CultureInfo.CurrentCulture);
-				}
-
-				ReportBuilderField.Remarks = InputBox16.Text;
-
-				if(SelectorBox7.SelectedIndex == 0)
-				{
-					ReportBuilderField.Toggle = ToggleState.Ja;
-				}
-				else
-				{
-					ReportBuilderField.Toggle = ToggleState.Nein;
-				}
-			}
-			else if(ReportBuilderField.Kind == TestKind.TypeD)
-			{
-				ReportBuilderField.Name = InputBox68.Text;
-
-				ReportBuilderField.KindDDetails.Text1 = InputBox69.Text;
-				ReportBuilderField.KindDDetails.Text2 = InputBox70.Text;
-				ReportBuilderField.KindDDetails.Text3 = InputBox75.Text;
-				ReportBuilderField.KindDDetails.Text4 = InputBox71.Text;
-				ReportBuilderField.KindDDetails.Text5 = InputBox76.Text;
-				ReportBuilderField.KindDDetails.Text6 = InputBox78.Text;
-
-				if(String.IsNullOrEmpty(InputBox72.Text))
-				{
-					ReportBuilderField.Count = 0;
-				}
-				else
-				{
-					ReportBuilderField.Count = Int32.Parse(InputBox72.Text, NumberStyles.None, CultureInfo.CurrentCulture);
-				}
-
-				ReportBuilderField.Remarks = InputBox77.Text;
-
-				if(SelectorBox15.SelectedIndex == 0)
-				{
-					ReportBuilderField.Toggle = ToggleState.Ja;
-				}
-				else
-				{
-					ReportBuilderField.Toggle = ToggleState.Nein;
-				}
-			}
+			CopyPageFields();
 		}
 
 		// The job takes the selector index only after every field has been copied into the record.
@@ -451,6 +266,197 @@ public sealed partial class MainForm : Form
 
 		FormRecord Cs = new FormRecord(job.ExportImages);
 		RunJob(Cs);
+	}
+
+	// Pages 1-5 into the record: on Save for a stored record, at the start of its run for a new one.
+	private void CopyPageFields()
+	{
+		// DateTime.Parse throws if the masked text is not a full, valid date. Nothing saved so
+		// far is rolled back.
+		ReportBuilderField.StartDate = DateTime.Parse(MaskedInput1.Text);
+		ReportBuilderField.Detail1 = InputBox10.Text;
+		ReportBuilderField.Detail2 = InputBox11.Text;
+		ReportBuilderField.EndDate = DateTime.Parse(MaskedInput2.Text);
+		ReportBuilderField.Detail3 = InputBox5.Text;
+		ReportBuilderField.Detail4 = InputBox6.Text;
+		ReportBuilderField.Detail5 = InputBox7.Text;
+		ReportBuilderField.Detail6 = InputBox8.Text;
+		ReportBuilderField.Detail7 = InputBox1.Text;
+		ReportBuilderField.Detail8 = InputBox2.Text;
+		ReportBuilderField.Detail9 = InputBox3.Text;
+		ReportBuilderField.Detail10 = InputBox4.Text;
+
+		// SelectedIndex must be 0 or more here. A value of -1 would make the indexer throw.
+		ReportBuilderField.Profile = PendingItems[SelectorBox2.SelectedIndex].GetValue();
+
+		if(ReportBuilderField.Kind == TestKind.TypeA || ReportBuilderField.Kind == TestKind.TypeB)
+		{
+			if(ReportBuilderField.Kind == TestKind.TypeA)
+			{
+				ReportBuilderField.Name = InputBox51.Text;
+
+				ReportBuilderField.GeneralDetails.Text1 = InputBox52.Text;
+				ReportBuilderField.GeneralDetails.Text2 = InputBox53.Text;
+				ReportBuilderField.GeneralDetails.Text3 = InputBox54.Text;
+				ReportBuilderField.GeneralDetails.Text4 = InputBox50.Text;
+				ReportBuilderField.GeneralDetails.Scope = (ScopeKind)SelectorBox12.SelectedIndex;
+				ReportBuilderField.GeneralDetails.Category = (CategoryKind)SelectorBox11.SelectedIndex;
+
+				if(String.IsNullOrEmpty(InputBox49.Text))
+				{
+					ReportBuilderField.Count = 0;
+				}
+				else
+				{
+					// NumberStyles.None accepts digits only, with no sign, spaces or group
+					// separators. Anything else throws a FormatException. An empty box is
+					// saved as 0 instead of being parsed.
+					ReportBuilderField.Count = Int32.Parse(InputBox49.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+				}
+
+				if(String.IsNullOrEmpty(InputBox55.Text))
+				{
+					ReportBuilderField.GeneralDetails.Number1 = 0;
+				}
+				else
+				{
+					ReportBuilderField.GeneralDetails.Number1 = Int32.Parse(InputBox55.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+				}
+
+				if(String.IsNullOrEmpty(InputBox56.Text))
+				{
+					ReportBuilderField.GeneralDetails.Number2 = 0;
+				}
+				else
+				{
+					ReportBuilderField.GeneralDetails.Number2 = Int32.Parse(InputBox56.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+				}
+
+				ReportBuilderField.Remarks = InputBox57.Text;
+				// Unlike the counts above, this has no empty check. An empty box throws, and a
+				// minus sign is also rejected.
+				ReportBuilderField.KindADetails.Ratio = Double.Parse(InputBox59.Text, NumberStyles.AllowDecimalPoint, CultureInfo.CurrentCulture);
+			}
+			else if(ReportBuilderField.Kind == TestKind.TypeB)
+			{
+				ReportBuilderField.Name = InputBox83.Text;
+
+				ReportBuilderField.GeneralDetails.Text1 = InputBox84.Text;
+				ReportBuilderField.GeneralDetails.Text2 = InputBox85.Text;
+				ReportBuilderField.GeneralDetails.Text3 = InputBox86.Text;
+				ReportBuilderField.GeneralDetails.Text4 = InputBox82.Text;
+				ReportBuilderField.GeneralDetails.Scope = (ScopeKind)SelectorBox17.SelectedIndex;
+				ReportBuilderField.GeneralDetails.Category = (CategoryKind)SelectorBox16.SelectedIndex;
+
+				// The component and channel are only written when these flags say they are
+				// editable. Otherwise the stored values stay unchanged.
+				if(AlarmQueueField.IsComponentEditable())
+				{
+					ReportBuilderField.KindBDetails.Component = (ComponentType)SelectorBox21.SelectedIndex;
+				}
+
+				if(AlarmQueueField.IsChannelEditable())
+				{
+					ReportBuilderField.KindBDetails.Channel = (ChannelKind)SelectorBox22.SelectedIndex;
+				}
+
+				if(String.IsNullOrEmpty(InputBox81.Text))
+				{
+					ReportBuilderField.Count = 0;
+				}
+				else
+				{
+					ReportBuilderField.Count = Int32.Parse(InputBox81.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+				}
+
+				if(String.IsNullOrEmpty(InputBox87.Text))
+				{
+					ReportBuilderField.GeneralDetails.Number1 = 0;
+				}
+				else
+				{
+					ReportBuilderField.GeneralDetails.Number1 = Int32.Parse(InputBox87.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+				}
+
+				if(String.IsNullOrEmpty(InputBox88.Text))
+				{
+					ReportBuilderField.GeneralDetails.Number2 = 0;
+				}
+				else
+				{
+					ReportBuilderField.GeneralDetails.Number2 = Int32.Parse(InputBox88.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+				}
+
+				ReportBuilderField.Remarks = InputBox89.Text;
+
+				if(SelectorBox23.SelectedIndex == 0)
+				{
+					ReportBuilderField.Toggle = ToggleState.Ja;
+				}
+				else
+				{
+					ReportBuilderField.Toggle = ToggleState.Nein;
+				}
+			}
+		}
+		else if(ReportBuilderField.Kind == TestKind.TypeC)
+		{
+			ReportBuilderField.Name = InputBox12.Text;
+
+			ReportBuilderField.KindCDetails.Text1 = InputBox13.Text;
+			ReportBuilderField.KindCDetails.Text2 = InputBox14.Text;
+
+			if(String.IsNullOrEmpty(InputBox15.Text))
+			{
+				ReportBuilderField.Count = 0;
+			}
+			else
+			{
+				ReportBuilderField.Count = Int32.Parse(InputBox15.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+			}
+
+			ReportBuilderField.Remarks = InputBox16.Text;
+
+			if(SelectorBox7.SelectedIndex == 0)
+			{
+				ReportBuilderField.Toggle = ToggleState.Ja;
+			}
+			else
+			{
+				ReportBuilderField.Toggle = ToggleState.Nein;
+			}
+		}
+		else if(ReportBuilderField.Kind == TestKind.TypeD)
+		{
+			ReportBuilderField.Name = InputBox68.Text;
+
+			ReportBuilderField.KindDDetails.Text1 = InputBox69.Text;
+			ReportBuilderField.KindDDetails.Text2 = InputBox70.Text;
+			ReportBuilderField.KindDDetails.Text3 = InputBox75.Text;
+			ReportBuilderField.KindDDetails.Text4 = InputBox71.Text;
+			ReportBuilderField.KindDDetails.Text5 = InputBox76.Text;
+			ReportBuilderField.KindDDetails.Text6 = InputBox78.Text;
+
+			if(String.IsNullOrEmpty(InputBox72.Text))
+			{
+				ReportBuilderField.Count = 0;
+			}
+			else
+			{
+				ReportBuilderField.Count = Int32.Parse(InputBox72.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+			}
+
+			ReportBuilderField.Remarks = InputBox77.Text;
+
+			if(SelectorBox15.SelectedIndex == 0)
+			{
+				ReportBuilderField.Toggle = ToggleState.Ja;
+			}
+			else
+			{
+				ReportBuilderField.Toggle = ToggleState.Nein;
+			}
+		}
 	}
 
 	private void OnCancelEditClick(Object Sender, EventArgs e)

@@ -12,6 +12,7 @@ public sealed partial class MainForm
 	private IContainer Components;
 	private TabControl Validator;
 	private Panel ContentPanel1, ContentPanel2, ContentPanel3, ContentPanel4, ContentPanel5, ContentPanel6, ContentPanel7;
+	private TextBox CalmingInput, TestInput;
 	private TextBox InputBox1, InputBox2, InputBox3, InputBox4, InputBox5, InputBox6, InputBox7, InputBox8, InputBox10, InputBox11, InputBox12, InputBox13, InputBox14, InputBox15, InputBox16, InputBox17, InputBox18, InputBox19, InputBox20, InputBox21, InputBox22, InputBox23, InputBox24, InputBox25, InputBox26, InputBox27, InputBox28, InputBox29, InputBox30, InputBox31, InputBox32, InputBox33, InputBox34, InputBox35, InputBox36, InputBox37, InputBox38, InputBox39, InputBox40, InputBox41, InputBox42, InputBox43, InputBox44, InputBox45, InputBox46, InputBox47, InputBox49, InputBox50, InputBox51, InputBox52, InputBox53, InputBox54, InputBox55, InputBox56, InputBox57, InputBox59, InputBox65, InputBox66, InputBox67, InputBox68, InputBox69, InputBox70, InputBox71, InputBox72, InputBox75, InputBox76, InputBox77, InputBox78, InputBox79, InputBox80, InputBox81, InputBox82, InputBox83, InputBox84, InputBox85, InputBox86, InputBox87, InputBox88, InputBox89, InputBox121;
 	private MaskedTextBox MaskedInput1, MaskedInput2;
 	private ComboBox SelectorBox2, SelectorBox3, SelectorBox4, SelectorBox5, SelectorBox6, SelectorBox7, SelectorBox10, SelectorBox11, SelectorBox12, SelectorBox13, SelectorBox14, SelectorBox15, SelectorBox16, SelectorBox17, SelectorBox21, SelectorBox22, SelectorBox23, SelectorBox29, KindSelector, SubTypeSelector;
@@ -81,6 +82,7 @@ public sealed partial class MainForm
 		InputBox57 = Row(ContentPanel1, "Remarks", new TextBox(), "InputBox57");
 		InputBox59 = Row(ContentPanel1, "Ratio", new TextBox(), "InputBox59");
 		Action(ContentPanel1, "CancelButton1", "Cancel", 0, OnCancelEditClick);
+		Action(ContentPanel1, "NextButton1", "Next", 1, OnTypePageNextClick);
 
 		// 2: TypeB input.
 		ContentPanel5 = Scroller(pages[2], "ContentPanel5");
@@ -98,7 +100,11 @@ public sealed partial class MainForm
 		InputBox88 = Row(ContentPanel5, "Number2", new TextBox(), "InputBox88");
 		InputBox89 = Row(ContentPanel5, "Remarks", new TextBox(), "InputBox89");
 		SelectorBox23 = Row(ContentPanel5, "Toggle", Combo(nameof(ToggleState.Ja), nameof(ToggleState.Nein)), "SelectorBox23");
+		// The flow test's two volumes.
+		Number(Row(ContentPanel5, "MainVolume", new TextBox(), "MainVolume"), TrendBuffer.SetThreshold, AlarmQueueField.SetHasMainVolume, null);
+		Number(Row(ContentPanel5, "ExtraVolume", new TextBox(), "ExtraVolume"), TrendBuffer.SetTolerance, AlarmQueueField.SetHasExtraVolume, null);
 		Action(ContentPanel5, "CancelButton2", "Cancel", 0, OnCancelEditClick);
+		Action(ContentPanel5, "NextButton2", "Next", 1, OnTypePageNextClick);
 
 		// 3: TypeC input and tank data.
 		ContentPanel2 = Scroller(pages[3], "ContentPanel2");
@@ -118,7 +124,7 @@ public sealed partial class MainForm
 		InputBox20 = Row(ContentPanel2, "BottomDiameter", new TextBox(), "InputBox20");
 		InputBox21 = Row(ContentPanel2, "BottomLowerDiameter", new TextBox(), "InputBox21");
 		InputBox22 = Row(ContentPanel2, "BottomDepth", new TextBox(), "InputBox22");
-		SelectorBox5 = Row(ContentPanel2, "PipeMaterial", Combo(), "SelectorBox5");
+		SelectorBox5 = Row(ContentPanel2, "PipeMaterial", Combo(Values(typeof(ComponentType), 2)), "SelectorBox5");
 		InputBox23 = Row(ContentPanel2, "PipeDiameter", new TextBox(), "InputBox23");
 		InputBox17 = Row(ContentPanel2, "PipeLength", new TextBox(), "InputBox17");
 		InputBox28 = Row(ContentPanel2, "FloorArea", Output(), "InputBox28");
@@ -130,6 +136,7 @@ public sealed partial class MainForm
 		InputBox25 = Row(ContentPanel2, "PipeMass", Output(), "InputBox25");
 		InputBox26 = Row(ContentPanel2, "TotalMass", Output(), "InputBox26");
 		Action(ContentPanel2, "CancelButton3", "Cancel", 0, OnCancelEditClick);
+		Action(ContentPanel2, "NextButton3", "Next", 1, OnTypePageNextClick);
 
 		// 4: TypeD input and test parameters.
 		ContentPanel3 = Scroller(pages[4], "ContentPanel3");
@@ -143,11 +150,36 @@ public sealed partial class MainForm
 		InputBox72 = Row(ContentPanel3, "Count", new TextBox(), "InputBox72");
 		InputBox77 = Row(ContentPanel3, "Remarks", new TextBox(), "InputBox77");
 		SelectorBox15 = Row(ContentPanel3, "Toggle", Combo(nameof(ToggleState.Ja), nameof(ToggleState.Nein)), "SelectorBox15");
+		// The test parameters: the mode, three sections (shape, length, width, diameter), then the
+		// eight values of the Saugend subtype, each with its flag.
+		object[] shapes = { nameof(ShapeKind.Runde), nameof(ShapeKind.Quader), nameof(ShapeKind.Gemischt) };
+		Choice(Row(ContentPanel3, "Mode", Combo(Values(typeof(Direction), 2)), "Mode"), i => ReportBuilderField.aof.bwl = (Direction)i, null, CalculateAndShowResult);
+		Choice(Row(ContentPanel3, "Shape1", Combo(shapes), "Shape1"), i => ReportBuilderField.aof.bwm = (ShapeKind)i, null, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "Length1", new TextBox(), "Length1"), v => ReportBuilderField.aof.bwn = v, null, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "Width1", new TextBox(), "Width1"), v => ReportBuilderField.aof.bwo = v, null, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "Diameter1", new TextBox(), "Diameter1"), v => ReportBuilderField.aof.bwp = v, null, CalculateAndShowResult);
+		Choice(Row(ContentPanel3, "Shape2", Combo(shapes), "Shape2"), i => ReportBuilderField.aof.bwq = (ShapeKind)i, null, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "Length2", new TextBox(), "Length2"), v => ReportBuilderField.aof.bwr = v, null, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "Width2", new TextBox(), "Width2"), v => ReportBuilderField.aof.bws = v, null, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "Diameter2", new TextBox(), "Diameter2"), v => ReportBuilderField.aof.bwt = v, null, CalculateAndShowResult);
+		Choice(Row(ContentPanel3, "Shape3", Combo(shapes), "Shape3"), i => ReportBuilderField.aof.bwu = (ShapeKind)i, null, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "Length3", new TextBox(), "Length3"), v => ReportBuilderField.aof.bwv = v, null, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "Width3", new TextBox(), "Width3"), v => ReportBuilderField.aof.bww = v, null, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "Diameter3", new TextBox(), "Diameter3"), v => ReportBuilderField.aof.bwx = v, null, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "CurrentLength", new TextBox(), "CurrentLength"), v => ReportBuilderField.aof.bwy = v, AlarmQueueField.dkh, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "CenterRange", new TextBox(), "CenterRange"), v => ReportBuilderField.aof.bwz = v, AlarmQueueField.dkj, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "UpperDiameter", new TextBox(), "UpperDiameter"), v => ReportBuilderField.aof.bxa = v, AlarmQueueField.dnt, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "UpperHeight", new TextBox(), "UpperHeight"), v => ReportBuilderField.aof.bxb = v, AlarmQueueField.dnv, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "MiddleHeight", new TextBox(), "MiddleHeight"), v => ReportBuilderField.aof.bxc = v, AlarmQueueField.dkz, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "LowerDiameter", new TextBox(), "LowerDiameter"), v => ReportBuilderField.aof.bxd = v, AlarmQueueField.dkp, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "ConeHeight", new TextBox(), "ConeHeight"), v => ReportBuilderField.aof.bxe = v, AlarmQueueField.dkt, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "BaseOffset", new TextBox(), "BaseOffset"), v => ReportBuilderField.aof.bxf = (int)v, AlarmQueueField.dnx, CalculateAndShowResult);
 		InputBox65 = Row(ContentPanel3, "bxh", Output(), "InputBox65");
 		InputBox66 = Row(ContentPanel3, "anp", Output(), "InputBox66");
 		InputBox67 = Row(ContentPanel3, "ann", Output(), "InputBox67");
 		InputBox121 = Row(ContentPanel3, "bxg", Output(), "InputBox121");
 		Action(ContentPanel3, "CancelButton4", "Cancel", 0, OnCancelEditClick);
+		Action(ContentPanel3, "NextButton4", "Next", 1, OnTypePageNextClick);
 
 		// 5: common record data.
 		ContentPanel7 = Scroller(pages[5], "ContentPanel7");
@@ -164,7 +196,10 @@ public sealed partial class MainForm
 		InputBox3 = Row(ContentPanel7, "Detail9", new TextBox(), "InputBox3");
 		InputBox4 = Row(ContentPanel7, "Detail10", new TextBox(), "InputBox4");
 		SelectorBox2 = Row(ContentPanel7, "Profile", Combo(), "SelectorBox2");
+		CalmingInput = Row(ContentPanel7, "CalmingDuration", new TextBox(), "CalmingInput");
+		TestInput = Row(ContentPanel7, "TestDuration", new TextBox(), "TestInput");
 		Action(ContentPanel7, "CancelButton5", "Cancel", 0, OnCancelEditClick);
+		Action(ContentPanel7, "StartButton", "Start", 1, OnStartClick);
 
 		// 6: measuring, the chart with the readings and the run's values beside it.
 		chart = new C1.Win.C1Chart.C1Chart();
@@ -223,6 +258,7 @@ public sealed partial class MainForm
 		InputBox80 = Row(ContentPanel4, "Caption", new TextBox(), "InputBox80");
 		ActionButton28 = Action(ContentPanel4, "ActionButton28", "Previous", 0, OnPreviousPageClick);
 		ActionButton27 = Action(ContentPanel4, "ActionButton27", "Next", 1, OnNextPageClick);
+		Action(ContentPanel4, "RemoveButton", "Remove", 2, OnRemoveImageClick);
 		row++;
 		ActionButton12 = Action(ContentPanel4, "ActionButton12", "Report", 0, OnReportClick);
 		Action(ContentPanel4, "EditButton", "Edit", 1, OnEditRecordClick);
@@ -290,6 +326,7 @@ public sealed partial class MainForm
 		status.Controls.Add(JobLabel);
 		status.Controls.Add(BusyGauge);
 
+		WireInputs();
 		Validator.SelectedIndexChanged += OnLayoutChanged;
 		Resize += OnLayoutChanged;
 		FormClosed += OnFormClosed;

@@ -205,6 +205,7 @@ public sealed partial class MainForm : Form
 		ActiveConfig.Stop();
 		// The kinds' pages follow each other in the kinds' order.
 		SelectTab(ScanProfile.TypeAPage + (int)record.Kind);
+		ApplyInputs();
 	}
 
 	private void OnRecordsClick(object sender, EventArgs e)

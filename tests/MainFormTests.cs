@@ -47,7 +47,7 @@ public sealed class MainFormTests
     }
 
     // Presses the button of the next message box that opens.
-    private static void Answer(string button)
+    internal static void Answer(string button)
     {
         System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
         timer.Tick += (s, e) =>

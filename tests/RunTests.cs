@@ -1,0 +1,228 @@
+// Test runs of the main window: the tank and test-parameter pages, the input check, the phase
+// advance, the evaluation limits and a run's start, driven through the form's controls under Xvfb.
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+public sealed class RunTests
+{
+	// A new record of this kind and subtype, on its kind's page.
+	private static MainForm Create(int kind, int subType)
+	{
+		MainForm form = MainFormTests.Open();
+		MainFormTests.Find<ComboBox>(form, "KindSelector").SelectedIndex = kind;
+		MainFormTests.Find<ComboBox>(form, "SubTypeSelector").SelectedIndex = subType;
+		MainFormTests.Click(form, "CreateButton");
+		return form;
+	}
+
+	// "name=text" for a box, "name=index" for a selector.
+	private static void Enter(Form form, params string[] inputs)
+	{
+		foreach (string[] pair in inputs.Select(i => i.Split('=')))
+		{
+			Control control = MainFormTests.Find<Control>(form, pair[0]);
+			if (control is ComboBox)
+			{
+				((ComboBox)control).SelectedIndex = int.Parse(pair[1]);
+			}
+			else
+			{
+				control.Text = pair[1];
+			}
+		}
+	}
+
+	private static string[] Texts(Form form, params string[] names)
+	{
+		return names.Select(n => MainFormTests.Find<Control>(form, n).Text).ToArray();
+	}
+
+	private static T Member<T>(MainForm form, string name)
+	{
+		return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+	}
+
+	[Fact]
+	public void TankAreasMassesAndOffsetOfTheModes()
+	{
+		// MainForm.cs's example: floor 4 and mass 2 give the offset 0.05 (round tank, no bottom).
+		using (MainForm form = Create(2, 0))
+		{
+			Enter(form, "SelectorBox4=1", "SelectorBox3=0", "InputBox18=2.2567583", "InputBox79=2.2567583", "SelectorBox6=1");
+			Assert.Equal(new[] { "4.000", "16.000", "20.000", "4.000", "2.000 кг | 0.100" }, Texts(form, "InputBox28", "InputBox29", "InputBox31", "InputBox27", "InputBox26"));
+			Assert.Equal(0.05, Member<ProcessingState>(form, "TrendBuffer").GetStartOffset());
+			// Without a shape an Ungiessen coating counts nothing and drops the bottom.
+			Enter(form, "SelectorBox3=-1", "SelectorBox4=0");
+			Assert.Equal(new[] { "-", "отсутствует | не учтено" }, Texts(form, "InputBox31", "InputBox26"));
+			Assert.Equal(StateKind.ohne, Member<CacheEntry>(form, "ReportBuilderField").Tank.BottomKind);
+		}
+		// Mode 2's example: 15 m² of tank and 5 m² of pipe at 0.1 give 2.0 kg over 20 m², factor 0.1;
+		// an uncoated tank leaves the pipe's 0.5 kg over the same area.
+		using (MainForm form = Create(2, 2))
+		{
+			Enter(form, "SelectorBox3=1", "InputBox18=1.5", "InputBox19=1.5", "InputBox40=2.125", "SelectorBox4=1", "SelectorBox5=1", "InputBox23=100", "InputBox17=15.9154943");
+			Assert.Equal(new[] { "2.250", "12.750", "5.000", "20.000", "0.500 кг | 0.100", "2.000 кг | 0.100" }, Texts(form, "InputBox28", "InputBox29", "InputBox30", "InputBox31", "InputBox25", "InputBox26"));
+			Assert.Equal(0.09, Member<ProcessingState>(form, "TrendBuffer").GetStartOffset());
+			Enter(form, "SelectorBox4=0");
+			Assert.Equal("0.500 кг | 0.025", Texts(form, "InputBox26")[0]);
+			// A new record takes what the page shows.
+			MainFormTests.Answer("Yes");
+			MainFormTests.Click(form, "CancelButton3");
+			MainFormTests.Click(form, "CreateButton");
+			Assert.Equal(15.9154943, Member<CacheEntry>(form, "ReportBuilderField").Tank.PipeLength);
+		}
+	}
+
+	[Fact]
+	public void TestParametersOfTheSubtypes()
+	{
+		// Normalsaugend: a 2 x 2 section gives 240 s and the limit 240 (Tauchdruckend twice that).
+		foreach (int subType in new[] { 0, 1 })
+		{
+			using (MainForm form = Create(3, subType))
+			{
+				Enter(form, "Shape1=1", "Length1=2", "Width1=2");
+				int seconds = 240 * (subType + 1);
+				Assert.Equal(new[] { seconds.ToString(), "4", AppUtilities.FormatMinutesSeconds(seconds) }, Texts(form, "InputBox65", "InputBox66", "InputBox67"));
+				Assert.Equal(seconds, Member<ProcessingState>(form, "TrendBuffer").GetPhase());
+			}
+		}
+		// Druckend counts only the current length; Saugend needs all eight values, and its limit is
+		// the summed surface times 400, floored.
+		using (MainForm form = Create(3, 2))
+		{
+			Enter(form, "CurrentLength=2");
+			Assert.Equal(Math.PI.ToString(), Texts(form, "InputBox66")[0]);
+		}
+		using (MainForm form = Create(3, 3))
+		{
+			Enter(form, "CurrentLength=0.5", "CenterRange=2", "UpperDiameter=0.4", "UpperHeight=0.3", "MiddleHeight=0.2", "LowerDiameter=0.1", "ConeHeight=0.1");
+			Assert.Equal(string.Empty, Texts(form, "InputBox65")[0]);
+			Enter(form, "BaseOffset=50");
+			string[] shown = Texts(form, "InputBox121", "InputBox65");
+			Assert.Equal(Math.Floor(double.Parse(shown[0]) * 400).ToString(), shown[1]);
+		}
+	}
+
+	[Fact]
+	public void TankInputStopsAtTheFirstMissingValue()
+	{
+		using (MainForm form = Create(2, 1))
+		{
+			// Each "Next" shows one message and focuses the box of the first check that fails.
+			Action<string> stopsAt = name =>
+			{
+				MainFormTests.Answer("OK");
+				MainFormTests.Click(form, "NextButton3");
+				Assert.Equal(3, MainFormTests.Page(form));
+				Assert.Equal(name, form.ActiveControl.Name);
+			};
+			stopsAt("InputBox15");
+			Enter(form, "InputBox15=7");
+			stopsAt("SelectorBox7");
+			Enter(form, "SelectorBox7=0", "SelectorBox4=1", "SelectorBox3=0", "InputBox18=2", "InputBox79=3", "InputBox40=4");
+			stopsAt("InputBox40");
+			// The stored bottom kind of a new record is Kegel (0), so its dimensions are asked for.
+			Enter(form, "InputBox40=3");
+			stopsAt("InputBox20");
+			Enter(form, "SelectorBox6=1");
+			MainFormTests.Click(form, "NextButton3");
+			Assert.Equal(5, MainFormTests.Page(form));
+		}
+	}
+
+	[Theory]
+	// kind, mode, value, limit, passes: a value equal to its limit passes
+	[InlineData(0, 0, 2.5, 2.5, true)]
+	[InlineData(0, 0, 2.6, 2.5, false)]
+	[InlineData(1, 0, 3.0, 3.0, true)]
+	[InlineData(1, 0, 3.1, 3.0, false)]
+	[InlineData(2, 0, 1.0, 1.0, true)]
+	[InlineData(2, 0, 1.1, 1.0, false)]
+	[InlineData(3, 1, 240, 240, true)]
+	[InlineData(3, 1, 241, 240, false)]
+	// Leistungspruefung in mode 0: the last reading must reach the start reading
+	[InlineData(3, 0, 1234, 1234, true)]
+	[InlineData(3, 0, 1233, 1234, false)]
+	public void EvaluationLimitOfEachKind(int kind, int mode, double value, double limit, bool passes)
+	{
+		using (MainForm form = Create(kind, 0))
+		{
+			CacheEntry record = Member<CacheEntry>(form, "ReportBuilderField");
+			record.ans = record.ant = value;
+			if (kind == 0) record.aod.he = limit;
+			if (kind == 1) record.aoe.bew = limit;
+			if (kind == 2) record.aob.bia = limit;
+			if (kind == 3)
+			{
+				record.aof.bwl = (Direction)mode;
+				record.aof.bxh = (int)limit;
+				record.anq = limit;
+				Member<ProcessingState>(form, "TrendBuffer").SetLastSample(value);
+			}
+			// The flow test asks for its added value; cancelled, it adds the stored 0.
+			if (kind == 1)
+			{
+				MainFormTests.Answer("Cancel");
+			}
+			typeof(MainForm).GetMethod("HandleMeasurementStep", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { false });
+			Assert.Equal(passes ? PaperSize.Ok : PaperSize.Nicht_Ok, record.amp);
+		}
+	}
+
+	[Fact]
+	public void PrimaryButtonTakesThePhasesOnToTheSave()
+	{
+		using (MainForm form = Create(3, 0))
+		{
+			ProcessingState state = Member<ProcessingState>(form, "TrendBuffer");
+			Button primary = MainFormTests.Find<Button>(form, "primaryButton");
+			MainFormTests.Find<TabControl>(form, "Validator").SelectedIndex = 6;
+			Func<Phase, Phase> click = phase =>
+			{
+				state.SetActiveItem(phase);
+				primary.Enabled = true;
+				primary.PerformClick();
+				return state.GetActiveItem();
+			};
+			// A Leistungspruefung other than Saugend has no settling.
+			Assert.Equal(Phase.Prüfen, click(Phase.Vorbereitung));
+			Member<CacheEntry>(form, "ReportBuilderField").amr = (int)ScaleMode.Saugend;
+			Assert.Equal(Phase.Beruhigung, click(Phase.Vorbereitung));
+			Assert.True(state.GetIsPaused() && !primary.Enabled);
+			Assert.Equal(Phase.Prüfen, click(Phase.Beruhigung));
+			Assert.Equal(Phase.Ende, click(Phase.Auffüllen));
+			Assert.Equal(Phase.Ende, click(Phase.Ablassen));
+			Assert.True(state.GetIsComplete());
+			click(Phase.Ende);
+			Assert.Equal(7, MainFormTests.Page(form));
+			// A removed picture is dropped on saving; with the database closed the save fails and
+			// the form returns to the main page.
+			CacheEntry record = Member<CacheEntry>(form, "ReportBuilderField");
+			record.Images[0].HasImage = true;
+			MainFormTests.Click(form, "RemoveButton");
+			MainFormTests.Click(form, "SaveButton");
+			Assert.True(MainFormTests.Pump(() => MainFormTests.Page(form) == 0));
+			Assert.False(record.Images[0].HasImage);
+			Assert.Null(Member<CacheEntry>(form, "ReportBuilderField"));
+		}
+	}
+
+	[Fact]
+	public void RunOfANewRecordNeedsACategory()
+	{
+		// With the database closed there is no category to choose, so the copy of the pages into
+		// the record stops at the profile before the run starts.
+		using (MainForm form = Create(0, 0))
+		{
+			Enter(form, "InputBox59=1.5");
+			MainFormTests.Click(form, "NextButton1");
+			Enter(form, "MaskedInput1=12/13/2026", "MaskedInput2=12/13/2026", "TestInput=10");
+			Assert.Throws<ArgumentOutOfRangeException>(() => MainFormTests.Find<Button>(form, "StartButton").PerformClick());
+			Assert.Equal(5, MainFormTests.Page(form));
+		}
+	}
+}
