@@ -1,13 +1,25 @@
 // Test runs of the main window: the tank and test-parameter pages, the input check, the phase
-// advance, the evaluation limits and a run's start, driven through the form's controls under Xvfb.
+// advance, the evaluation limits and a pressure run against the device stand-in, driven through the
+// form's controls under Xvfb.
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
+[Collection("Devices")]
 public sealed class RunTests
 {
+	private readonly DeviceFixture devices;
+
+	public RunTests(DeviceFixture fixture)
+	{
+		devices = fixture;
+		devices.Reset();
+	}
+
 	// A new record of this kind and subtype, on its kind's page.
 	private static MainForm Create(int kind, int subType)
 	{
@@ -212,17 +224,53 @@ public sealed class RunTests
 	}
 
 	[Fact]
-	public void RunOfANewRecordNeedsACategory()
+	public void PressureRunOfANewRecordReachesItsResult()
 	{
-		// With the database closed there is no category to choose, so the copy of the pages into
-		// the record stops at the profile before the run starts.
-		using (MainForm form = Create(0, 0))
+		// The pressure test reads the meter; at first below the fill target.
+		devices.Write("secondary=-1");
+		try
 		{
-			Enter(form, "InputBox59=1.5");
-			MainFormTests.Click(form, "NextButton1");
-			Enter(form, "MaskedInput1=12/13/2026", "MaskedInput2=12/13/2026", "TestInput=10");
-			Assert.Throws<ArgumentOutOfRangeException>(() => MainFormTests.Find<Button>(form, "StartButton").PerformClick());
-			Assert.Equal(5, MainFormTests.Page(form));
+			using (MainForm form = Create(0, 0))
+			{
+				// The one category the database would list at the form's start.
+				CategoryItem category = new CategoryItem();
+				category.aio("Tanks");
+				Member<List<CategoryItem>>(form, "PendingItems").Add(category);
+				MainFormTests.Find<ComboBox>(form, "SelectorBox2").Items.Add(category.GetName());
+				Enter(form, "InputBox59=1.5");
+				MainFormTests.Click(form, "NextButton1");
+				Enter(form, "MaskedInput1=12/13/2026", "MaskedInput2=12/13/2026", "SelectorBox2=0", "CalmingInput=1", "TestInput=2");
+				MainFormTests.Click(form, "StartButton");
+				ProcessingState state = Member<ProcessingState>(form, "TrendBuffer");
+				Button primary = MainFormTests.Find<Button>(form, "primaryButton");
+				Func<string, Color> colour = n => MainFormTests.Find<Control>(form, n).ForeColor;
+				// Filling: the phase button waits for the target, 1.1 x the record's test pressure (0 when new).
+				Assert.True(MainFormTests.Pump(() => Texts(form, "CaptionLabel73")[0] == "-1"));
+				Assert.Equal(6, MainFormTests.Page(form));
+				Assert.False(primary.Enabled);
+				devices.Write("secondary=12.3");
+				Assert.True(MainFormTests.Pump(() => primary.Enabled));
+				primary.PerformClick();
+				// 1 s settling, then 2 s of test from the start value; the steady reading passes.
+				Assert.True(MainFormTests.Pump(() => state.GetActiveItem() == Phase.Ablassen));
+				Assert.Equal(new[] { "12.3", "00:00", "00:00", "12.3", "0" }, Texts(form, "valueLabel", "CaptionLabel76", "CaptionLabel77", "CaptionLabel85", "CaptionLabel86"));
+				Assert.Equal(new[] { Color.Green, Color.Green }, new[] { colour("CaptionLabel73"), colour("CaptionLabel86") });
+				Assert.Equal(PaperSize.Ok, Member<CacheEntry>(form, "ReportBuilderField").amp);
+				// Drained to 0 the run ends, and the phase button opens its details.
+				devices.Write("secondary=0");
+				Assert.True(MainFormTests.Pump(() => state.GetActiveItem() == Phase.Ende && primary.Enabled));
+				primary.PerformClick();
+				Assert.Equal(new[] { "7", "Ok" }, new[] { MainFormTests.Page(form).ToString(), Texts(form, "CaptionLabel127")[0] });
+				MainFormTests.Answer("Yes");
+				MainFormTests.Click(form, "CancelButton7");
+				Assert.True(MainFormTests.Pump(() => MainFormTests.Page(form) == 0));
+			}
+		}
+		finally
+		{
+			// The run pauses the monitor's scans; a reset form takes the pauses back.
+			devices.Monitor.SetPrimaryScanPaused(false);
+			devices.Monitor.SetSecondaryScanPaused(false);
 		}
 	}
 }
