@@ -7,4 +7,5 @@ bash stubs/devices/devices.sh start
 trap 'bash stubs/devices/devices.sh stop' EXIT
 run=""
 [ -n "$DISPLAY" ] || run="xvfb-run -a"
-LD_PRELOAD=$PWD/stubs/devices/bin/ptymodem.so $run mono bin/Debug/net48/TestStation.exe
+# The program is written for German users: its dates, decimals and archive names follow that culture.
+LANG=de_DE.UTF-8 LD_PRELOAD=$PWD/stubs/devices/bin/ptymodem.so $run mono bin/Debug/net48/TestStation.exe

@@ -81,6 +81,10 @@ public sealed partial class MainForm
 		InputBox56 = Row(ContentPanel1, "Number2", new TextBox(), "InputBox56");
 		InputBox57 = Row(ContentPanel1, "Remarks", new TextBox(), "InputBox57");
 		InputBox59 = Row(ContentPanel1, "Ratio", new TextBox(), "InputBox59");
+		// The pressure test's own values: its test pressure (the fill target is 1.1 times it) and
+		// the allowed drop.
+		Number(Row(ContentPanel1, "TestPressure", new TextBox(), "TestPressure"), v => ReportBuilderField.aod.hh = v, null, null);
+		Number(Row(ContentPanel1, "AllowedDrop", new TextBox(), "AllowedDrop"), v => ReportBuilderField.aod.he = v, null, null);
 		Action(ContentPanel1, "CancelButton1", "Cancel", 0, OnCancelEditClick);
 		Action(ContentPanel1, "NextButton1", "Next", 1, OnTypePageNextClick);
 

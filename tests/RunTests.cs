@@ -237,23 +237,26 @@ public sealed class RunTests
 				category.aio("Tanks");
 				Member<List<CategoryItem>>(form, "PendingItems").Add(category);
 				MainFormTests.Find<ComboBox>(form, "SelectorBox2").Items.Add(category.GetName());
-				Enter(form, "InputBox59=1.5");
+				Enter(form, "InputBox59=1.5", "TestPressure=10", "AllowedDrop=0.5");
 				MainFormTests.Click(form, "NextButton1");
 				Enter(form, "MaskedInput1=12/13/2026", "MaskedInput2=12/13/2026", "SelectorBox2=0", "CalmingInput=1", "TestInput=2");
 				MainFormTests.Click(form, "StartButton");
 				ProcessingState state = Member<ProcessingState>(form, "TrendBuffer");
 				Button primary = MainFormTests.Find<Button>(form, "primaryButton");
 				Func<string, Color> colour = n => MainFormTests.Find<Control>(form, n).ForeColor;
-				// Filling: the phase button waits for the target, 1.1 x the record's test pressure (0 when new).
+				// Filling: the phase button waits for the target, 1.1 x the entered test pressure.
 				Assert.True(MainFormTests.Pump(() => Texts(form, "CaptionLabel73")[0] == "-1"));
 				Assert.Equal(6, MainFormTests.Page(form));
+				Assert.False(primary.Enabled);
+				devices.Write("secondary=10.9");
+				Assert.True(MainFormTests.Pump(() => Texts(form, "CaptionLabel73")[0] == "10.9"));
 				Assert.False(primary.Enabled);
 				devices.Write("secondary=12.3");
 				Assert.True(MainFormTests.Pump(() => primary.Enabled));
 				primary.PerformClick();
-				// 1 s settling, then 2 s of test from the start value; the steady reading passes.
+				// 1 s settling, then 2 s of test from the start value; the steady reading is within the entered drop.
 				Assert.True(MainFormTests.Pump(() => state.GetActiveItem() == Phase.Ablassen));
-				Assert.Equal(new[] { "12.3", "00:00", "00:00", "12.3", "0" }, Texts(form, "valueLabel", "CaptionLabel76", "CaptionLabel77", "CaptionLabel85", "CaptionLabel86"));
+				Assert.Equal(new[] { "12.3", "00:00", "00:00", "12.3", "0", "0.5" }, Texts(form, "valueLabel", "CaptionLabel76", "CaptionLabel77", "CaptionLabel85", "CaptionLabel86", "CaptionLabel87"));
 				Assert.Equal(new[] { Color.Green, Color.Green }, new[] { colour("CaptionLabel73"), colour("CaptionLabel86") });
 				Assert.Equal(PaperSize.Ok, Member<CacheEntry>(form, "ReportBuilderField").amp);
 				// Drained to 0 the run ends, and the phase button opens its details.
