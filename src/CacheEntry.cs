@@ -194,7 +194,6 @@ internal sealed class CacheEntry
     public int MaxWidth;
     public int MaxHeight;
     public FlowGeometry Geometry { get; } = new FlowGeometry();
-    public ShaftInfo ShaftSettings { get; } = new ShaftInfo();
 
     // Not mapped to a column (record-model.md §9). -1000 means "no reading".
     public double Value3 = -1000;

@@ -324,7 +324,7 @@ public sealed class ProgressGauge : System.Windows.Forms.Control
                 // The angle index is shifted by position but the color index is not, so the faded
                 // tail stays in draw order while its angles rotate. For example, with 10 spokes
                 // and position 3, colors[0] lands on angles[3].
-                this.DrawSpoke(e.Graphics, this.GetCoordinate(this.center, this.innerRadius, this.angles[num]), this.GetCoordinate(this.center, this.outerRadius, this.angles[num]), this.colors[index], this.lineWidth);
+                this.DrawSpoke(e.Graphics, this.GetCoordinate(this.center, this.InnerRadius, this.angles[num]), this.GetCoordinate(this.center, this.OuterRadius, this.angles[num]), this.colors[index], this.LineWidth);
                 num++;
                 index++;
             }
@@ -336,7 +336,7 @@ public sealed class ProgressGauge : System.Windows.Forms.Control
     {
         // Only the width is computed. For example, outer radius 10 and width 4 give 28. The height
         // stays as proposed.
-        proposedSize.Width = (this.outerRadius + this.lineWidth) * 2;
+        proposedSize.Width = (this.OuterRadius + this.LineWidth) * 2;
         return proposedSize;
     }
 
@@ -407,7 +407,7 @@ public sealed class ProgressGauge : System.Windows.Forms.Control
 
     private void DrawSpoke(System.Drawing.Graphics graphics, PointF start, PointF end, Color spokeColor, int width)
     {
-        Pen pen = new Pen(new SolidBrush(spokeColor), (float)width);
+        Pen pen = new Pen(spokeColor, (float)width);
         try
         {
             pen.StartCap = System.Drawing.Drawing2D.LineCap.Round;
@@ -482,6 +482,11 @@ public sealed class ProgressGauge : System.Windows.Forms.Control
         if (disposing && (this.components != null))
         {
             this.components.Dispose();
+        }
+        if (disposing)
+        {
+            // The timer is not in components; left running it keeps ticking on a disposed gauge.
+            this.timer.Dispose();
         }
         base.Dispose(disposing);
     }

@@ -15,9 +15,10 @@ public sealed partial class MainForm : Form
 		
 		if (ReportBuilderField.amr == (int)ScaleMode.Normalsaugend || ReportBuilderField.amr == (int)ScaleMode.Tauchdruckend)
 		{
-			// The calculation starts only when at least one section is given, either by a diameter
-			// or by both sides of a rectangle. Otherwise the fields are cleared and anp becomes 0.
-			if (ReportBuilderField.aof.bwp != 0 || (ReportBuilderField.aof.bwn != 0 && ReportBuilderField.aof.bwo != 0) || ReportBuilderField.aof.bwt != 0 || (ReportBuilderField.aof.bwr != 0 && ReportBuilderField.aof.bws != 0) || ReportBuilderField.aof.bwx != 0 || (ReportBuilderField.aof.bwv != 0 && ReportBuilderField.aof.bww != 0))
+			// The calculation starts only when at least one section is given in its shape's
+			// values: both sides of a rectangle, else the diameter. Otherwise the fields are
+			// cleared and anp becomes 0.
+			if ((ReportBuilderField.aof.bwm == ShapeKind.Quader ? ReportBuilderField.aof.bwn != 0 && ReportBuilderField.aof.bwo != 0 : ReportBuilderField.aof.bwp != 0) || (ReportBuilderField.aof.bwq == ShapeKind.Quader ? ReportBuilderField.aof.bwr != 0 && ReportBuilderField.aof.bws != 0 : ReportBuilderField.aof.bwt != 0) || (ReportBuilderField.aof.bwu == ShapeKind.Quader ? ReportBuilderField.aof.bwv != 0 && ReportBuilderField.aof.bww != 0 : ReportBuilderField.aof.bwx != 0))
 			{
 				double hr1 = 0;
 				double hr2 = 0;
@@ -90,7 +91,7 @@ public sealed partial class MainForm : Form
 				// anp, then multiplied by 1000 and by 0.0980665, then by 100. Round then Truncate
 				// keeps two decimals. Example: bxh 2000 with anp 0.5 gives 0.004 × 1000 ×
 				// 0.0980665 ≈ 0.39. A zero anp cannot reach this line, because the enclosing
-				// condition only lets non-zero dimensions through.
+				// condition only lets sections through that are given in their shape's values.
 				TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(ReportBuilderField.aof.bxh / 1000d / 1000d / ReportBuilderField.anp * 1000d * 0.0980665 * 100d)) / 100d);
 				
 				//Textboxen zuweisen 
@@ -615,6 +616,7 @@ public sealed partial class MainForm : Form
 			{
 				ReportBuilderField.aoe.bev = dialog.acz();
 			}
+			dialog.Dispose();
 			
 			ReportBuilderField.ant = ReportBuilderField.ant + ReportBuilderField.aoe.bev;
 			

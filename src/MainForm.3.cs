@@ -502,7 +502,7 @@ public sealed partial class MainForm : Form
 			{
 				ImageBox3.Image = AppUtilities.LoadBitmap(imagePath);
 			}
-			catch(Exception) { }
+			catch(Exception) { ImageBox3.Image = null; }
 		}
 		else
 		{
@@ -697,7 +697,7 @@ public sealed partial class MainForm : Form
 
 		// The header kind and the logo file are updated only when the logo-changed flag is set.
 		// OnHeaderKindChanged sets this flag when the selected kind no longer matches whether a
-		// logo file is stored.
+		// logo file is stored, and OnBrowseLogoClick when a new logo is chosen.
 		if(AlarmQueueField.IsLogoChanged())
 		{
 			SettingsStoreField.SetHeaderKind((Header)SelectorBox13.SelectedIndex);
@@ -820,6 +820,8 @@ public sealed partial class MainForm : Form
 				}
 
 				AlarmQueueField.SetLogoPath(fileName);
+				// A new logo is a change even when one is already stored.
+				AlarmQueueField.SetLogoChanged(true);
 				ImageBox2.Image = logo;
 			}
 		}

@@ -101,6 +101,9 @@ public sealed partial class MainForm : Form
                 if (!ProfileRepositoryField.ExecuteBatch(scripts)) return 1;
 
                 oldVersion = 1160;
+                // Stored at once: a later failed step must not move the volumes a second time.
+                SettingsStoreField.SetStringSetting4(new Version(1, 1, 6, 0).ToString());
+                SettingsStoreField.SaveSettings();
             }
             if (oldVersion == 1160)
             {
@@ -108,8 +111,8 @@ public sealed partial class MainForm : Form
                 Application.DoEvents();
                 Thread.Sleep(500);
 
-                // The category lookup assumes every entry's category exists. If one is missing,
-                // categoryIndex stays -1 and indexing the list throws.
+                // An entry whose category no longer exists keeps categoryIndex -1 and gets an
+                // empty title.
                 List<CategoryItem> categories = ProfileRepositoryField.ListCategories();
                 Dictionary<long, CacheEntry> entries = ProfileRepositoryField.LoadAllPages();
                 if (entries != null)
@@ -130,7 +133,7 @@ public sealed partial class MainForm : Form
                         string reportPath;
                         // The report is re-exported for every stored entry. The first failed
                         // export ends the upgrade with 1, before the version is saved.
-                        if (!ValueFormatterField.TryExportReport(entry, categories[categoryIndex].GetName(), true, out reportPath))
+                        if (!ValueFormatterField.TryExportReport(entry, categoryIndex < 0 ? string.Empty : categories[categoryIndex].GetName(), true, out reportPath))
                         {
                             return 1;
                         }
@@ -185,7 +188,7 @@ public sealed partial class MainForm : Form
                         }
 
                         string reportPath;
-                        if (!ValueFormatterField.TryExportReport(entry, categories[categoryIndex].GetName(), true, out reportPath))
+                        if (!ValueFormatterField.TryExportReport(entry, categoryIndex < 0 ? string.Empty : categories[categoryIndex].GetName(), true, out reportPath))
                         {
                             return 1;
                         }
@@ -317,7 +320,7 @@ public sealed partial class MainForm : Form
                         {
                             // The atmospheric pressure is scaled by ten in memory and written back
                             // through the batch. Running this step twice would scale it twice, so
-                            // the version must advance only once the batch succeeds.
+                            // the version is stored as soon as the batch succeeds.
                             entry.MassEffectData.AtmosPressure = entry.MassEffectData.AtmosPressure * 10;
                             scripts.Add(ResourceStrings.GetString(-2118673395) + entry.MassEffectData.AtmosPressure.ToString(CultureInfo.InvariantCulture) +
                                         ResourceStrings.GetString(-2118661882) + entry.MassEffectData.PressureValue.ToString(CultureInfo.InvariantCulture));
@@ -330,6 +333,8 @@ public sealed partial class MainForm : Form
                 if (!ProfileRepositoryField.ExecuteBatch(scripts)) return 1;
 
                 oldVersion = 1400;
+                SettingsStoreField.SetStringSetting4(new Version(1, 4, 0, 0).ToString());
+                SettingsStoreField.SaveSettings();
             }
             if (oldVersion == 1400)
             {

@@ -254,7 +254,9 @@ public sealed partial class MainForm : Form
 						// stored loss ratio, weight and bias values are added for the parts below.
 						ReportBuilderField.LossVolume = Math.Floor((height - ReportBuilderField.PitGeometry.UpperHeight - ReportBuilderField.PitGeometry.MiddleHeight - ReportBuilderField.PitGeometry.ConeHeight - ReportBuilderField.PitGeometry.BaseOffset / 1000.0) * ReportBuilderField.CrossSection * 1000.0 * 1000.0 + TrendBuffer.GetLossRatio() + TrendBuffer.GetWeight() + TrendBuffer.GetBias());
 					} else if (height > ReportBuilderField.PitGeometry.ConeHeight + ReportBuilderField.PitGeometry.BaseOffset / 1000.0) {
-						ReportBuilderField.LossVolume = Math.Floor((height - ReportBuilderField.ShaftSettings.ShaftHeight - ReportBuilderField.ShaftSettings.NeckHeight) * ReportBuilderField.CrossSection * 1000.0 * 1000.0 + TrendBuffer.GetLossRatio() + TrendBuffer.GetWeight());
+						// Within the upper parts: their circle over the height above the cone, plus
+						// the cone and base volumes below, as the start offset counts it.
+						ReportBuilderField.LossVolume = Math.Floor((height - ReportBuilderField.PitGeometry.ConeHeight - ReportBuilderField.PitGeometry.BaseOffset / 1000.0) * AppUtilities.GetCircleArea(ReportBuilderField.PitGeometry.UpperDiameter) * 1000.0 * 1000.0 + TrendBuffer.GetLossRatio() + TrendBuffer.GetBias());
 					} else if (height > ReportBuilderField.PitGeometry.BaseOffset / 1000.0) {
 						volume = AppUtilities.GetCylinderVolume(ReportBuilderField.PitGeometry.LowerDiameter, height - ReportBuilderField.PitGeometry.BaseOffset / 1000.0);
 						// This is the same mean-of-two-cylinders cone rule as for a mixed tank. It

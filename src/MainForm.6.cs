@@ -230,13 +230,13 @@ public sealed partial class MainForm : Form
                     // old file is removed and the new one is resized and saved in its place.
                     if (!this.form.AlarmQueueField.GetImagePaths()[i].Equals(AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660670) + this.form.ReportBuilderField.Images[i].Prefix + ResourceStrings.GetString(-2118660468) + this.form.ReportBuilderField.Images[i].Suffix + ResourceStrings.GetString(-2118660412)))
                     {
-                        if (File.Exists(DelFile))
+                        // If the new source file is missing, the old file and the slot stay as
+                        // they were.
+                        if (File.Exists(DelFile) && File.Exists(this.form.AlarmQueueField.GetImagePaths()[i]))
                         {
                             File.Delete(DelFile);
                         }
 
-                        // If the new source file is missing, the old file is already gone but the
-                        // slot's HasImage and Caption keep their previous values.
                         if (File.Exists(this.form.AlarmQueueField.GetImagePaths()[i]))
                         {
                             using (Image Img = AppUtilities.LoadBitmap(this.form.AlarmQueueField.GetImagePaths()[i]))

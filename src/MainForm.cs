@@ -428,7 +428,8 @@ public sealed partial class MainForm : Form
 		}
 		else if (this.ReportBuilderField.CalculationMode == 2)
 		{
-			bool tankIncomplete = false;
+			// Without a shape the tank counts as incomplete.
+			bool tankIncomplete = !this.AlarmQueueField.HasShape();
 			bool pipeIncomplete = false;
 			if (this.AlarmQueueField.HasShape())
 			{

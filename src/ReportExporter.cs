@@ -47,7 +47,9 @@ internal sealed class ReportExporter {
             nameParts[8] = AppUtilities.GetSubTypeLabel(entry.Kind, entry.SubType);
             nameParts[9] = ResourceStrings.GetString(-2118660468);
             nameParts[10] = entry.Description1;
-            string fileName = String.Concat(nameParts);
+            // Characters that a file name cannot hold are dropped, so a description can neither
+            // leave the report folder nor end the converter's quoted argument.
+            string fileName = String.Concat(String.Concat(nameParts).Split(Path.GetInvalidFileNameChars()));
             // reportPath is set before the existence check, so the early return below still hands
             // back a usable path.
             reportPath = reportDirectory + fileName + ResourceStrings.GetString(-2118694412);
@@ -119,13 +121,18 @@ internal sealed class ReportExporter {
             process.StartInfo = startInfo;
 
             process.Start();
+            // Both pipes are drained while the converter runs; a full pipe would block it.
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
             // The call blocks until the converter exits; there is no timeout.
             process.WaitForExit();
             // The temporary page is removed whatever the exit code. An exception before this point
             // leaves it in place until the next export overwrites it.
             File.Delete(tempHtmlPath);
+            int exitCode = process.ExitCode;
+            process.Dispose();
             // Only exit code 0 counts as success.
-            if (process.ExitCode == 0) {
+            if (exitCode == 0) {
                 result = true;
                 return result;
             }

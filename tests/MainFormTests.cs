@@ -1,6 +1,7 @@
 // The main window driven through its controls, one test per job of its pages; a form shown under Xvfb.
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -61,6 +62,24 @@ public sealed class MainFormTests
         timer.Start();
     }
 
+    // Picks this file in the next file dialog that opens.
+    internal static void Choose(string file)
+    {
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += (s, e) =>
+        {
+            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => !(f is MainForm)).ToList())
+            {
+                timer.Dispose();
+                Func<Control, System.Collections.Generic.IEnumerable<Control>> all = null;
+                all = c => c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
+                all(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                ((Button)dialog.AcceptButton).PerformClick();
+            }
+        };
+        timer.Start();
+    }
+
     [Fact]
     public void EveryPageIsReachedAndLeft()
     {
@@ -94,8 +113,9 @@ public sealed class MainFormTests
     [Fact]
     public void SettingsAreCheckedSavedAndKeptAfterARestart()
     {
-        string line1 = settings.GetLine1(), phone = settings.GetPhone();
+        string line1 = settings.GetLine1(), phone = settings.GetPhone(), logoFile = settings.GetLogoFile();
         long count = settings.GetPageCount();
+        Header header = settings.GetHeaderKind();
         try
         {
             using (MainForm form = Open())
@@ -135,9 +155,32 @@ public sealed class MainFormTests
             }
             SettingsStore restarted = new SettingsStore(AppUtilities.AppDirectory + "settings.txt");
             Assert.Equal(new object[] { "Line one", "0301234", 17L }, new object[] { restarted.GetLine1(), restarted.GetPhone(), restarted.GetPageCount() });
+            // A logo browsed while one is stored replaces it on saving.
+            using (MainForm form = Open())
+            {
+                foreach (string logo in new[] { "first-logo.png", "second-logo.png" })
+                {
+                    using (Bitmap image = new Bitmap(60, 20))
+                    {
+                        image.Save(Path.Combine(Path.GetTempPath(), logo));
+                    }
+                    Click(form, "SettingsButton");
+                    Find<ComboBox>(form, "SelectorBox13").SelectedIndex = 0;
+                    Choose(Path.Combine(Path.GetTempPath(), logo));
+                    Click(form, "ActionButton20");
+                    Click(form, "SaveSettingsButton");
+                    Assert.Equal(logo, settings.GetLogoFile());
+                }
+            }
         }
         finally
         {
+            foreach (string logo in new[] { "first-logo.png", "second-logo.png" })
+            {
+                File.Delete(AppUtilities.AppDirectory + logo);
+            }
+            settings.SetHeaderKind(header);
+            settings.SetLogoFile(logoFile);
             settings.SetLine1(line1);
             settings.SetPhone(phone);
             settings.SetPageCount(count);

@@ -1,4 +1,6 @@
 using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 public class ProgressGaugeTests
@@ -35,6 +37,30 @@ public class ProgressGaugeTests
             gauge.Interval = 0;
             Assert.Equal(12, gauge.SpokeCount);
             Assert.Equal(50, gauge.Interval);
+        }
+    }
+
+    [Fact]
+    public void AnActiveGaugeWithNoStyleDrawsItsDefaultSpokes()
+    {
+        // As the main window's busy gauge: 28 wide, neither configured nor styled.
+        using (var gauge = new ProgressGauge { Size = new Size(28, 28), Active = true })
+        using (var bitmap = new Bitmap(28, 28))
+        {
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                typeof(ProgressGauge).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(gauge, new object[] { new PaintEventArgs(graphics, new Rectangle(0, 0, 28, 28)) });
+            }
+            int drawn = 0;
+            for (int x = 0; x < 28; x++)
+            {
+                for (int y = 0; y < 28; y++)
+                {
+                    drawn += bitmap.GetPixel(x, y).A > 0 ? 1 : 0;
+                }
+            }
+            // Ten spokes of width 4 from radius 8 to 10, not points at the centre.
+            Assert.True(drawn > 100, drawn.ToString());
         }
     }
 }

@@ -96,7 +96,11 @@ public sealed class RunTests
 		{
 			using (MainForm form = Create(3, subType))
 			{
-				Enter(form, "Shape1=1", "Length1=2", "Width1=2");
+				// A rectangle counts its sides only: a diameter alone gives no section.
+				Enter(form, "Shape1=1", "Diameter1=2");
+				Assert.Equal(new[] { "", "", "" }, Texts(form, "InputBox65", "InputBox66", "InputBox67"));
+				Assert.Equal(0, Member<ProcessingState>(form, "TrendBuffer").GetStartOffset());
+				Enter(form, "Length1=2", "Width1=2");
 				int seconds = 240 * (subType + 1);
 				Assert.Equal(new[] { seconds.ToString(), "4", AppUtilities.FormatMinutesSeconds(seconds) }, Texts(form, "InputBox65", "InputBox66", "InputBox67"));
 				Assert.Equal(seconds, Member<ProcessingState>(form, "TrendBuffer").GetPhase());
@@ -116,6 +120,18 @@ public sealed class RunTests
 			Enter(form, "BaseOffset=50");
 			string[] shown = Texts(form, "InputBox121", "InputBox65");
 			Assert.Equal(Math.Floor(double.Parse(shown[0]) * 400).ToString(), shown[1]);
+			// The check's loss for a drop of 39.2 (0.3997 m of water), within the upper parts: their
+			// circle above the cone's 0.15 m, plus the cone's and base's volumes.
+			devices.Write("pressure=1");
+			ProcessingState state = Member<ProcessingState>(form, "TrendBuffer");
+			CacheEntry record = Member<CacheEntry>(form, "ReportBuilderField");
+			Assert.Equal(1000, DeviceFixture.WaitFor(() => devices.Monitor.ReadMeasurement(true).GetLow(), 1000));
+			state.SetActiveItem(Phase.Prüfen);
+			state.SetIsPaused(false);
+			state.SetPhase(10);
+			record.StartPressure = 1039.2;
+			typeof(MainForm).GetMethod("ApplyMeasurementWithFill", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+			Assert.Equal(38450, record.LossVolume);
 		}
 	}
 
