@@ -75,8 +75,8 @@ internal sealed class AlarmQueue
     internal void dnx(bool value) { this.dnwValue = value; }
 
     // The flow indicator shows its OK state.
-    internal bool djq() { return this.indicatorOk; }
-    internal void djr(bool value) { this.indicatorOk = value; }
+    internal bool IsFlowIndicatorOk() { return this.indicatorOk; }
+    internal void SetFlowIndicatorOk(bool value) { this.indicatorOk = value; }
 
     // Only new records come from a run, so a new record is also the one saved with its chart.
     internal bool IsNewRecord() { return this.newRecord; }

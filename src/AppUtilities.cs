@@ -290,7 +290,7 @@ internal static class AppUtilities
         return new Bitmap(source, width, height);
     }
 
-    // The path the readers build for image slot `slot` of a record (MainForm.6.cs ExportImages).
+    // The path the readers build for image slot `slot` of a record (MainForm ExportImages).
     public static bool SaveImageWithSuffix(Image image, long recordId, int slot)
     {
         return SaveAsJpeg(image, AppDirectory + ResourceStrings.GetString(-2118660670) + recordId.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118660468) + slot.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118660412));

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 /// <summary>
 /// Holds a whole array by reference; clones and copies share it rather than duplicating elements.
@@ -18,19 +17,17 @@ internal sealed class ArrayReference : ValueNode
 		data = value;
 	}
 
-	[SpecialName]
 	public override object GetValue()
 	{
 		return GetData();
 	}
 
-	[SpecialName]
 	public override void SetValue(object value)
 	{
 		SetData((Array)value);
 	}
 
-	public override ValueNode __n8cc6cdad7b2cf44d20ff106c()
+	public override ValueNode Clone()
 	{
 		ArrayReference copy = new ArrayReference();
 		copy.SetData(data);
@@ -38,7 +35,6 @@ internal sealed class ArrayReference : ValueNode
 		return copy;
 	}
 
-	[SpecialName]
 	public override int GetKind()
 	{
 		return 8;
@@ -47,12 +43,12 @@ internal sealed class ArrayReference : ValueNode
 	public override ValueNode CopyFrom(ValueNode source)
 	{
 		SetTargetType(source.GetTargetType());
-		int num = source.GetKind();
+		int kind = source.GetKind();
 		// Accepts another array holder (kind 8) or an object holder (kind 23); for the latter,
 		// content that is not an array throws an invalid cast.
-		if (num != 8)
+		if (kind != 8)
 		{
-			if (num != 23)
+			if (kind != 23)
 			{
 				throw new ArgumentOutOfRangeException();
 			}

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 /// <summary>
 /// Refers to one element of an array by its index list, so reads and writes go straight to the
@@ -31,7 +30,6 @@ internal sealed class ArrayValue : TypedValue
 		indices = value;
 	}
 
-	[SpecialName]
 	public override object ReadValue()
 	{
 		// GetValue throws if the index count differs from the array's rank or an index is out of
@@ -39,7 +37,6 @@ internal sealed class ArrayValue : TypedValue
 		return GetArray().GetValue(GetIndices());
 	}
 
-	[SpecialName]
 	public override void WriteValue(object value)
 	{
 		GetArray().SetValue(value, GetIndices());
@@ -48,7 +45,7 @@ internal sealed class ArrayValue : TypedValue
 	/// <summary>
 	/// The clone shares the same array and index array; writes through either affect both.
 	/// </summary>
-	public override ValueNode __n8cc6cdad7b2cf44d20ff106c()
+	public override ValueNode Clone()
 	{
 		ArrayValue copy = new ArrayValue();
 		copy.SetArray(GetArray());
@@ -58,7 +55,6 @@ internal sealed class ArrayValue : TypedValue
 		return copy;
 	}
 
-	[SpecialName]
 	public override int GetKind()
 	{
 		return 7;
@@ -71,8 +67,8 @@ internal sealed class ArrayValue : TypedValue
 	public override ValueNode CopyFrom(ValueNode source)
 	{
 		SetTargetType(source.GetTargetType());
-		int num = source.GetKind();
-		if (num != 7)
+		int kind = source.GetKind();
+		if (kind != 7)
 		{
 			throw new ArgumentOutOfRangeException();
 		}

@@ -4,7 +4,7 @@ internal sealed class ByteValue : ValueNode
 {
 	private byte value;
 
-	public byte ajk()
+	public byte GetByteValue()
 	{
 		return value;
 	}
@@ -28,12 +28,12 @@ internal sealed class ByteValue : ValueNode
 	public override ValueNode CopyFrom(ValueNode source)
 	{
 		SetTargetType(source.GetTargetType());
-		int num = source.GetKind();
-		if (num == 10)
+		int kind = source.GetKind();
+		if (kind == 10)
 		{
-			value = ((ByteValue)source).ajk();
+			value = ((ByteValue)source).GetByteValue();
 		}
-		else if (num == 23)
+		else if (kind == 23)
 		{
 			SetValue(((ObjectValue)source).GetContent());
 		}

@@ -195,7 +195,7 @@ internal sealed class CacheEntry
     public int MaxHeight;
     public FlowGeometry Geometry { get; } = new FlowGeometry();
 
-    // Not mapped to a column (record-model.md §9). -1000 means "no reading".
+    // Not mapped to a column. -1000 means "no reading".
     public double Value3 = -1000;
     public int Duration1;
     public int MeasuringDuration { get { return Duration1; } set { Duration1 = value; } }

@@ -7,12 +7,12 @@ internal sealed class CategoryItem
 
     private string name;
 
-    internal void aim(long value)
+    internal void SetId(long value)
     {
         this.id = value;
     }
 
-    internal void aio(string value)
+    internal void SetName(string value)
     {
         this.name = value;
     }

@@ -4,7 +4,7 @@ internal sealed class CharValue : ValueNode
 {
 	private char value;
 
-	public char gv()
+	public char GetCharValue()
 	{
 		return value;
 	}
@@ -28,12 +28,12 @@ internal sealed class CharValue : ValueNode
 	public override ValueNode CopyFrom(ValueNode source)
 	{
 		SetTargetType(source.GetTargetType());
-		int num = source.GetKind();
-		if (num == 15)
+		int kind = source.GetKind();
+		if (kind == 15)
 		{
-			value = ((CharValue)source).gv();
+			value = ((CharValue)source).GetCharValue();
 		}
-		else if (num == 23)
+		else if (kind == 23)
 		{
 			SetValue(((ObjectValue)source).GetContent());
 		}

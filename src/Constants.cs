@@ -1,20 +1,13 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
 
 internal static class VolatileOps
 {
-    // Fields
     private static int readSlot;
     private static int writeSlot;
-
-    // Methods
-    static VolatileOps()
-    {
-    }
 
     public static void ReadWriteByte(ref byte value)
     {
@@ -56,9 +49,7 @@ internal sealed class ValueHolder : ObjectBase
 {
     public ValueNode GetValue()
     {
-        ValueHolder holder = this;
-        ValueNode node = holder.value;
-        return node;
+        return this.value;
     }
 
     public void SetValue(ValueNode value)
@@ -66,10 +57,9 @@ internal sealed class ValueHolder : ObjectBase
         this.value = value;
     }
 
-    [SpecialName]
     public override int KindId()
     {
-        return 0x12;
+        return 18;
     }
 
     public override ValueNode ReadFrom(ValueNode source)
@@ -81,7 +71,7 @@ internal sealed class ValueHolder : ObjectBase
             default:
                 throw new ArgumentOutOfRangeException();
             // Only kind 18, this class's own KindId, is accepted.
-            case 0x12:
+            case 18:
                 SetValue(((ValueHolder)source).GetValue());
                 break;
         }
@@ -97,14 +87,12 @@ internal sealed class ValueHolder : ObjectBase
         return copy;
     }
 
-    // Fields
     private ValueNode value;
 }
 
 
 public sealed class ProgressGauge : System.Windows.Forms.Control
 {
-    // Fields
     private System.Windows.Forms.Timer timer;
     private System.Drawing.Color defaultColor = System.Drawing.Color.DarkGray;
     private bool active;
@@ -120,7 +108,6 @@ public sealed class ProgressGauge : System.Windows.Forms.Control
     private GaugeStyle style;
     private IContainer components;
 
-    // Methods
     public ProgressGauge()
         : base()
     {
@@ -138,7 +125,7 @@ public sealed class ProgressGauge : System.Windows.Forms.Control
         this.timer.Tick += new EventHandler(this.OnTimerTick);
         // The timer must exist before this call, because an inactive gauge calls Stop on it.
         this.UpdateTimer();
-        ((Control)this).Resize += new EventHandler((sender, e) =>
+        this.Resize += new EventHandler((sender, e) =>
         {
             ProgressGauge gauge = this;
             gauge.UpdateCenter();
@@ -156,7 +143,7 @@ public sealed class ProgressGauge : System.Windows.Forms.Control
         {
             this.color = value;
             this.UpdateColors();
-            ((Control)this).Invalidate();
+            this.Invalidate();
         }
     }
 
@@ -175,7 +162,7 @@ public sealed class ProgressGauge : System.Windows.Forms.Control
         set
         {
             this.outerRadius = value;
-            ((Control)this).Invalidate();
+            this.Invalidate();
         }
     }
 
@@ -192,7 +179,7 @@ public sealed class ProgressGauge : System.Windows.Forms.Control
         set
         {
             this.innerRadius = value;
-            ((Control)this).Invalidate();
+            this.Invalidate();
         }
     }
 
@@ -215,7 +202,7 @@ public sealed class ProgressGauge : System.Windows.Forms.Control
                 this.spokeCount = value;
                 this.UpdateColors();
                 this.UpdateAngles();
-                ((Control)this).Invalidate();
+                this.Invalidate();
             }
         }
     }
@@ -248,7 +235,7 @@ public sealed class ProgressGauge : System.Windows.Forms.Control
         set
         {
             this.lineWidth = value;
-            ((Control)this).Invalidate();
+            this.Invalidate();
         }
     }
 
@@ -302,13 +289,9 @@ public sealed class ProgressGauge : System.Windows.Forms.Control
 
     private void OnTimerTick(object sender, EventArgs e)
     {
-        int next = this.position + 1;
-        ProgressGauge gauge = this;
-        this.position = next;
         // Keeps position within 0..spokeCount-1 so OnPaint's first angle index is in range.
-        int wrapped = this.position % this.spokeCount;
-        gauge.position = wrapped;
-        ((Control)this).Invalidate();
+        this.position = (this.position + 1) % this.spokeCount;
+        this.Invalidate();
     }
 
     protected override void OnPaint(PaintEventArgs e)
@@ -316,16 +299,16 @@ public sealed class ProgressGauge : System.Windows.Forms.Control
         if (this.spokeCount > 0)
         {
             e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
-            int num = this.position;
+            int angleIndex = this.position;
             int index = 0;
             while (index < this.spokeCount)
             {
-                num %= this.spokeCount;
+                angleIndex %= this.spokeCount;
                 // The angle index is shifted by position but the color index is not, so the faded
                 // tail stays in draw order while its angles rotate. For example, with 10 spokes
                 // and position 3, colors[0] lands on angles[3].
-                this.DrawSpoke(e.Graphics, this.GetCoordinate(this.center, this.InnerRadius, this.angles[num]), this.GetCoordinate(this.center, this.OuterRadius, this.angles[num]), this.colors[index], this.LineWidth);
-                num++;
+                this.DrawSpoke(e.Graphics, this.GetCoordinate(this.center, this.InnerRadius, this.angles[angleIndex]), this.GetCoordinate(this.center, this.OuterRadius, this.angles[angleIndex]), this.colors[index], this.LineWidth);
+                angleIndex++;
                 index++;
             }
         }
@@ -365,8 +348,8 @@ public sealed class ProgressGauge : System.Windows.Forms.Control
     private Color[] BuildColors(Color baseColor, bool fade, int fadeCount)
     {
         Color[] colorArray = new Color[this.SpokeCount];
-        byte num = (byte)(0xff / this.SpokeCount);
-        byte num2 = 0;
+        byte alphaStep = (byte)(0xff / this.SpokeCount);
+        byte alpha = 0;
         for (int i = 0; i < this.SpokeCount; i++)
         {
             if (fade)
@@ -377,12 +360,12 @@ public sealed class ProgressGauge : System.Windows.Forms.Control
                 }
                 else
                 {
-                    num2 = (byte)(num2 + num);
-                    if (num2 > 0xff)
+                    alpha = (byte)(alpha + alphaStep);
+                    if (alpha > 0xff)
                     {
-                        num2 = 0xff;
+                        alpha = 0xff;
                     }
-                    colorArray[i] = this.WithAlpha(baseColor, num2);
+                    colorArray[i] = this.WithAlpha(baseColor, alpha);
                 }
             }
             else
@@ -401,23 +384,16 @@ public sealed class ProgressGauge : System.Windows.Forms.Control
     private PointF GetCenter(Control control)
     {
         // Integer division, and one pixel up. For example, a 100x50 control gives (50, 24).
-        PointF ef = new PointF((float)(control.Width / 2), (float)((control.Height / 2) - 1));
-        return ef;
+        return new PointF(control.Width / 2, (control.Height / 2) - 1);
     }
 
     private void DrawSpoke(System.Drawing.Graphics graphics, PointF start, PointF end, Color spokeColor, int width)
     {
-        Pen pen = new Pen(spokeColor, (float)width);
-        try
+        using (Pen pen = new Pen(spokeColor, width))
         {
             pen.StartCap = System.Drawing.Drawing2D.LineCap.Round;
             pen.EndCap = System.Drawing.Drawing2D.LineCap.Round;
             graphics.DrawLine(pen, start, end);
-        }
-        finally
-        {
-            IDisposable disposable = (IDisposable)pen;
-            disposable.Dispose();
         }
     }
 
@@ -425,9 +401,8 @@ public sealed class ProgressGauge : System.Windows.Forms.Control
     {
         // Converts degrees to radians. Y grows downward on screen, so rising angles move
         // clockwise.
-        double num = (3.1415926535897931 * angle) / 180.0;
-        PointF ef = new PointF(origin.X + (radius * ((float)Math.Cos(num))), origin.Y + (radius * ((float)Math.Sin(num))));
-        return ef;
+        double radians = (Math.PI * angle) / 180.0;
+        return new PointF(origin.X + (radius * (float)Math.Cos(radians)), origin.Y + (radius * (float)Math.Sin(radians)));
     }
 
     private void UpdateAngles()
@@ -463,7 +438,7 @@ public sealed class ProgressGauge : System.Windows.Forms.Control
             this.position = 0;
         }
         this.UpdateColors();
-        ((Control)this).Invalidate();
+        this.Invalidate();
     }
 
     public void Configure(int spokes, int width, int inner, int outer)
@@ -474,7 +449,7 @@ public sealed class ProgressGauge : System.Windows.Forms.Control
         this.LineWidth = width;
         this.InnerRadius = inner;
         this.OuterRadius = outer;
-        ((Control)this).Invalidate();
+        this.Invalidate();
     }
 
     protected override void Dispose(bool disposing)
@@ -503,13 +478,11 @@ public sealed class ProgressGauge : System.Windows.Forms.Control
 
 internal sealed class ExtendedNumber : ValueNode
 {
-    // Methods
     public long Value
     {
         get
         {
-            long l = this.value;
-            return l;
+            return this.value;
         }
         set
         {
@@ -517,19 +490,11 @@ internal sealed class ExtendedNumber : ValueNode
         }
     }
 
-    public long bmp()
-    {
-        return this.value;
-    }
-
-    [SpecialName]
     public override object GetValue()
     {
-        object o = this.Value;
-        return o;
+        return this.Value;
     }
 
-    [SpecialName]
     public override void SetValue(object source)
     {
         if (source is ulong)
@@ -564,13 +529,11 @@ internal sealed class ExtendedNumber : ValueNode
         return copy;
     }
 
-    // Fields
     private long value;
 
-    [SpecialName]
     public override int GetKind()
     {
-        return 0x18;
+        return 24;
     }
 
     public override ValueNode CopyFrom(ValueNode source)
@@ -582,10 +545,10 @@ internal sealed class ExtendedNumber : ValueNode
             // Supported kinds are 1 to 6, 9 to 12, 14, 15, 19, 23 and 24. The listed gaps and any
             // unknown kind throw.
             case 3:
-                this.Value = (long)((Int32Value)source).hk();
+                this.Value = ((Int32Value)source).GetInt32Value();
                 break;
             case 4:
-                this.Value = ((FloatSource)source).gy();
+                this.Value = ((FloatSource)source).GetLongValue();
                 break;
             case 5:
                 this.Value = (long)((DoubleValue)source).GetNumber();
@@ -608,22 +571,22 @@ internal sealed class ExtendedNumber : ValueNode
                 this.Value = ((IntValue)source).GetIntValue();
                 break;
             case 10:
-                this.Value = Convert.ToByte(((ByteValue)source).ajk());
+                this.Value = ((ByteValue)source).GetByteValue();
                 break;
             case 11:
-                this.Value = Convert.ToInt64(((EnumValue)source).aiq());
+                this.Value = Convert.ToInt64(((EnumValue)source).GetEnumValue());
                 break;
             case 12:
-                this.Value = (long)(IntPtr)((IntPtrValue)source).aex();
+                this.Value = (long)((IntPtrValue)source).GetIntPtrValue();
                 break;
             case 14:
-                this.Value = ((SByteValue)source).alt();
+                this.Value = ((SByteValue)source).GetSByteValue();
                 break;
             case 15:
-                this.Value = ((CharValue)source).gv();
+                this.Value = ((CharValue)source).GetCharValue();
                 break;
             case 19:
-                this.Value = ((UIntValue)source).bkh();
+                this.Value = ((UIntValue)source).GetUIntValue();
                 break;
             case 23:
                 this.Value = Convert.ToInt64(((ObjectValue)source).GetContent());
@@ -633,7 +596,7 @@ internal sealed class ExtendedNumber : ValueNode
                 break;
             case 2:
                 // Passing through ulong reinterprets the unsigned native value's bits as a long.
-                this.Value = (long)(ulong)(UIntPtr)((NativeIntValue)source).GetValue2();
+                this.Value = (long)(ulong)((NativeIntValue)source).GetUIntPtrValue();
                 break;
             case 1:
                 this.Value = (long)((FloatValue)source).GetFloat();

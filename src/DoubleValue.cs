@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 internal sealed class DoubleValue : ValueNode
 {
@@ -15,19 +14,17 @@ internal sealed class DoubleValue : ValueNode
 		number = value;
 	}
 
-	[SpecialName]
 	public override object GetValue()
 	{
 		return GetNumber();
 	}
 
-	[SpecialName]
 	public override void SetValue(object value)
 	{
 		SetNumber(Convert.ToDouble(value));
 	}
 
-	public override ValueNode __n8cc6cdad7b2cf44d20ff106c()
+	public override ValueNode Clone()
 	{
 		DoubleValue copy = new DoubleValue();
 		copy.SetNumber(number);
@@ -35,7 +32,6 @@ internal sealed class DoubleValue : ValueNode
 		return copy;
 	}
 
-	[SpecialName]
 	public override int GetKind()
 	{
 		return 5;
@@ -50,10 +46,10 @@ internal sealed class DoubleValue : ValueNode
 			SetNumber(((FloatValue)source).GetFloat());
 			break;
 		case 3:
-			SetNumber(((Int32Value)source).hk());
+			SetNumber(((Int32Value)source).GetInt32Value());
 			break;
 		case 4:
-			SetNumber(((FloatSource)source).gy());
+			SetNumber(((FloatSource)source).GetLongValue());
 			break;
 		case 5:
 			SetNumber(((DoubleValue)source).GetNumber());
@@ -65,19 +61,19 @@ internal sealed class DoubleValue : ValueNode
 			SetNumber(((IntValue)source).GetIntValue());
 			break;
 		case 14:
-			SetNumber(((SByteValue)source).alt());
+			SetNumber(((SByteValue)source).GetSByteValue());
 			break;
 		case 15:
-			SetNumber(((CharValue)source).gv());
+			SetNumber(((CharValue)source).GetCharValue());
 			break;
 		case 19:
-			SetNumber(((UIntValue)source).bkh());
+			SetNumber(((UIntValue)source).GetUIntValue());
 			break;
 		case 23:
 			SetNumber(Convert.ToDouble(((ObjectValue)source).GetContent()));
 			break;
 		case 24:
-			SetNumber(((ExtendedNumber)source).bmp());
+			SetNumber(((ExtendedNumber)source).Value);
 			break;
 		default:
 			throw new ArgumentOutOfRangeException();

@@ -4,7 +4,7 @@ internal sealed class EnumValue : ValueNode
 {
 	private object value;
 
-	public object aiq()
+	public object GetEnumValue()
 	{
 		return value;
 	}
@@ -28,12 +28,12 @@ internal sealed class EnumValue : ValueNode
 	public override ValueNode CopyFrom(ValueNode source)
 	{
 		SetTargetType(source.GetTargetType());
-		int num = source.GetKind();
-		if (num == 11)
+		int kind = source.GetKind();
+		if (kind == 11)
 		{
-			value = ((EnumValue)source).aiq();
+			value = ((EnumValue)source).GetEnumValue();
 		}
-		else if (num == 23)
+		else if (kind == 23)
 		{
 			SetValue(((ObjectValue)source).GetContent());
 		}

@@ -5,7 +5,7 @@ internal sealed class FloatSource : ValueNode
 	// A long despite the name: callers read it as a long without a cast.
 	private long value;
 
-	public long gy()
+	public long GetLongValue()
 	{
 		return value;
 	}
@@ -29,12 +29,12 @@ internal sealed class FloatSource : ValueNode
 	public override ValueNode CopyFrom(ValueNode source)
 	{
 		SetTargetType(source.GetTargetType());
-		int num = source.GetKind();
-		if (num == 4)
+		int kind = source.GetKind();
+		if (kind == 4)
 		{
-			value = ((FloatSource)source).gy();
+			value = ((FloatSource)source).GetLongValue();
 		}
-		else if (num == 23)
+		else if (kind == 23)
 		{
 			SetValue(((ObjectValue)source).GetContent());
 		}

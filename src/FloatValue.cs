@@ -28,12 +28,12 @@ internal sealed class FloatValue : ValueNode
 	public override ValueNode CopyFrom(ValueNode source)
 	{
 		SetTargetType(source.GetTargetType());
-		int num = source.GetKind();
-		if (num == 1)
+		int kind = source.GetKind();
+		if (kind == 1)
 		{
 			value = ((FloatValue)source).GetFloat();
 		}
-		else if (num == 23)
+		else if (kind == 23)
 		{
 			SetValue(((ObjectValue)source).GetContent());
 		}

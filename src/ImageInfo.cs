@@ -81,7 +81,7 @@ internal sealed class ImageInfo
     public double big;
     public double bih;
 
-    // Not mapped to a column (record-model.md §9); paired names are one datum.
+    // Not mapped to a column; paired names are one datum.
     public double Diameter;
     public double Length;
     public double Width;

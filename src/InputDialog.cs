@@ -38,7 +38,7 @@ internal sealed class InputDialog : Form
         this.Controls.AddRange(new Control[] { label, this.input, ok, cancel });
     }
 
-    internal double acz()
+    internal double GetValue()
     {
         return this.value;
     }

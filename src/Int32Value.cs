@@ -4,7 +4,7 @@ internal sealed class Int32Value : ValueNode
 {
 	private int value;
 
-	public int hk()
+	public int GetInt32Value()
 	{
 		return value;
 	}
@@ -28,12 +28,12 @@ internal sealed class Int32Value : ValueNode
 	public override ValueNode CopyFrom(ValueNode source)
 	{
 		SetTargetType(source.GetTargetType());
-		int num = source.GetKind();
-		if (num == 3)
+		int kind = source.GetKind();
+		if (kind == 3)
 		{
-			value = ((Int32Value)source).hk();
+			value = ((Int32Value)source).GetInt32Value();
 		}
-		else if (num == 23)
+		else if (kind == 23)
 		{
 			SetValue(((ObjectValue)source).GetContent());
 		}

@@ -4,7 +4,7 @@ internal sealed class IntPtrValue : ValueNode
 {
 	private IntPtr value;
 
-	public IntPtr aex()
+	public IntPtr GetIntPtrValue()
 	{
 		return value;
 	}
@@ -29,12 +29,12 @@ internal sealed class IntPtrValue : ValueNode
 	public override ValueNode CopyFrom(ValueNode source)
 	{
 		SetTargetType(source.GetTargetType());
-		int num = source.GetKind();
-		if (num == 12)
+		int kind = source.GetKind();
+		if (kind == 12)
 		{
-			value = ((IntPtrValue)source).aex();
+			value = ((IntPtrValue)source).GetIntPtrValue();
 		}
-		else if (num == 23)
+		else if (kind == 23)
 		{
 			SetValue(((ObjectValue)source).GetContent());
 		}

@@ -28,12 +28,12 @@ internal sealed class IntValue : ValueNode
 	public override ValueNode CopyFrom(ValueNode source)
 	{
 		SetTargetType(source.GetTargetType());
-		int num = source.GetKind();
-		if (num == 9)
+		int kind = source.GetKind();
+		if (kind == 9)
 		{
 			value = ((IntValue)source).GetIntValue();
 		}
-		else if (num == 23)
+		else if (kind == 23)
 		{
 			SetValue(((ObjectValue)source).GetContent());
 		}

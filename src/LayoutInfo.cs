@@ -84,7 +84,7 @@ internal sealed class LayoutInfo
     public double bgc;
     public double bgd;
 
-    // Not mapped to a column (record-model.md §9).
+    // Not mapped to a column.
     public double RangeLow;
     public double RangeHigh;
     public double MeanValue;

@@ -4,7 +4,7 @@ internal sealed class NativeIntValue : ValueNode
 {
 	private UIntPtr value;
 
-	public UIntPtr GetValue2()
+	public UIntPtr GetUIntPtrValue()
 	{
 		return value;
 	}
@@ -29,12 +29,12 @@ internal sealed class NativeIntValue : ValueNode
 	public override ValueNode CopyFrom(ValueNode source)
 	{
 		SetTargetType(source.GetTargetType());
-		int num = source.GetKind();
-		if (num == 2)
+		int kind = source.GetKind();
+		if (kind == 2)
 		{
-			value = ((NativeIntValue)source).GetValue2();
+			value = ((NativeIntValue)source).GetUIntPtrValue();
 		}
-		else if (num == 23)
+		else if (kind == 23)
 		{
 			SetValue(((ObjectValue)source).GetContent());
 		}

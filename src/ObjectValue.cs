@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 
 /// <summary>
 /// Holds any object unchanged; kind 23 is the fallback that other holders accept as a source.
@@ -17,19 +16,16 @@ internal sealed class ObjectValue : ValueNode
 		content = value;
 	}
 
-	[SpecialName]
 	public override object GetValue()
 	{
 		return GetContent();
 	}
 
-	[SpecialName]
 	public override void SetValue(object value)
 	{
 		SetContent(value);
 	}
 
-	[SpecialName]
 	public override int GetKind()
 	{
 		return 23;
@@ -43,7 +39,7 @@ internal sealed class ObjectValue : ValueNode
 		return this;
 	}
 
-	public override ValueNode __n8cc6cdad7b2cf44d20ff106c()
+	public override ValueNode Clone()
 	{
 		ObjectValue copy = new ObjectValue();
 		copy.SetContent(content);

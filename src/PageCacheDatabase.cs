@@ -621,16 +621,16 @@ internal sealed class PageCacheDatabase
                                 long num2 = (long)sQLiteCommand.ExecuteScalar();
                                 layer.tt = num2;
                             }
-                            this.settings.SetLongSetting1(this.settings.GetLongSetting1() + 1L);
-                            this.settings.SaveSettings();
+                            this.settings.SetPageCount(this.settings.GetPageCount() + 1L);
+                            this.settings.Save();
                             bool flag8;
                             if (entry.amq == TestKind.Link)
                             {
-                                flag8 = AppUtilities.ExportReport(state.BuildReport(false), entry, this.settings.GetStringSetting19());
+                                flag8 = AppUtilities.ExportReport(state.BuildReport(false), entry, this.settings.GetFooterText());
                             }
                             else
                             {
-                                flag8 = AppUtilities.ExportReport(state.BuildReport(true), entry, this.settings.GetStringSetting19());
+                                flag8 = AppUtilities.ExportReport(state.BuildReport(true), entry, this.settings.GetFooterText());
                             }
                             if (flag8)
                             {
@@ -857,8 +857,8 @@ internal sealed class PageCacheDatabase
                                 while (sQLiteDataReader.Read())
                                 {
                                     CategoryItem category = new CategoryItem();
-                                    category.aim(sQLiteDataReader.GetInt64(0));
-                                    category.aio(sQLiteDataReader.GetString(1));
+                                    category.SetId(sQLiteDataReader.GetInt64(0));
+                                    category.SetName(sQLiteDataReader.GetString(1));
                                     result.Add(category);
                                 }
                             }

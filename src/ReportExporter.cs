@@ -34,7 +34,7 @@ internal sealed class ReportExporter {
             // Two reports for the same measurement therefore differ only if the date, labels or
             // description differ.
             string[] nameParts = new string[11];
-            nameParts[0] = settings.GetStringSetting19();
+            nameParts[0] = settings.GetFooterText();
             nameParts[1] = ResourceStrings.GetString(-2118662264);
             // Invariant culture keeps the id digits the same on every system locale, so the
             // wildcard search below finds earlier files.
@@ -195,9 +195,9 @@ internal sealed class ReportExporter {
         element= document.Select(ResourceStrings.GetString(-2118694666));
         // The same prefix-plus-id text goes into two elements, and the date below likewise fills
         // two elements.
-        element.Text(settings.GetStringSetting19() + ResourceStrings.GetString(-2118662264) + entry.MeasurementId.ToString(CultureInfo.InvariantCulture));
+        element.Text(settings.GetFooterText() + ResourceStrings.GetString(-2118662264) + entry.MeasurementId.ToString(CultureInfo.InvariantCulture));
         element= document.Select(ResourceStrings.GetString(-2118694678));
-        element.Text(settings.GetStringSetting19() + ResourceStrings.GetString(-2118662264) + entry.MeasurementId.ToString(CultureInfo.InvariantCulture));
+        element.Text(settings.GetFooterText() + ResourceStrings.GetString(-2118662264) + entry.MeasurementId.ToString(CultureInfo.InvariantCulture));
         element= document.Select(ResourceStrings.GetString(-2118694689));
         element.Text(entry.MeasurementDate.ToString(ResourceStrings.GetString(-2118662272)));
         element= document.Select(ResourceStrings.GetString(-2118694708));
@@ -205,11 +205,11 @@ internal sealed class ReportExporter {
 
         // The logo source and size are set only when pool mode is 0. Otherwise the template's own
         // logo attributes stay as they are.
-        if (settings.GetPoolModeSetting() == 0) {
+        if (settings.GetHeaderKind() == 0) {
             element= document.Select(ResourceStrings.GetString(-2118694718));
-            element.Attr(ResourceStrings.GetString(-2118694730), ResourceStrings.GetString(-2118694744) + appDirectory + ResourceStrings.GetString(-2118694753) + settings.GetStringSetting18());
-            element.Attr(ResourceStrings.GetString(-2118694775), settings.GetIntSetting2().ToString(CultureInfo.InvariantCulture));
-            element.Attr(ResourceStrings.GetString(-2118692995), settings.GetIntSetting3().ToString(CultureInfo.InvariantCulture));
+            element.Attr(ResourceStrings.GetString(-2118694730), ResourceStrings.GetString(-2118694744) + appDirectory + ResourceStrings.GetString(-2118694753) + settings.GetLogoFile());
+            element.Attr(ResourceStrings.GetString(-2118694775), settings.GetLogoWidth().ToString(CultureInfo.InvariantCulture));
+            element.Attr(ResourceStrings.GetString(-2118692995), settings.GetLogoHeight().ToString(CultureInfo.InvariantCulture));
         }
 
         element= document.Select(ResourceStrings.GetString(-2118693006));
@@ -219,7 +219,7 @@ internal sealed class ReportExporter {
         element= document.Select(ResourceStrings.GetString(-2118693029));
         element.Html(entry.Remark1 + separator + entry.Remark2 + separator + entry.Remark3 + separator + entry.Remark4);
         element= document.Select(ResourceStrings.GetString(-2118693041));
-        element.Html(settings.GetStringSetting13() + separator + settings.GetStringSetting14() + separator + settings.GetStringSetting15() + separator + settings.GetStringSetting16() + separator + settings.GetStringSetting17());
+        element.Html(settings.GetLine1() + separator + settings.GetLine2() + separator + settings.GetPhone() + separator + settings.GetLine3() + separator + settings.GetLine4());
 
         element= document.Select(ResourceStrings.GetString(-2118693060));
         element.Text(entry.HeaderText1);

@@ -4,7 +4,7 @@ internal sealed class SByteValue : ValueNode
 {
 	private sbyte value;
 
-	public sbyte alt()
+	public sbyte GetSByteValue()
 	{
 		return value;
 	}
@@ -28,12 +28,12 @@ internal sealed class SByteValue : ValueNode
 	public override ValueNode CopyFrom(ValueNode source)
 	{
 		SetTargetType(source.GetTargetType());
-		int num = source.GetKind();
-		if (num == 14)
+		int kind = source.GetKind();
+		if (kind == 14)
 		{
-			value = ((SByteValue)source).alt();
+			value = ((SByteValue)source).GetSByteValue();
 		}
-		else if (num == 23)
+		else if (kind == 23)
 		{
 			SetValue(((ObjectValue)source).GetContent());
 		}

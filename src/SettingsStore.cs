@@ -8,7 +8,6 @@ using System.Windows.Forms;
 /// <summary>
 /// The program's settings, one object per process, kept as key=value lines in a plain file of the
 /// application directory. Job threads and the UI thread share it, so every access takes the lock.
-/// The form's names and the database's and report's numbered names read the same values.
 /// </summary>
 internal sealed class SettingsStore
 {
@@ -92,10 +91,6 @@ internal sealed class SettingsStore
         }
     }
 
-    public void SaveSettings()
-    {
-        Save();
-    }
 
     public string GetLine1()
     {
@@ -147,30 +142,10 @@ internal sealed class SettingsStore
         Set("Line4", value);
     }
 
-    public string GetStringSetting13()
-    {
-        return GetLine1();
-    }
 
-    public string GetStringSetting14()
-    {
-        return GetLine2();
-    }
 
-    public string GetStringSetting15()
-    {
-        return GetPhone();
-    }
 
-    public string GetStringSetting16()
-    {
-        return GetLine3();
-    }
 
-    public string GetStringSetting17()
-    {
-        return GetLine4();
-    }
 
     public string GetLogoFile()
     {
@@ -182,17 +157,13 @@ internal sealed class SettingsStore
         Set("LogoFile", value);
     }
 
-    public string GetStringSetting18()
-    {
-        return GetLogoFile();
-    }
 
     public void SetLogoWidth(int value)
     {
         SetLong("LogoWidth", value);
     }
 
-    public int GetIntSetting2()
+    public int GetLogoWidth()
     {
         return (int)GetLong("LogoWidth", 0);
     }
@@ -202,7 +173,7 @@ internal sealed class SettingsStore
         SetLong("LogoHeight", value);
     }
 
-    public int GetIntSetting3()
+    public int GetLogoHeight()
     {
         return (int)GetLong("LogoHeight", 0);
     }
@@ -218,10 +189,6 @@ internal sealed class SettingsStore
         SetLong("HeaderKind", (long)value);
     }
 
-    public Header GetPoolModeSetting()
-    {
-        return GetHeaderKind();
-    }
 
     public Footer GetFooterKind()
     {
@@ -244,15 +211,7 @@ internal sealed class SettingsStore
         SetLong("PageCount", value);
     }
 
-    public long GetLongSetting1()
-    {
-        return GetPageCount();
-    }
 
-    public void SetLongSetting1(long value)
-    {
-        SetPageCount(value);
-    }
 
     public string GetFooterText()
     {
@@ -264,10 +223,6 @@ internal sealed class SettingsStore
         Set("FooterText", value);
     }
 
-    public string GetStringSetting19()
-    {
-        return GetFooterText();
-    }
 
     public bool GetExtraOption()
     {
@@ -279,10 +234,6 @@ internal sealed class SettingsStore
         Set("ExtraOption", value.ToString());
     }
 
-    public void SetBoolSetting(bool value)
-    {
-        SetExtraOption(value);
-    }
 
     public string GetDataPath()
     {
@@ -295,32 +246,32 @@ internal sealed class SettingsStore
     }
 
     // A fresh file holds the running version, so no upgrade step runs.
-    public string GetStringSetting4()
+    public string GetProgramVersion()
     {
         return Get("Version", Application.ProductVersion);
     }
 
-    public void SetStringSetting4(string value)
+    public void SetProgramVersion(string value)
     {
         Set("Version", value);
     }
 
-    public string GetStringSetting3()
+    public string GetDeviceText()
     {
         return Get("DeviceText", string.Empty);
     }
 
-    public void SetStringSetting3(string value)
+    public void SetDeviceText(string value)
     {
         Set("DeviceText", value);
     }
 
-    public void SetStringSetting1(string value)
+    public void SetPressureDeviceText(string value)
     {
         Set("PressureDeviceText", value);
     }
 
-    public string GetStringSettingWithFallback()
+    public string GetPressureDeviceText()
     {
         return Get("PressureDeviceText", string.Empty);
     }
@@ -330,12 +281,12 @@ internal sealed class SettingsStore
         Set("StringSetting2", value);
     }
 
-    public void SetDoubleSetting2(double value)
+    public void SetPressureLimit(double value)
     {
         SetDouble("PressureLimit", value);
     }
 
-    public double GetDoubleSettingWithFallback()
+    public double GetPressureLimit()
     {
         return GetDouble("PressureLimit", 420);
     }
@@ -345,7 +296,7 @@ internal sealed class SettingsStore
         SetDouble("DoubleSetting3", value);
     }
 
-    public double GetDoubleSetting4()
+    public double GetFlowLimit()
     {
         return GetDouble("FlowLimit", 0);
     }

@@ -96,7 +96,7 @@ internal sealed class TextInfo
     public int bxh;
     public int Sequence { get { return bxh; } set { bxh = value; } }
 
-    // Not mapped to a column (record-model.md §9).
+    // Not mapped to a column.
     public JaNein Refill;
     public int RefillVolume;
     public int Version;

@@ -4,7 +4,7 @@ internal sealed class UIntValue : ValueNode
 {
 	private uint value;
 
-	public uint bkh()
+	public uint GetUIntValue()
 	{
 		return value;
 	}
@@ -28,12 +28,12 @@ internal sealed class UIntValue : ValueNode
 	public override ValueNode CopyFrom(ValueNode source)
 	{
 		SetTargetType(source.GetTargetType());
-		int num = source.GetKind();
-		if (num == 19)
+		int kind = source.GetKind();
+		if (kind == 19)
 		{
-			value = ((UIntValue)source).bkh();
+			value = ((UIntValue)source).GetUIntValue();
 		}
-		else if (num == 23)
+		else if (kind == 23)
 		{
 			SetValue(((ObjectValue)source).GetContent());
 		}

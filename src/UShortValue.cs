@@ -28,12 +28,12 @@ internal sealed class UShortValue : ValueNode
 	public override ValueNode CopyFrom(ValueNode source)
 	{
 		SetTargetType(source.GetTargetType());
-		int num = source.GetKind();
-		if (num == 6)
+		int kind = source.GetKind();
+		if (kind == 6)
 		{
 			value = ((UShortValue)source).GetUShortValue();
 		}
-		else if (num == 23)
+		else if (kind == 23)
 		{
 			SetValue(((ObjectValue)source).GetContent());
 		}

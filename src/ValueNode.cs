@@ -25,14 +25,5 @@ internal abstract class ValueNode
 
 	public abstract ValueNode CopyFrom(ValueNode source);
 
-	// Some holders override Clone and others the method below; each falls back on the other.
-	public virtual ValueNode Clone()
-	{
-		return __n8cc6cdad7b2cf44d20ff106c();
-	}
-
-	public virtual ValueNode __n8cc6cdad7b2cf44d20ff106c()
-	{
-		return Clone();
-	}
+	public abstract ValueNode Clone();
 }

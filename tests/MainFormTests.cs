@@ -249,21 +249,21 @@ public sealed class MainFormTests
     [Fact]
     public void OlderStoredVersionRunsTheUpgradeSteps()
     {
-        string version = settings.GetStringSetting4();
+        string version = settings.GetProgramVersion();
         try
         {
             // The last two steps touch no data: the new version is stored.
-            settings.SetStringSetting4("1.5.2.0");
+            settings.SetProgramVersion("1.5.2.0");
             new MainForm().Dispose();
-            Assert.Equal(typeof(MainForm).Assembly.GetName().Version.ToString(), settings.GetStringSetting4());
+            Assert.Equal(typeof(MainForm).Assembly.GetName().Version.ToString(), settings.GetProgramVersion());
             // The first step's batch fails with the database closed: the version stays for the next start.
-            settings.SetStringSetting4("1.0.3.0");
+            settings.SetProgramVersion("1.0.3.0");
             new MainForm().Dispose();
-            Assert.Equal("1.0.3.0", settings.GetStringSetting4());
+            Assert.Equal("1.0.3.0", settings.GetProgramVersion());
         }
         finally
         {
-            settings.SetStringSetting4(version);
+            settings.SetProgramVersion(version);
             settings.Save();
         }
     }

@@ -250,7 +250,7 @@ public sealed class RunTests
 			{
 				// The one category the database would list at the form's start.
 				CategoryItem category = new CategoryItem();
-				category.aio("Tanks");
+				category.SetName("Tanks");
 				Member<List<CategoryItem>>(form, "PendingItems").Add(category);
 				MainFormTests.Find<ComboBox>(form, "SelectorBox2").Items.Add(category.GetName());
 				Enter(form, "InputBox59=1.5", "TestPressure=10", "AllowedDrop=0.5");

@@ -12,9 +12,9 @@ public class ServicesTests
         string path = Path.GetTempFileName();
         File.Delete(path);
         SettingsStore settings = new SettingsStore(path);
-        Assert.Equal(typeof(SettingsStore).Assembly.GetName().Version.ToString(), settings.GetStringSetting4());
+        Assert.Equal(typeof(SettingsStore).Assembly.GetName().Version.ToString(), settings.GetProgramVersion());
         Assert.Equal(1, settings.GetPageCount());
-        Assert.Equal(420, settings.GetDoubleSettingWithFallback());
+        Assert.Equal(420, settings.GetPressureLimit());
         Assert.NotEqual(Header.Image, settings.GetHeaderKind());
         Assert.Equal(string.Empty, settings.GetLine1());
         Assert.False(settings.GetExtraOption());
@@ -22,18 +22,18 @@ public class ServicesTests
         settings.SetLine1("a=b\\n\r\nc");
         settings.SetPageCount(42);
         settings.SetHeaderKind(Header.Image);
-        settings.SetDoubleSetting2(0.1);
-        settings.SetBoolSetting(true);
+        settings.SetPressureLimit(0.1);
+        settings.SetExtraOption(true);
         settings.SetLogoWidth(230);
         settings.Save();
         SettingsStore reread = new SettingsStore(path);
         File.Delete(path);
-        Assert.Equal("a=b\\n\r\nc", reread.GetStringSetting13());
-        Assert.Equal(42, reread.GetLongSetting1());
-        Assert.Equal(Header.Image, reread.GetPoolModeSetting());
-        Assert.Equal(0.1, reread.GetDoubleSettingWithFallback());
+        Assert.Equal("a=b\\n\r\nc", reread.GetLine1());
+        Assert.Equal(42, reread.GetPageCount());
+        Assert.Equal(Header.Image, reread.GetHeaderKind());
+        Assert.Equal(0.1, reread.GetPressureLimit());
         Assert.True(reread.GetExtraOption());
-        Assert.Equal(230, reread.GetIntSetting2());
+        Assert.Equal(230, reread.GetLogoWidth());
     }
 
     [Fact]

@@ -123,20 +123,6 @@ public class ValueHolderTests
     }
 
     [Fact]
-    public void EitherCloneMethodReachesTheOneAHolderOverrides()
-    {
-        ValueNode number = Make(new DoubleValue(), 1.5);   // overrides only the obfuscated clone
-        ValueNode wide = Make(new ExtendedNumber(), 6);    // overrides only Clone
-        ValueNode numberCopy = number.Clone();
-        ValueNode wideCopy = wide.__n8cc6cdad7b2cf44d20ff106c();
-        Assert.Equal(new object[] { 1.5, 6L }, new[] { numberCopy.GetValue(), wideCopy.GetValue() });
-        Assert.Equal(typeof(DayOfWeek), numberCopy.GetTargetType());
-        Assert.Equal(typeof(DayOfWeek), wideCopy.GetTargetType());
-        Assert.NotSame(number, numberCopy);
-        Assert.NotSame(wide, wideCopy);
-    }
-
-    [Fact]
     public void ArrayElementHolderWritesThroughAndMatchesByArrayAndIndices()
     {
         var grid = new int[2, 3];

@@ -344,7 +344,7 @@ public sealed partial class MainForm : Form
 		TrendBuffer.SetTimeSpan(double.MinValue);
 		TrendBuffer.SetEndOffset(0d);
 		TrendBuffer.SetGainRatio(0d);
-		AlarmQueueField.djr(true);
+		AlarmQueueField.SetFlowIndicatorOk(true);
 		
 		//Textdarstellungen
 		statusLabel.Text = string.Empty;
@@ -386,7 +386,7 @@ public sealed partial class MainForm : Form
 		
 		if (ReportBuilderField.amq == TestKind.Wasserdruckpruefung)
 		{
-			ReportBuilderField.amw = SettingsStoreField.GetStringSettingWithFallback();
+			ReportBuilderField.amw = SettingsStoreField.GetPressureDeviceText();
 			
 			statusLabel.Text = ResourceStrings.GetString(-2118650001);
 			
@@ -463,7 +463,7 @@ public sealed partial class MainForm : Form
 			return;
 		}
 		
-		ReportBuilderField.amw = SettingsStoreField.GetStringSetting3().Replace(ResourceStrings.GetString(-2118649887), ResourceStrings.GetString(-2118649893) + StatusMonitorField.GetDeviceIdText().ToString(CultureInfo.InvariantCulture));
+		ReportBuilderField.amw = SettingsStoreField.GetDeviceText().Replace(ResourceStrings.GetString(-2118649887), ResourceStrings.GetString(-2118649893) + StatusMonitorField.GetDeviceIdText().ToString(CultureInfo.InvariantCulture));
 		
 		statusLabel.Text = ResourceStrings.GetString(-2118649901);
 		
@@ -614,7 +614,7 @@ public sealed partial class MainForm : Form
 			// below.
 			if (dialog.ShowDialog(this) == DialogResult.OK)
 			{
-				ReportBuilderField.aoe.bev = dialog.acz();
+				ReportBuilderField.aoe.bev = dialog.GetValue();
 			}
 			dialog.Dispose();
 			
@@ -770,40 +770,40 @@ public sealed partial class MainForm : Form
 	{
 		if (ReportBuilderField.amq == TestKind.Wasserdruckpruefung)
 		{
-			if (wert > SettingsStoreField.GetDoubleSettingWithFallback())
+			if (wert > SettingsStoreField.GetPressureLimit())
 			{
-				// djq and djr act as a latch, so the colour and text only change when the state
+				// The indicator flag acts as a latch, so the colour and text only change when the state
 				// flips, not on every reading.
-				if (AlarmQueueField.djq())
+				if (AlarmQueueField.IsFlowIndicatorOk())
 				{
 					CaptionLabel71.BackColor = Color.Red;
 					CaptionLabel71.Text = ResourceStrings.GetString(-2118650695);
-					AlarmQueueField.djr(false);
+					AlarmQueueField.SetFlowIndicatorOk(false);
 				}
 			}
-			else if (!AlarmQueueField.djq())
+			else if (!AlarmQueueField.IsFlowIndicatorOk())
 			{
 				CaptionLabel71.BackColor = Color.Green;
 				CaptionLabel71.Text = ResourceStrings.GetString(-2118650714);
-				AlarmQueueField.djr(true);
+				AlarmQueueField.SetFlowIndicatorOk(true);
 			}
 			return;
 		}
 		
-		if (wert > SettingsStoreField.GetDoubleSetting4())
+		if (wert > SettingsStoreField.GetFlowLimit())
 		{
-			if (AlarmQueueField.djq())
+			if (AlarmQueueField.IsFlowIndicatorOk())
 			{
 				CaptionLabel71.BackColor = Color.Red;
 				CaptionLabel71.Text = ResourceStrings.GetString(-2118650721);
-				AlarmQueueField.djr(false);
+				AlarmQueueField.SetFlowIndicatorOk(false);
 			}
 		}
-		else if (!AlarmQueueField.djq())
+		else if (!AlarmQueueField.IsFlowIndicatorOk())
 		{
 			CaptionLabel71.BackColor = Color.Green;
 			CaptionLabel71.Text = ResourceStrings.GetString(-2118650714);
-			AlarmQueueField.djr(true);
+			AlarmQueueField.SetFlowIndicatorOk(true);
 		}
 	}
 

@@ -16,7 +16,7 @@ public sealed partial class MainForm : Form
 {
     int RunVersionUpgrade()
     {
-        string storedVersion = SettingsStoreField.GetStringSetting4();
+        string storedVersion = SettingsStoreField.GetProgramVersion();
         string[] storedParts = storedVersion.Split('.');
 
         string productVersion = Application.ProductVersion;
@@ -102,8 +102,8 @@ public sealed partial class MainForm : Form
 
                 oldVersion = 1160;
                 // Stored at once: a later failed step must not move the volumes a second time.
-                SettingsStoreField.SetStringSetting4(new Version(1, 1, 6, 0).ToString());
-                SettingsStoreField.SaveSettings();
+                SettingsStoreField.SetProgramVersion(new Version(1, 1, 6, 0).ToString());
+                SettingsStoreField.Save();
             }
             if (oldVersion == 1160)
             {
@@ -209,8 +209,8 @@ public sealed partial class MainForm : Form
                 Application.DoEvents();
                 Thread.Sleep(500);
 
-                SettingsStoreField.SetStringSetting1(ResourceStrings.GetString(-2118673855));
-                SettingsStoreField.SetStringSetting3(ResourceStrings.GetString(-2118673878));
+                SettingsStoreField.SetPressureDeviceText(ResourceStrings.GetString(-2118673855));
+                SettingsStoreField.SetDeviceText(ResourceStrings.GetString(-2118673878));
 
                 oldVersion = 1210;
             }
@@ -260,8 +260,8 @@ public sealed partial class MainForm : Form
                 Application.DoEvents();
                 Thread.Sleep(500);
 
-                SettingsStoreField.SetStringSetting1(ResourceStrings.GetString(-2118673855));
-                SettingsStoreField.SetStringSetting3(ResourceStrings.GetString(-2118673878));
+                SettingsStoreField.SetPressureDeviceText(ResourceStrings.GetString(-2118673855));
+                SettingsStoreField.SetDeviceText(ResourceStrings.GetString(-2118673878));
 
                 oldVersion = 1270;
             }
@@ -303,11 +303,11 @@ public sealed partial class MainForm : Form
                 Application.DoEvents();
                 Thread.Sleep(500);
 
-                SettingsStoreField.SetStringSetting1(ResourceStrings.GetString(-2118673855));
+                SettingsStoreField.SetPressureDeviceText(ResourceStrings.GetString(-2118673855));
                 SettingsStoreField.SetStringSetting2(ResourceStrings.GetString(-2118673375));
-                SettingsStoreField.SetDoubleSetting2(420);
+                SettingsStoreField.SetPressureLimit(420);
                 SettingsStoreField.SetDoubleSetting3(344);
-                SettingsStoreField.SetBoolSetting(false);
+                SettingsStoreField.SetExtraOption(false);
 
                 scripts.Clear();
 
@@ -333,8 +333,8 @@ public sealed partial class MainForm : Form
                 if (!ProfileRepositoryField.ExecuteBatch(scripts)) return 1;
 
                 oldVersion = 1400;
-                SettingsStoreField.SetStringSetting4(new Version(1, 4, 0, 0).ToString());
-                SettingsStoreField.SaveSettings();
+                SettingsStoreField.SetProgramVersion(new Version(1, 4, 0, 0).ToString());
+                SettingsStoreField.Save();
             }
             if (oldVersion == 1400)
             {
@@ -409,8 +409,8 @@ public sealed partial class MainForm : Form
 
             // The product version is stored only after every step has passed. This keeps a failed
             // upgrade repeatable.
-            SettingsStoreField.SetStringSetting4(Application.ProductVersion);
-            SettingsStoreField.SaveSettings();
+            SettingsStoreField.SetProgramVersion(Application.ProductVersion);
+            SettingsStoreField.Save();
         }
         // A downgrade returns 2 and touches no data.
         if (newVersion < oldVersion)
