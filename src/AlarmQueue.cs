@@ -7,7 +7,7 @@ internal sealed class AlarmQueue
     private bool hasTankName, hasTankType, hasCoatingMaterial, hasShape, hasLength, hasDiameter, hasWidth, hasHeight;
     private bool hasFillHeight, hasBottomKind, hasBottomDiameter, hasBottomLowerDiameter, hasBottomDepth;
     private bool hasPipeMaterial, hasPipeDiameter, hasPipeLength, hasMainVolume, hasExtraVolume;
-    private bool dkgValue, dkiValue, dnsValue, dnuValue, dkyValue, dkoValue, dksValue, dnwValue;
+    private bool hasHoseDiameter, hasHoseLength, hasUpperDiameter, hasUpperHeight, hasMiddleHeight, hasLowerDiameter, hasConeHeight, hasBaseOffset;
     private bool indicatorOk, newRecord, loaded;
     private bool phoneValid = true, pageCountValid = true, textValid = true, logoChanged, dataPathChanged;
     private int pageIndex = 1;
@@ -56,23 +56,23 @@ internal sealed class AlarmQueue
     internal bool HasExtraVolume() { return this.hasExtraVolume; }
     internal void SetHasExtraVolume(bool value) { this.hasExtraVolume = value; }
 
-    // Page-4 inputs; each setter carries the next name, as djr does for djq.
-    internal bool dkg() { return this.dkgValue; }
-    internal void dkh(bool value) { this.dkgValue = value; }
-    internal bool dki() { return this.dkiValue; }
-    internal void dkj(bool value) { this.dkiValue = value; }
-    internal bool dns() { return this.dnsValue; }
-    internal void dnt(bool value) { this.dnsValue = value; }
-    internal bool dnu() { return this.dnuValue; }
-    internal void dnv(bool value) { this.dnuValue = value; }
-    internal bool dky() { return this.dkyValue; }
-    internal void dkz(bool value) { this.dkyValue = value; }
-    internal bool dko() { return this.dkoValue; }
-    internal void dkp(bool value) { this.dkoValue = value; }
-    internal bool dks() { return this.dksValue; }
-    internal void dkt(bool value) { this.dksValue = value; }
-    internal bool dnw() { return this.dnwValue; }
-    internal void dnx(bool value) { this.dnwValue = value; }
+    // Page-4 inputs.
+    internal bool HasHoseDiameter() { return this.hasHoseDiameter; }
+    internal void SetHasHoseDiameter(bool value) { this.hasHoseDiameter = value; }
+    internal bool HasHoseLength() { return this.hasHoseLength; }
+    internal void SetHasHoseLength(bool value) { this.hasHoseLength = value; }
+    internal bool HasUpperDiameter() { return this.hasUpperDiameter; }
+    internal void SetHasUpperDiameter(bool value) { this.hasUpperDiameter = value; }
+    internal bool HasUpperHeight() { return this.hasUpperHeight; }
+    internal void SetHasUpperHeight(bool value) { this.hasUpperHeight = value; }
+    internal bool HasMiddleHeight() { return this.hasMiddleHeight; }
+    internal void SetHasMiddleHeight(bool value) { this.hasMiddleHeight = value; }
+    internal bool HasLowerDiameter() { return this.hasLowerDiameter; }
+    internal void SetHasLowerDiameter(bool value) { this.hasLowerDiameter = value; }
+    internal bool HasConeHeight() { return this.hasConeHeight; }
+    internal void SetHasConeHeight(bool value) { this.hasConeHeight = value; }
+    internal bool HasBaseOffset() { return this.hasBaseOffset; }
+    internal void SetHasBaseOffset(bool value) { this.hasBaseOffset = value; }
 
     // The flow indicator shows its OK state.
     internal bool IsFlowIndicatorOk() { return this.indicatorOk; }

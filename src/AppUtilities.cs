@@ -333,7 +333,7 @@ internal static class AppUtilities
     {
         try
         {
-            string id = entry.amo.ToString(CultureInfo.InvariantCulture);
+            string id = entry.Id.ToString(CultureInfo.InvariantCulture);
             File.WriteAllText(AppDirectory + ResourceStrings.GetString(-2118660417) + id + ResourceStrings.GetString(-2118660440), prefix + ResourceStrings.GetString(-2118662264) + id + Environment.NewLine + text);
             return true;
         }

@@ -1,5 +1,5 @@
 /// <summary>
-/// A second view of the ChannelKind column ImageInfo.bho.
+/// A second view of the ChannelKind column ImageInfo.CoatingMaterial.
 /// </summary>
 internal enum ChamberKind
 {

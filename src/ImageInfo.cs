@@ -4,74 +4,53 @@
 /// </summary>
 internal sealed class ImageInfo
 {
-    public long bhf;
-    public long SessionId { get { return bhf; } set { bhf = value; } }
+    public long Id;
 
-    public long bhg;
+    public long RecordId;
 
-    public string bhh;
-    public string Text1 { get { return bhh; } set { bhh = value; } }
-    public string Position { get { return bhh; } set { bhh = value; } }
+    public string Text1;
 
-    public string bhi;
-    public string Text2 { get { return bhi; } set { bhi = value; } }
-    public string PositionLayer { get { return bhi; } set { bhi = value; } }
+    public string Text2;
 
-    public ShapeKind bhj;
-    public ShapeKind Shape { get { return bhj; } set { bhj = value; } }
-    public ShapeKind Method { get { return bhj; } set { bhj = value; } }
+    public ShapeKind Shape;
 
     public double bhk;
     public double bhl;
     public double bhm;
     public double bhn;
 
-    public ChannelKind bho;
-    public ChannelKind CoatingMaterial { get { return bho; } set { bho = value; } }
-    public ChannelKind Kind { get { return bho; } set { bho = value; } }
-    public ChannelKind Mode { get { return bho; } set { bho = value; } }
-    public ChamberKind ChamberType { get { return (ChamberKind)bho; } set { bho = (ChannelKind)value; } }
+    public ChannelKind CoatingMaterial;
+    public ChannelKind Kind { get { return CoatingMaterial; } set { CoatingMaterial = value; } }
+    public ChannelKind Mode { get { return CoatingMaterial; } set { CoatingMaterial = value; } }
+    public ChamberKind ChamberType { get { return (ChamberKind)CoatingMaterial; } set { CoatingMaterial = (ChannelKind)value; } }
 
-    public ComponentType bhp;
-    public ComponentType Filter { get { return bhp; } set { bhp = value; } }
+    public ComponentType PipeMaterial;
 
-    public double bhq;
-    public double NominalPower { get { return bhq; } set { bhq = value; } }
-    public double PipeLength { get { return bhq; } set { bhq = value; } }
+    public double PipeLength;
 
-    public int bhr;
-    public int FilterCount { get { return bhr; } set { bhr = value; } }
-    public int PipeDiameter { get { return bhr; } set { bhr = value; } }
+    public int PipeDiameter;
 
-    public StateKind bhs;
-    public StateKind BottomKind { get { return bhs; } set { bhs = value; } }
-    public StateKind FluxKind { get { return bhs; } set { bhs = value; } }
+    public StateKind BottomKind;
+    public StateKind FluxKind { get { return BottomKind; } set { BottomKind = value; } }
 
-    public double bht;
-    public double BottomDiameter { get { return bht; } set { bht = value; } }
-    public double FluxHeight { get { return bht; } set { bht = value; } }
+    public double BottomDiameter;
+    public double FluxHeight { get { return BottomDiameter; } set { BottomDiameter = value; } }
 
-    public double bhu;
-    public double BottomLowerDiameter { get { return bhu; } set { bhu = value; } }
-    public double TopDiameter { get { return bhu; } set { bhu = value; } }
-    public double FluxWidth { get { return bhu; } set { bhu = value; } }
+    public double BottomLowerDiameter;
+    public double TopDiameter { get { return BottomLowerDiameter; } set { BottomLowerDiameter = value; } }
+    public double FluxWidth { get { return BottomLowerDiameter; } set { BottomLowerDiameter = value; } }
 
-    public double bhv;
-    public double BottomDepth { get { return bhv; } set { bhv = value; } }
-    public double TransitionHeight { get { return bhv; } set { bhv = value; } }
-    public double FluxVolume { get { return bhv; } set { bhv = value; } }
+    public double BottomDepth;
+    public double TransitionHeight { get { return BottomDepth; } set { BottomDepth = value; } }
+    public double FluxVolume { get { return BottomDepth; } set { BottomDepth = value; } }
 
-    public double bhw;
-    public double BottomArea { get { return bhw; } set { bhw = value; } }
-    public double LuminousEfficiency { get { return bhw; } set { bhw = value; } }
+    public double BottomArea;
 
     public double bhx;
     public double bhy;
     public double bhz;
 
-    public double bia;
-    public double TotalMass { get { return bia; } set { bia = value; } }
-    public double RangeLow { get { return bia; } set { bia = value; } }
+    public double TotalMass;
 
     public double bib;
     public double bic;
@@ -94,13 +73,9 @@ internal sealed class ImageInfo
     public double CoatingFactor;
     public double CoatingMass;
     public double TotalFactor;
-    public double RangeHigh { get { return TotalFactor; } set { TotalFactor = value; } }
     public double PipeArea;
-    public double WaveLength { get { return PipeArea; } set { PipeArea = value; } }
     public double PipeFactor;
-    public double CenterHigh { get { return PipeFactor; } set { PipeFactor = value; } }
     public double PipeMass;
-    public double CenterLow { get { return PipeMass; } set { PipeMass = value; } }
     public double RectLength;
     public double RectWidth;
     public double EmitterWidth;

@@ -3,25 +3,19 @@
 /// </summary>
 internal sealed class LinkInfo
 {
-    public long ha;
-    public long hb;
+    public long Id;
+    public long RecordId;
 
-    public ComponentType hc;
-    public ComponentType Type { get { return hc; } set { hc = value; } }
+    public ComponentType Type;
 
-    public LinkStyle hd;
-    public LinkStyle Variant { get { return hd; } set { hd = value; } }
+    public LinkStyle Variant;
 
-    public double he;
-    public double NominalValue { get { return he; } set { he = value; } }
+    public double AllowedDrop;
 
-    public int hf;
-    public int Count { get { return hf; } set { hf = value; } }
+    public int Count;
 
-    public double hg;
-    public double Ratio { get { return hg; } set { hg = value; } }
-    public double Value { get { return hg; } set { hg = value; } }
+    public double Ratio;
+    public double Value { get { return Ratio; } set { Ratio = value; } }
 
-    public double hh;
-    public double Code { get { return hh; } set { hh = value; } }
+    public double TestPressure;
 }

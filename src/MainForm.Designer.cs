@@ -83,8 +83,8 @@ public sealed partial class MainForm
 		InputBox59 = Row(ContentPanel1, "Ratio", new TextBox(), "InputBox59");
 		// The pressure test's own values: its test pressure (the fill target is 1.1 times it) and
 		// the allowed drop.
-		Number(Row(ContentPanel1, "TestPressure", new TextBox(), "TestPressure"), v => ReportBuilderField.aod.hh = v, null, null);
-		Number(Row(ContentPanel1, "AllowedDrop", new TextBox(), "AllowedDrop"), v => ReportBuilderField.aod.he = v, null, null);
+		Number(Row(ContentPanel1, "TestPressure", new TextBox(), "TestPressure"), v => ReportBuilderField.KindADetails.TestPressure = v, null, null);
+		Number(Row(ContentPanel1, "AllowedDrop", new TextBox(), "AllowedDrop"), v => ReportBuilderField.KindADetails.AllowedDrop = v, null, null);
 		Action(ContentPanel1, "CancelButton1", "Cancel", 0, OnCancelEditClick);
 		Action(ContentPanel1, "NextButton1", "Next", 1, OnTypePageNextClick);
 
@@ -157,31 +157,31 @@ public sealed partial class MainForm
 		// The test parameters: the mode, three sections (shape, length, width, diameter), then the
 		// eight values of the Saugend subtype, each with its flag.
 		object[] shapes = { nameof(ShapeKind.Runde), nameof(ShapeKind.Quader), nameof(ShapeKind.Gemischt) };
-		Choice(Row(ContentPanel3, "Mode", Combo(Values(typeof(Direction), 2)), "Mode"), i => ReportBuilderField.aof.bwl = (Direction)i, null, CalculateAndShowResult);
-		Choice(Row(ContentPanel3, "Shape1", Combo(shapes), "Shape1"), i => ReportBuilderField.aof.bwm = (ShapeKind)i, null, CalculateAndShowResult);
-		Number(Row(ContentPanel3, "Length1", new TextBox(), "Length1"), v => ReportBuilderField.aof.bwn = v, null, CalculateAndShowResult);
-		Number(Row(ContentPanel3, "Width1", new TextBox(), "Width1"), v => ReportBuilderField.aof.bwo = v, null, CalculateAndShowResult);
-		Number(Row(ContentPanel3, "Diameter1", new TextBox(), "Diameter1"), v => ReportBuilderField.aof.bwp = v, null, CalculateAndShowResult);
-		Choice(Row(ContentPanel3, "Shape2", Combo(shapes), "Shape2"), i => ReportBuilderField.aof.bwq = (ShapeKind)i, null, CalculateAndShowResult);
-		Number(Row(ContentPanel3, "Length2", new TextBox(), "Length2"), v => ReportBuilderField.aof.bwr = v, null, CalculateAndShowResult);
-		Number(Row(ContentPanel3, "Width2", new TextBox(), "Width2"), v => ReportBuilderField.aof.bws = v, null, CalculateAndShowResult);
-		Number(Row(ContentPanel3, "Diameter2", new TextBox(), "Diameter2"), v => ReportBuilderField.aof.bwt = v, null, CalculateAndShowResult);
-		Choice(Row(ContentPanel3, "Shape3", Combo(shapes), "Shape3"), i => ReportBuilderField.aof.bwu = (ShapeKind)i, null, CalculateAndShowResult);
-		Number(Row(ContentPanel3, "Length3", new TextBox(), "Length3"), v => ReportBuilderField.aof.bwv = v, null, CalculateAndShowResult);
-		Number(Row(ContentPanel3, "Width3", new TextBox(), "Width3"), v => ReportBuilderField.aof.bww = v, null, CalculateAndShowResult);
-		Number(Row(ContentPanel3, "Diameter3", new TextBox(), "Diameter3"), v => ReportBuilderField.aof.bwx = v, null, CalculateAndShowResult);
-		Number(Row(ContentPanel3, "CurrentLength", new TextBox(), "CurrentLength"), v => ReportBuilderField.aof.bwy = v, AlarmQueueField.dkh, CalculateAndShowResult);
-		Number(Row(ContentPanel3, "CenterRange", new TextBox(), "CenterRange"), v => ReportBuilderField.aof.bwz = v, AlarmQueueField.dkj, CalculateAndShowResult);
-		Number(Row(ContentPanel3, "UpperDiameter", new TextBox(), "UpperDiameter"), v => ReportBuilderField.aof.bxa = v, AlarmQueueField.dnt, CalculateAndShowResult);
-		Number(Row(ContentPanel3, "UpperHeight", new TextBox(), "UpperHeight"), v => ReportBuilderField.aof.bxb = v, AlarmQueueField.dnv, CalculateAndShowResult);
-		Number(Row(ContentPanel3, "MiddleHeight", new TextBox(), "MiddleHeight"), v => ReportBuilderField.aof.bxc = v, AlarmQueueField.dkz, CalculateAndShowResult);
-		Number(Row(ContentPanel3, "LowerDiameter", new TextBox(), "LowerDiameter"), v => ReportBuilderField.aof.bxd = v, AlarmQueueField.dkp, CalculateAndShowResult);
-		Number(Row(ContentPanel3, "ConeHeight", new TextBox(), "ConeHeight"), v => ReportBuilderField.aof.bxe = v, AlarmQueueField.dkt, CalculateAndShowResult);
-		Number(Row(ContentPanel3, "BaseOffset", new TextBox(), "BaseOffset"), v => ReportBuilderField.aof.bxf = (int)v, AlarmQueueField.dnx, CalculateAndShowResult);
-		InputBox65 = Row(ContentPanel3, "bxh", Output(), "InputBox65");
-		InputBox66 = Row(ContentPanel3, "anp", Output(), "InputBox66");
-		InputBox67 = Row(ContentPanel3, "ann", Output(), "InputBox67");
-		InputBox121 = Row(ContentPanel3, "bxg", Output(), "InputBox121");
+		Choice(Row(ContentPanel3, "Mode", Combo(Values(typeof(Direction), 2)), "Mode"), i => ReportBuilderField.KindDDetails.Mode = (Direction)i, null, CalculateAndShowResult);
+		Choice(Row(ContentPanel3, "Shape1", Combo(shapes), "Shape1"), i => ReportBuilderField.KindDDetails.Shape1 = (ShapeKind)i, null, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "Length1", new TextBox(), "Length1"), v => ReportBuilderField.KindDDetails.Length1 = v, null, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "Width1", new TextBox(), "Width1"), v => ReportBuilderField.KindDDetails.Width1 = v, null, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "Diameter1", new TextBox(), "Diameter1"), v => ReportBuilderField.KindDDetails.Diameter1 = v, null, CalculateAndShowResult);
+		Choice(Row(ContentPanel3, "Shape2", Combo(shapes), "Shape2"), i => ReportBuilderField.KindDDetails.Shape2 = (ShapeKind)i, null, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "Length2", new TextBox(), "Length2"), v => ReportBuilderField.KindDDetails.Length2 = v, null, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "Width2", new TextBox(), "Width2"), v => ReportBuilderField.KindDDetails.Width2 = v, null, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "Diameter2", new TextBox(), "Diameter2"), v => ReportBuilderField.KindDDetails.Diameter2 = v, null, CalculateAndShowResult);
+		Choice(Row(ContentPanel3, "Shape3", Combo(shapes), "Shape3"), i => ReportBuilderField.KindDDetails.Shape3 = (ShapeKind)i, null, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "Length3", new TextBox(), "Length3"), v => ReportBuilderField.KindDDetails.Length3 = v, null, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "Width3", new TextBox(), "Width3"), v => ReportBuilderField.KindDDetails.Width3 = v, null, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "Diameter3", new TextBox(), "Diameter3"), v => ReportBuilderField.KindDDetails.Diameter3 = v, null, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "HoseDiameter", new TextBox(), "HoseDiameter"), v => ReportBuilderField.KindDDetails.HoseDiameter = v, AlarmQueueField.SetHasHoseDiameter, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "HoseLength", new TextBox(), "HoseLength"), v => ReportBuilderField.KindDDetails.HoseLength = v, AlarmQueueField.SetHasHoseLength, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "UpperDiameter", new TextBox(), "UpperDiameter"), v => ReportBuilderField.KindDDetails.UpperDiameter = v, AlarmQueueField.SetHasUpperDiameter, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "UpperHeight", new TextBox(), "UpperHeight"), v => ReportBuilderField.KindDDetails.UpperHeight = v, AlarmQueueField.SetHasUpperHeight, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "MiddleHeight", new TextBox(), "MiddleHeight"), v => ReportBuilderField.KindDDetails.MiddleHeight = v, AlarmQueueField.SetHasMiddleHeight, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "LowerDiameter", new TextBox(), "LowerDiameter"), v => ReportBuilderField.KindDDetails.LowerDiameter = v, AlarmQueueField.SetHasLowerDiameter, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "ConeHeight", new TextBox(), "ConeHeight"), v => ReportBuilderField.KindDDetails.ConeHeight = v, AlarmQueueField.SetHasConeHeight, CalculateAndShowResult);
+		Number(Row(ContentPanel3, "BaseOffset", new TextBox(), "BaseOffset"), v => ReportBuilderField.KindDDetails.BaseOffset = (int)v, AlarmQueueField.SetHasBaseOffset, CalculateAndShowResult);
+		InputBox65 = Row(ContentPanel3, "VolumeLimit", Output(), "InputBox65");
+		InputBox66 = Row(ContentPanel3, "WaterSurfaceArea", Output(), "InputBox66");
+		InputBox67 = Row(ContentPanel3, "TestDuration", Output(), "InputBox67");
+		InputBox121 = Row(ContentPanel3, "SurfaceArea", Output(), "InputBox121");
 		Action(ContentPanel3, "CancelButton4", "Cancel", 0, OnCancelEditClick);
 		Action(ContentPanel3, "NextButton4", "Next", 1, OnTypePageNextClick);
 
@@ -273,7 +273,7 @@ public sealed partial class MainForm
 		ListControl = new C1.Win.C1List.C1List();
 		ListControl.Name = "ListControl";
 		ListControl.Dock = DockStyle.Fill;
-		// Id, StartDate, CreatedAt, kind, subtype, Detail3.
+		// Id, StartDate, LastModified, kind, subtype, Detail3.
 		ListControl.AddItemCols = 6;
 		ListControl.DoubleClick += OnListDoubleClick;
 		pages[8].Controls.Add(ListControl);

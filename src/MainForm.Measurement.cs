@@ -13,12 +13,12 @@ public sealed partial class MainForm : Form
 	{
 		double zwischenwert;
 		
-		if (ReportBuilderField.amr == (int)ScaleMode.Normalsaugend || ReportBuilderField.amr == (int)ScaleMode.Tauchdruckend)
+		if (ReportBuilderField.SubType == (int)ScaleMode.Normalsaugend || ReportBuilderField.SubType == (int)ScaleMode.Tauchdruckend)
 		{
 			// The calculation starts only when at least one section is given in its shape's
 			// values: both sides of a rectangle, else the diameter. Otherwise the fields are
-			// cleared and anp becomes 0.
-			if ((ReportBuilderField.aof.bwm == ShapeKind.Quader ? ReportBuilderField.aof.bwn != 0 && ReportBuilderField.aof.bwo != 0 : ReportBuilderField.aof.bwp != 0) || (ReportBuilderField.aof.bwq == ShapeKind.Quader ? ReportBuilderField.aof.bwr != 0 && ReportBuilderField.aof.bws != 0 : ReportBuilderField.aof.bwt != 0) || (ReportBuilderField.aof.bwu == ShapeKind.Quader ? ReportBuilderField.aof.bwv != 0 && ReportBuilderField.aof.bww != 0 : ReportBuilderField.aof.bwx != 0))
+			// cleared and WaterSurfaceArea becomes 0.
+			if ((ReportBuilderField.KindDDetails.Shape1 == ShapeKind.Quader ? ReportBuilderField.KindDDetails.Length1 != 0 && ReportBuilderField.KindDDetails.Width1 != 0 : ReportBuilderField.KindDDetails.Diameter1 != 0) || (ReportBuilderField.KindDDetails.Shape2 == ShapeKind.Quader ? ReportBuilderField.KindDDetails.Length2 != 0 && ReportBuilderField.KindDDetails.Width2 != 0 : ReportBuilderField.KindDDetails.Diameter2 != 0) || (ReportBuilderField.KindDDetails.Shape3 == ShapeKind.Quader ? ReportBuilderField.KindDDetails.Length3 != 0 && ReportBuilderField.KindDDetails.Width3 != 0 : ReportBuilderField.KindDDetails.Diameter3 != 0))
 			{
 				double hr1 = 0;
 				double hr2 = 0;
@@ -27,77 +27,77 @@ public sealed partial class MainForm : Form
 				//////////////////////////////// WdP Prüfung /////////////////////////////////
 				
 				//Schluckseite/Schlucksäule
-				if (ReportBuilderField.aof.bwp != 0 || (ReportBuilderField.aof.bwn != 0 && ReportBuilderField.aof.bwo != 0))
+				if (ReportBuilderField.KindDDetails.Diameter1 != 0 || (ReportBuilderField.KindDDetails.Length1 != 0 && ReportBuilderField.KindDDetails.Width1 != 0))
 				{
 					// A rectangle uses the two side values; any other shape uses the diameter. A
 					// section that is not given keeps area 0 and adds nothing to the sum.
-					if (ReportBuilderField.aof.bwm == ShapeKind.Quader)
+					if (ReportBuilderField.KindDDetails.Shape1 == ShapeKind.Quader)
 					{
-						hr1 = AppUtilities.GetRectangleArea(ReportBuilderField.aof.bwn, ReportBuilderField.aof.bwo);
+						hr1 = AppUtilities.GetRectangleArea(ReportBuilderField.KindDDetails.Length1, ReportBuilderField.KindDDetails.Width1);
 					}
 					else
 					{
-						hr1 = AppUtilities.GetCircleArea(ReportBuilderField.aof.bwp);
+						hr1 = AppUtilities.GetCircleArea(ReportBuilderField.KindDDetails.Diameter1);
 					}
 				}
 				
 				//Förderseite Variante 1 / Schlucksäule Prüfgefäß
-				if (ReportBuilderField.aof.bwt != 0 || (ReportBuilderField.aof.bwr != 0 && ReportBuilderField.aof.bws != 0))
+				if (ReportBuilderField.KindDDetails.Diameter2 != 0 || (ReportBuilderField.KindDDetails.Length2 != 0 && ReportBuilderField.KindDDetails.Width2 != 0))
 				{
-					if (ReportBuilderField.aof.bwq == ShapeKind.Quader)
+					if (ReportBuilderField.KindDDetails.Shape2 == ShapeKind.Quader)
 					{
-						hr2 = AppUtilities.GetRectangleArea(ReportBuilderField.aof.bwr, ReportBuilderField.aof.bws);
+						hr2 = AppUtilities.GetRectangleArea(ReportBuilderField.KindDDetails.Length2, ReportBuilderField.KindDDetails.Width2);
 					}
 					else
 					{
-						hr2 = AppUtilities.GetCircleArea(ReportBuilderField.aof.bwt);
+						hr2 = AppUtilities.GetCircleArea(ReportBuilderField.KindDDetails.Diameter2);
 					}
 				}
 				
 				//Förderseite Variante 2 / Höhe im Boden
-				if (ReportBuilderField.aof.bwx != 0 || (ReportBuilderField.aof.bwv != 0 && ReportBuilderField.aof.bww != 0))
+				if (ReportBuilderField.KindDDetails.Diameter3 != 0 || (ReportBuilderField.KindDDetails.Length3 != 0 && ReportBuilderField.KindDDetails.Width3 != 0))
 				{
-					if (ReportBuilderField.aof.bwu == ShapeKind.Quader)
+					if (ReportBuilderField.KindDDetails.Shape3 == ShapeKind.Quader)
 					{
-						hr3 = AppUtilities.GetRectangleArea(ReportBuilderField.aof.bwv, ReportBuilderField.aof.bww);
+						hr3 = AppUtilities.GetRectangleArea(ReportBuilderField.KindDDetails.Length3, ReportBuilderField.KindDDetails.Width3);
 					}
 					else
 					{
-						hr3 = AppUtilities.GetCircleArea(ReportBuilderField.aof.bwx);
+						hr3 = AppUtilities.GetCircleArea(ReportBuilderField.KindDDetails.Diameter3);
 					}
 				}
 				
 				//Prüfungsparameter 1: Summe Wasserdruckprüfung
-				ReportBuilderField.anp = hr1 + hr2 + hr3;
+				ReportBuilderField.WaterSurfaceArea = hr1 + hr2 + hr3;
 				
 				//Prüfungsparameter 2: Berechneter Wert Q-min bzw. Volumenstrom                 
-				if (ReportBuilderField.amr == (int)ScaleMode.Normalsaugend)
+				if (ReportBuilderField.SubType == (int)ScaleMode.Normalsaugend)
 				{
-					ReportBuilderField.ann = AppUtilities.GetPeriodBufferSize(ReportBuilderField.anp);
+					ReportBuilderField.TestDuration = AppUtilities.GetPeriodBufferSize(ReportBuilderField.WaterSurfaceArea);
 				}
-				else if(ReportBuilderField.amr == (int)ScaleMode.Tauchdruckend)
+				else if(ReportBuilderField.SubType == (int)ScaleMode.Tauchdruckend)
 				{
-					ReportBuilderField.ann = AppUtilities.GetDoubleBufferSize(ReportBuilderField.anp);
+					ReportBuilderField.TestDuration = AppUtilities.GetDoubleBufferSize(ReportBuilderField.WaterSurfaceArea);
 				}
 				
-				// The phase is set from ann before the rounded limit bxh is derived from it, so
+				// The phase is set from TestDuration before the rounded limit VolumeLimit is derived from it, so
 				// the phase uses the unrounded value.
-				TrendBuffer.SetPhase(ReportBuilderField.ann);
+				TrendBuffer.SetPhase(ReportBuilderField.TestDuration);
 				
 				//Prüfungsparameter 3: Umrechnung in maximaler Förderstrom
-				ReportBuilderField.aof.bxh = AppUtilities.RoundToStep(ReportBuilderField.ann);
+				ReportBuilderField.KindDDetails.VolumeLimit = AppUtilities.RoundToStep(ReportBuilderField.TestDuration);
 				
-				// Converts the flow limit to a start offset: bxh is divided by 1000 twice and by
-				// anp, then multiplied by 1000 and by 0.0980665, then by 100. Round then Truncate
-				// keeps two decimals. Example: bxh 2000 with anp 0.5 gives 0.004 × 1000 ×
-				// 0.0980665 ≈ 0.39. A zero anp cannot reach this line, because the enclosing
+				// Converts the flow limit to a start offset: VolumeLimit is divided by 1000 twice and by
+				// WaterSurfaceArea, then multiplied by 1000 and by 0.0980665, then by 100. Round then Truncate
+				// keeps two decimals. Example: VolumeLimit 2000 with WaterSurfaceArea 0.5 gives 0.004 × 1000 ×
+				// 0.0980665 ≈ 0.39. A zero WaterSurfaceArea cannot reach this line, because the enclosing
 				// condition only lets sections through that are given in their shape's values.
-				TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(ReportBuilderField.aof.bxh / 1000d / 1000d / ReportBuilderField.anp * 1000d * 0.0980665 * 100d)) / 100d);
+				TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(ReportBuilderField.KindDDetails.VolumeLimit / 1000d / 1000d / ReportBuilderField.WaterSurfaceArea * 1000d * 0.0980665 * 100d)) / 100d);
 				
 				//Textboxen zuweisen 
-				InputBox65.Text = ReportBuilderField.aof.bxh.ToString();
-				InputBox66.Text = ReportBuilderField.anp.ToString(ResourceStrings.GetString(-2118648972));
-				InputBox67.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.ann);
+				InputBox65.Text = ReportBuilderField.KindDDetails.VolumeLimit.ToString();
+				InputBox66.Text = ReportBuilderField.WaterSurfaceArea.ToString(ResourceStrings.GetString(-2118648972));
+				InputBox67.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.TestDuration);
 			}
 			else
 			{
@@ -110,32 +110,32 @@ public sealed partial class MainForm : Form
 				TrendBuffer.SetStartOffset(0);
 				
 				//Prüfungsparameter 1: Summe Wasserdruckprüfung
-				ReportBuilderField.anp = 0;                
+				ReportBuilderField.WaterSurfaceArea = 0;                
 			}                            
 		}
-		else if (ReportBuilderField.amr == (int)ScaleMode.Druckend)
+		else if (ReportBuilderField.SubType == (int)ScaleMode.Druckend)
 		{
-			if (AlarmQueueField.dkg())
+			if (AlarmQueueField.HasHoseDiameter())
 			{
-				zwischenwert = AppUtilities.GetCircleArea(ReportBuilderField.aof.bwy);
+				zwischenwert = AppUtilities.GetCircleArea(ReportBuilderField.KindDDetails.HoseDiameter);
 				if (zwischenwert != 0)
 				{
 					//Prüfungsparameter: Summe Wasserdruckprüfung
-					ReportBuilderField.anp = zwischenwert;
+					ReportBuilderField.WaterSurfaceArea = zwischenwert;
 					
 					//Prüfungsparameter: Berechneter Wert Q-min bzw. Volumenstrom
-					ReportBuilderField.ann = AppUtilities.GetPeriodBufferSize(ReportBuilderField.anp);
+					ReportBuilderField.TestDuration = AppUtilities.GetPeriodBufferSize(ReportBuilderField.WaterSurfaceArea);
 					
-					TrendBuffer.SetPhase(ReportBuilderField.ann);
+					TrendBuffer.SetPhase(ReportBuilderField.TestDuration);
 					
 					//Prüfungsparameter: Umrechnung in maximaler Förderstrom
-					ReportBuilderField.aof.bxh = AppUtilities.RoundToStep(ReportBuilderField.ann);
+					ReportBuilderField.KindDDetails.VolumeLimit = AppUtilities.RoundToStep(ReportBuilderField.TestDuration);
 
-					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(ReportBuilderField.aof.bxh / 1000d / 1000d / ReportBuilderField.anp * 1000d * 0.0980665 * 100d)) / 100d);
+					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(ReportBuilderField.KindDDetails.VolumeLimit / 1000d / 1000d / ReportBuilderField.WaterSurfaceArea * 1000d * 0.0980665 * 100d)) / 100d);
 
-					InputBox65.Text = ReportBuilderField.aof.bxh.ToString();
-					InputBox66.Text = ReportBuilderField.anp.ToString(ResourceStrings.GetString(-2118648972));
-					InputBox67.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.ann);
+					InputBox65.Text = ReportBuilderField.KindDDetails.VolumeLimit.ToString();
+					InputBox66.Text = ReportBuilderField.WaterSurfaceArea.ToString(ResourceStrings.GetString(-2118648972));
+					InputBox67.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.TestDuration);
 				}
 				else
 				{
@@ -148,7 +148,7 @@ public sealed partial class MainForm : Form
 					TrendBuffer.SetStartOffset(0);
 					
 					//Prüfungsparameter: Summe Wasserdruckprüfung
-					ReportBuilderField.anp = 0;                
+					ReportBuilderField.WaterSurfaceArea = 0;                
 				}
 			}
 			else
@@ -162,10 +162,10 @@ public sealed partial class MainForm : Form
 				TrendBuffer.SetStartOffset(0);
 				
 				//Prüfungsparameter: Summe Wasserdruckprüfung
-				ReportBuilderField.anp = 0;                
+				ReportBuilderField.WaterSurfaceArea = 0;                
 			}
 		}
-		else if (ReportBuilderField.amr == (int)ScaleMode.Saugend)
+		else if (ReportBuilderField.SubType == (int)ScaleMode.Saugend)
 		{
 			double zwischenwert3 = 0;
 			double zwischenwert4 = 0;
@@ -175,71 +175,71 @@ public sealed partial class MainForm : Form
 			
 			// All eight inputs have to be valid; if any one fails, every derived value and box is
 			// reset.
-			if (AlarmQueueField.dkg() && AlarmQueueField.dki() && AlarmQueueField.dns() && AlarmQueueField.dnu() && AlarmQueueField.dky() && AlarmQueueField.dko() && AlarmQueueField.dks() && AlarmQueueField.dnw())
+			if (AlarmQueueField.HasHoseDiameter() && AlarmQueueField.HasHoseLength() && AlarmQueueField.HasUpperDiameter() && AlarmQueueField.HasUpperHeight() && AlarmQueueField.HasMiddleHeight() && AlarmQueueField.HasLowerDiameter() && AlarmQueueField.HasConeHeight() && AlarmQueueField.HasBaseOffset())
 			{                
 				//Schlauch
-				zwischenwert = AppUtilities.GetLateralArea(ReportBuilderField.aof.bwy, ReportBuilderField.aof.bwz);
+				zwischenwert = AppUtilities.GetLateralArea(ReportBuilderField.KindDDetails.HoseDiameter, ReportBuilderField.KindDDetails.HoseLength);
 				
 				//Prüfgefäß und Schöpfhöhe 
-				double zwischenwert11 = AppUtilities.GetCircleArea(ReportBuilderField.aof.bwy);
+				double zwischenwert11 = AppUtilities.GetCircleArea(ReportBuilderField.KindDDetails.HoseDiameter);
 				
-				double zwischenwert2 = AppUtilities.GetCircleArea(ReportBuilderField.aof.bxa);
+				double zwischenwert2 = AppUtilities.GetCircleArea(ReportBuilderField.KindDDetails.UpperDiameter);
 				
-				// The lateral area of bxa over height bxb, plus the ring of the bwy circle that
-				// the bxa circle does not cover.
-				zwischenwert3 = AppUtilities.GetLateralArea(ReportBuilderField.aof.bxa, ReportBuilderField.aof.bxb) + (AppUtilities.GetCircleArea(ReportBuilderField.aof.bwy) - zwischenwert2);
+				// The lateral area of UpperDiameter over height UpperHeight, plus the ring of the HoseDiameter circle that
+				// the UpperDiameter circle does not cover.
+				zwischenwert3 = AppUtilities.GetLateralArea(ReportBuilderField.KindDDetails.UpperDiameter, ReportBuilderField.KindDDetails.UpperHeight) + (AppUtilities.GetCircleArea(ReportBuilderField.KindDDetails.HoseDiameter) - zwischenwert2);
 				
-				zwischenwert4 = AppUtilities.GetLateralArea(ReportBuilderField.aof.bxa, ReportBuilderField.aof.bxc);
+				zwischenwert4 = AppUtilities.GetLateralArea(ReportBuilderField.KindDDetails.UpperDiameter, ReportBuilderField.KindDDetails.MiddleHeight);
 				
 				//Saugleitung
-				zwischenwert5 = AppUtilities.GetArcLength(ReportBuilderField.aof.bxd, ReportBuilderField.aof.bxa, ReportBuilderField.aof.bxe);
+				zwischenwert5 = AppUtilities.GetArcLength(ReportBuilderField.KindDDetails.LowerDiameter, ReportBuilderField.KindDDetails.UpperDiameter, ReportBuilderField.KindDDetails.ConeHeight);
 
-				// bxf is divided by 1000 here and in every later use, so it is a thousandth-scaled
+				// BaseOffset is divided by 1000 here and in every later use, so it is a thousandth-scaled
 				// length compared with the other dimensions.
-				zwischenwert6 = AppUtilities.GetLateralArea(ReportBuilderField.aof.bxd, (ReportBuilderField.aof.bxf / 1000d));
+				zwischenwert6 = AppUtilities.GetLateralArea(ReportBuilderField.KindDDetails.LowerDiameter, (ReportBuilderField.KindDDetails.BaseOffset / 1000d));
 				
-				zwischenwert7 = AppUtilities.GetCircleArea(ReportBuilderField.aof.bxd);
+				zwischenwert7 = AppUtilities.GetCircleArea(ReportBuilderField.KindDDetails.LowerDiameter);
 				
-				// Volumes are multiplied by 1000 twice so they share the scale of bxh. The order
+				// Volumes are multiplied by 1000 twice so they share the scale of VolumeLimit. The order
 				// of weight, loss ratio and bias matters, because the start offset branches below
-				// compare bxh against their cumulative sums.
-				TrendBuffer.SetWeight(AppUtilities.GetCylinderVolume(ReportBuilderField.aof.bxa, ReportBuilderField.aof.bxb + ReportBuilderField.aof.bxc) * 1000d * 1000d);
+				// compare VolumeLimit against their cumulative sums.
+				TrendBuffer.SetWeight(AppUtilities.GetCylinderVolume(ReportBuilderField.KindDDetails.UpperDiameter, ReportBuilderField.KindDDetails.UpperHeight + ReportBuilderField.KindDDetails.MiddleHeight) * 1000d * 1000d);
 				
-				TrendBuffer.SetLossRatio(AppUtilities.GetConeVolume(ReportBuilderField.aof.bxd, ReportBuilderField.aof.bxa, ReportBuilderField.aof.bxe) * 1000d * 1000d);
+				TrendBuffer.SetLossRatio(AppUtilities.GetConeVolume(ReportBuilderField.KindDDetails.LowerDiameter, ReportBuilderField.KindDDetails.UpperDiameter, ReportBuilderField.KindDDetails.ConeHeight) * 1000d * 1000d);
 				
-				TrendBuffer.SetBias(AppUtilities.GetCylinderVolume(ReportBuilderField.aof.bxd, (ReportBuilderField.aof.bxf / 1000d)) * 1000d * 1000d);
+				TrendBuffer.SetBias(AppUtilities.GetCylinderVolume(ReportBuilderField.KindDDetails.LowerDiameter, (ReportBuilderField.KindDDetails.BaseOffset / 1000d)) * 1000d * 1000d);
 				
-				ReportBuilderField.aof.bxg = zwischenwert + zwischenwert3 + zwischenwert4 + zwischenwert5 + zwischenwert6;
+				ReportBuilderField.KindDDetails.SurfaceArea = zwischenwert + zwischenwert3 + zwischenwert4 + zwischenwert5 + zwischenwert6;
 				
-				InputBox121.Text = ReportBuilderField.aof.bxg.ToString(ResourceStrings.GetString(-2118648972));
+				InputBox121.Text = ReportBuilderField.KindDDetails.SurfaceArea.ToString(ResourceStrings.GetString(-2118648972));
 				
 				// The limit is the summed surface multiplied by 400 and floored to an integer. For
-				// example, bxg 1.234 gives 493.
-				ReportBuilderField.aof.bxh = (int)Math.Floor(ReportBuilderField.aof.bxg * 400d);
+				// example, SurfaceArea 1.234 gives 493.
+				ReportBuilderField.KindDDetails.VolumeLimit = (int)Math.Floor(ReportBuilderField.KindDDetails.SurfaceArea * 400d);
 				
-				InputBox65.Text = ReportBuilderField.aof.bxh.ToString(ResourceStrings.GetString(-2118649008));
+				InputBox65.Text = ReportBuilderField.KindDDetails.VolumeLimit.ToString(ResourceStrings.GetString(-2118649008));
 				
-				ReportBuilderField.anp = zwischenwert7;
+				ReportBuilderField.WaterSurfaceArea = zwischenwert7;
 				
-				InputBox66.Text = ReportBuilderField.anp.ToString(ResourceStrings.GetString(-2118648972));
+				InputBox66.Text = ReportBuilderField.WaterSurfaceArea.ToString(ResourceStrings.GetString(-2118648972));
 				
-				if (ReportBuilderField.aof.bxh > (TrendBuffer.GetWeight() + TrendBuffer.GetLossRatio() + TrendBuffer.GetBias()))
+				if (ReportBuilderField.KindDDetails.VolumeLimit > (TrendBuffer.GetWeight() + TrendBuffer.GetLossRatio() + TrendBuffer.GetBias()))
 				{
 					// This branch applies when the flow limit exceeds all three stored volumes
 					// together. The excess volume is spread over the circle area zwischenwert11,
-					// and the heights bxb, bxc, bxe and bxf/1000 are added before converting to
+					// and the heights UpperHeight, MiddleHeight, ConeHeight and BaseOffset/1000 are added before converting to
 					// the offset.
-					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(((ReportBuilderField.aof.bxh - TrendBuffer.GetWeight() - TrendBuffer.GetLossRatio() - TrendBuffer.GetBias()) / 1000d / 1000d / zwischenwert11 + ReportBuilderField.aof.bxb + ReportBuilderField.aof.bxc + ReportBuilderField.aof.bxe + (ReportBuilderField.aof.bxf / 1000d)) * 1000d * 0.0980665 * 100d)) / 100d);                    
+					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(((ReportBuilderField.KindDDetails.VolumeLimit - TrendBuffer.GetWeight() - TrendBuffer.GetLossRatio() - TrendBuffer.GetBias()) / 1000d / 1000d / zwischenwert11 + ReportBuilderField.KindDDetails.UpperHeight + ReportBuilderField.KindDDetails.MiddleHeight + ReportBuilderField.KindDDetails.ConeHeight + (ReportBuilderField.KindDDetails.BaseOffset / 1000d)) * 1000d * 0.0980665 * 100d)) / 100d);                    
 				}
-				else if (ReportBuilderField.aof.bxh > (TrendBuffer.GetBias() + TrendBuffer.GetLossRatio()))
+				else if (ReportBuilderField.KindDDetails.VolumeLimit > (TrendBuffer.GetBias() + TrendBuffer.GetLossRatio()))
 				{
 					// This branch applies when the volume fills the cone and the cylinder (bias
 					// plus loss ratio) but not the weight volume. The excess is spread over
-					// zwischenwert2, the circle area of bxa, and heights bxe and bxf/1000 are
+					// zwischenwert2, the circle area of UpperDiameter, and heights ConeHeight and BaseOffset/1000 are
 					// added.
-					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(((ReportBuilderField.aof.bxh - TrendBuffer.GetLossRatio() - TrendBuffer.GetBias()) / 1000d / 1000d / zwischenwert2 + ReportBuilderField.aof.bxe + (ReportBuilderField.aof.bxf / 1000d)) * 1000d * 0.0980665 * 100d)) / 100d);
+					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(((ReportBuilderField.KindDDetails.VolumeLimit - TrendBuffer.GetLossRatio() - TrendBuffer.GetBias()) / 1000d / 1000d / zwischenwert2 + ReportBuilderField.KindDDetails.ConeHeight + (ReportBuilderField.KindDDetails.BaseOffset / 1000d)) * 1000d * 0.0980665 * 100d)) / 100d);
 				}
-				else if (ReportBuilderField.aof.bxh > TrendBuffer.GetBias())
+				else if (ReportBuilderField.KindDDetails.VolumeLimit > TrendBuffer.GetBias())
 				{
 					double wasser = 0;
 					double hagliches = 0;
@@ -250,7 +250,7 @@ public sealed partial class MainForm : Form
 					// This is the volume left after the bias cylinder, scaled down by 1000 twice
 					// to the unit used by GetCylinderVolume and GetFrustumVolume. The search below
 					// finds the fill height newH whose volume first reaches it.
-					double hasserZahl = (ReportBuilderField.aof.bxh - TrendBuffer.GetBias()) / 1000d / 1000d;
+					double hasserZahl = (ReportBuilderField.KindDDetails.VolumeLimit - TrendBuffer.GetBias()) / 1000d / 1000d;
 					double qin = 0;
 					
 					double zabel = 0.01;
@@ -265,8 +265,8 @@ public sealed partial class MainForm : Form
 							bestH = wasser;
 							hagliches = newH;
 							newH = (newH + zabel);
-							qin = AppUtilities.GetCylinderVolume(ReportBuilderField.aof.bxd, newH);
-							wasser = qin + AppUtilities.GetFrustumVolume(ReportBuilderField.aof.bxd, ReportBuilderField.aof.bxa, ReportBuilderField.aof.bxe, newH);
+							qin = AppUtilities.GetCylinderVolume(ReportBuilderField.KindDDetails.LowerDiameter, newH);
+							wasser = qin + AppUtilities.GetFrustumVolume(ReportBuilderField.KindDDetails.LowerDiameter, ReportBuilderField.KindDDetails.UpperDiameter, ReportBuilderField.KindDDetails.ConeHeight, newH);
 						}
 						
 						// Unless the step is already the finest one, the search steps back one
@@ -293,30 +293,30 @@ public sealed partial class MainForm : Form
 						}
 					}
 					
-					// The found fill height plus bxf/1000 (a millimetre value turned into metres)
+					// The found fill height plus BaseOffset/1000 (a millimetre value turned into metres)
 					// is converted with the same 1000 × 0.0980665 factor and kept to two decimals.
-					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round((newH + ReportBuilderField.aof.bxf / 1000d) * 1000d * 0.0980665 * 100d)) / 100d);
+					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round((newH + ReportBuilderField.KindDDetails.BaseOffset / 1000d) * 1000d * 0.0980665 * 100d)) / 100d);
 				}
 				else
 				{
 					// This branch applies when the volume does not exceed the bias cylinder. It
-					// uses the same formula as the other modes, dividing by anp, which equals
-					// zwischenwert7, the circle area of bxd.
-					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(ReportBuilderField.aof.bxh / 1000d / 1000d / ReportBuilderField.anp * 1000d * 0.0980665 * 100d)) / 100d);
+					// uses the same formula as the other modes, dividing by WaterSurfaceArea, which equals
+					// zwischenwert7, the circle area of LowerDiameter.
+					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(ReportBuilderField.KindDDetails.VolumeLimit / 1000d / 1000d / ReportBuilderField.WaterSurfaceArea * 1000d * 0.0980665 * 100d)) / 100d);
 				}                                    
 			}
 			else
 			{
 				//Prüfungsparameter: Summe Laminarer Fluss
-				ReportBuilderField.aof.bxg = 0;
+				ReportBuilderField.KindDDetails.SurfaceArea = 0;
 				
 				InputBox121.Text = string.Empty;
 				//Prüfungsparameter: Umrechnung in Qmin bzw. in einem maximalen Volumenstrom
-				ReportBuilderField.aof.bxh = 0;
+				ReportBuilderField.KindDDetails.VolumeLimit = 0;
 				
 				InputBox65.Text = string.Empty;
 				//Prüfungsparameter: Max. Druck
-				ReportBuilderField.anp = 0;
+				ReportBuilderField.WaterSurfaceArea = 0;
 				
 				InputBox66.Text = string.Empty;
 				//Prüfungsparameter 0: Zurücksetzen, Prüfungsparameter: Umrechnung in maximaler Förderstrom                
@@ -374,28 +374,28 @@ public sealed partial class MainForm : Form
 		
 		chart.ChartLabels.LabelsCollection.Clear();
 		
-		ReportBuilderField.anq = -1000d;
-		ReportBuilderField.anr = -1000d;
-		ReportBuilderField.ans = -1000d;
-		ReportBuilderField.ant = -1000d;
-		ReportBuilderField.anx = -1000d;
-		ReportBuilderField.any = -1000d;
+		ReportBuilderField.StartPressure = -1000d;
+		ReportBuilderField.LastPressure = -1000d;
+		ReportBuilderField.PressureDrop = -1000d;
+		ReportBuilderField.LossVolume = -1000d;
+		ReportBuilderField.StartMidReading = -1000d;
+		ReportBuilderField.PeakPressure = -1000d;
 		
 		//Erste Testansicht Achse einstellen
 		chart.ChartArea.AxisX.AnnoFormat = (FormatEnum)17;
 		
-		if (ReportBuilderField.amq == TestKind.Wasserdruckpruefung)
+		if (ReportBuilderField.TestType == TestKind.Wasserdruckpruefung)
 		{
-			ReportBuilderField.amw = SettingsStoreField.GetPressureDeviceText();
+			ReportBuilderField.DeviceName = SettingsStoreField.GetPressureDeviceText();
 			
 			statusLabel.Text = ResourceStrings.GetString(-2118650001);
 			
 			CaptionLabel73.Font = new Font(ResourceStrings.GetString(-2118663898), 80F, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(0)));
 			primaryButton.Enabled = false;
 			
-			// The target pressure is 1.1 × hh, and the axis maximum adds another 10% and rounds
-			// up. For example, hh 10 gives a target of 11 and an axis maximum of 13.
-			TrendBuffer.SetTimeSpan(ReportBuilderField.aod.hh * 1.1);
+			// The target pressure is 1.1 × TestPressure, and the axis maximum adds another 10% and rounds
+			// up. For example, TestPressure 10 gives a target of 11 and an axis maximum of 13.
+			TrendBuffer.SetTimeSpan(ReportBuilderField.KindADetails.TestPressure * 1.1);
 			
 			chart.ChartArea.AxisY.Text = ResourceStrings.GetString(-2118650037);
 			chart.ChartArea.AxisY.Min = 0;
@@ -404,7 +404,7 @@ public sealed partial class MainForm : Form
 			chart.ChartArea.AxisY.UnitMajor = 0.5;
 			chart.ChartArea.AxisY.UnitMinor = 0.25;
 			
-			switch (ReportBuilderField.amr)
+			switch (ReportBuilderField.SubType)
 			{
 				case (int)ScaleMode.Normalsaugend:
 					chart.ChartArea.AxisY.UnitMajor = 1;
@@ -457,13 +457,13 @@ public sealed partial class MainForm : Form
 			CaptionLabel72.Text = ResourceStrings.GetString(-2118650058);
 			CaptionLabel81.Text = ResourceStrings.GetString(-2118650074);
 			CaptionLabel82.Text = ResourceStrings.GetString(-2118650104);
-			CaptionLabel87.Text = ReportBuilderField.aod.he.ToString(ResourceStrings.GetString(-2118649873));
+			CaptionLabel87.Text = ReportBuilderField.KindADetails.AllowedDrop.ToString(ResourceStrings.GetString(-2118649873));
 			// The pressure test returns here, so none of the layout that follows, meant for the
 			// flow-type tests, is applied.
 			return;
 		}
 		
-		ReportBuilderField.amw = SettingsStoreField.GetDeviceText().Replace(ResourceStrings.GetString(-2118649887), ResourceStrings.GetString(-2118649893) + StatusMonitorField.GetDeviceIdText().ToString(CultureInfo.InvariantCulture));
+		ReportBuilderField.DeviceName = SettingsStoreField.GetDeviceText().Replace(ResourceStrings.GetString(-2118649887), ResourceStrings.GetString(-2118649893) + StatusMonitorField.GetDeviceIdText().ToString(CultureInfo.InvariantCulture));
 		
 		statusLabel.Text = ResourceStrings.GetString(-2118649901);
 		
@@ -484,30 +484,30 @@ public sealed partial class MainForm : Form
 		CaptionLabel82.Text = ResourceStrings.GetString(-2118650280);
 		
 		//Vorgegebene Grenzwerte je nach Prüfungsart anzeigen
-		if (ReportBuilderField.amq == TestKind.Volumenstrompruefung)
+		if (ReportBuilderField.TestType == TestKind.Volumenstrompruefung)
 		{
-			CaptionLabel87.Text = ReportBuilderField.aoe.bew.ToString(ResourceStrings.GetString(-2118648972));
+			CaptionLabel87.Text = ReportBuilderField.KindBDetails.Limit.ToString(ResourceStrings.GetString(-2118648972));
 			return;
 		}
 		
-		if (ReportBuilderField.amq == TestKind.Gegenstrompruefung)
+		if (ReportBuilderField.TestType == TestKind.Gegenstrompruefung)
 		{
-			CaptionLabel87.Text = ReportBuilderField.aob.bia.ToString(ResourceStrings.GetString(-2118648972));
+			CaptionLabel87.Text = ReportBuilderField.Tank.TotalMass.ToString(ResourceStrings.GetString(-2118648972));
 			return;
 		}
 		
-		if (ReportBuilderField.amq == TestKind.Leistungspruefung)
+		if (ReportBuilderField.TestType == TestKind.Leistungspruefung)
 		{
 			CaptionLabel81.Text = ResourceStrings.GetString(-2118650306);
 			CaptionLabel82.Text = ResourceStrings.GetString(-2118650336);
-			CaptionLabel87.Text = ReportBuilderField.aof.bxh.ToString();
+			CaptionLabel87.Text = ReportBuilderField.KindDDetails.VolumeLimit.ToString();
 			
-			if (ReportBuilderField.amr != (int)ScaleMode.Saugend)
+			if (ReportBuilderField.SubType != (int)ScaleMode.Saugend)
 			{
 				CaptionLabel76.Text = ResourceStrings.GetString(-2118662264);
 				primaryButton.Text = ResourceStrings.GetString(-2118650361);
 				
-				if ((int)ReportBuilderField.aof.bwl == 0)
+				if ((int)ReportBuilderField.KindDDetails.Mode == 0)
 				{
 					CaptionLabel81.Text = string.Empty;
 				}
@@ -526,7 +526,7 @@ public sealed partial class MainForm : Form
 		primaryButton.Enabled = false;
 		secondaryButton.Enabled = false;
 		
-		ReportBuilderField.amp = PaperSize.Pruefen;
+		ReportBuilderField.Status = PaperSize.Pruefen;
 		
 		DialogResult result = MessageBox.Show(this, ResourceStrings.GetString(-2118650514), ResourceStrings.GetString(-2118663514), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 		
@@ -552,7 +552,7 @@ public sealed partial class MainForm : Form
 	{
 		primaryButton.Text = ResourceStrings.GetString(-2118650503);
 		
-		// A cancelled run only ends the phase; no pass or fail is set, and amp stays at Pruefen.
+		// A cancelled run only ends the phase; no pass or fail is set, and Status stays at Pruefen.
 		if (abgebrochen)
 		{
 			TrendBuffer.SetIsPaused(false);
@@ -563,15 +563,15 @@ public sealed partial class MainForm : Form
 		}
 		
 		//Letzten Testdruck holen
-		ReportBuilderField.anr = TrendBuffer.GetLastSample();
+		ReportBuilderField.LastPressure = TrendBuffer.GetLastSample();
 		
 		//Testergebnis anzeigen
-		CaptionLabel85.Text = ReportBuilderField.anr.ToString(ResourceStrings.GetString(-2118662749));
+		CaptionLabel85.Text = ReportBuilderField.LastPressure.ToString(ResourceStrings.GetString(-2118662749));
 		
 		//Max. aufgetretenen Testdruck holen
-		ReportBuilderField.any = TrendBuffer.GetPeakSample();
+		ReportBuilderField.PeakPressure = TrendBuffer.GetPeakSample();
 		
-		if (ReportBuilderField.amq == TestKind.Wasserdruckpruefung)
+		if (ReportBuilderField.TestType == TestKind.Wasserdruckpruefung)
 		{
 			//Komplettes Ablassen
 			TrendBuffer.SetActiveItem(Phase.Ablassen);
@@ -579,17 +579,17 @@ public sealed partial class MainForm : Form
 			
 			statusLabel.Text = ResourceStrings.GetString(-2118650596);
 			
-			CaptionLabel86.Text = ReportBuilderField.ans.ToString(ResourceStrings.GetString(-2118649873));
+			CaptionLabel86.Text = ReportBuilderField.PressureDrop.ToString(ResourceStrings.GetString(-2118649873));
 			
-			// The test fails when the value ans exceeds the allowed value he; equal to the limit
+			// The test fails when the pressure drop exceeds the allowed drop; equal to the limit
 			// still passes.
-			if (ReportBuilderField.ans > ReportBuilderField.aod.he)
+			if (ReportBuilderField.PressureDrop > ReportBuilderField.KindADetails.AllowedDrop)
 			{
 				CaptionLabel86.ForeColor = Color.Red;
 				
 				CaptionLabel68.Text = ResourceStrings.GetString(-2118650382);
 				
-				ReportBuilderField.amp = PaperSize.Nicht_Ok;
+				ReportBuilderField.Status = PaperSize.Nicht_Ok;
 				return;
 			}
 			
@@ -597,7 +597,7 @@ public sealed partial class MainForm : Form
 			
 			CaptionLabel68.Text = ResourceStrings.GetString(-2118650407);
 			
-			ReportBuilderField.amp = PaperSize.Ok;
+			ReportBuilderField.Status = PaperSize.Ok;
 			return;
 		}
 		
@@ -607,32 +607,32 @@ public sealed partial class MainForm : Form
 		statusLabel.Text = ResourceStrings.GetString(-2118650423);
 		
 		//Ergebnis weiterverarbeiten
-		if (ReportBuilderField.amq == TestKind.Volumenstrompruefung)
+		if (ReportBuilderField.TestType == TestKind.Volumenstrompruefung)
 		{
 			InputDialog dialog = new InputDialog(ResourceStrings.GetString(-2118650448), ResourceStrings.GetString(-2118650489), string.Empty, false);
-			// If the dialog is cancelled, bev keeps its earlier value, which is still added to ant
+			// If the dialog is cancelled, AddedVolume keeps its earlier value, which is still added to LossVolume
 			// below.
 			if (dialog.ShowDialog(this) == DialogResult.OK)
 			{
-				ReportBuilderField.aoe.bev = dialog.GetValue();
+				ReportBuilderField.KindBDetails.AddedVolume = dialog.GetValue();
 			}
 			dialog.Dispose();
 			
-			ReportBuilderField.ant = ReportBuilderField.ant + ReportBuilderField.aoe.bev;
+			ReportBuilderField.LossVolume = ReportBuilderField.LossVolume + ReportBuilderField.KindBDetails.AddedVolume;
 			
-			CaptionLabel86.Text = ReportBuilderField.ant.ToString(ResourceStrings.GetString(-2118648972));
+			CaptionLabel86.Text = ReportBuilderField.LossVolume.ToString(ResourceStrings.GetString(-2118648972));
 			
-			// bgb is the divisor; a zero value gives infinity or NaN, not an exception, because
+			// GeometryArea is the divisor; a zero value gives infinity or NaN, not an exception, because
 			// this is double division.
-			ReportBuilderField.anu = (ReportBuilderField.ant / ReportBuilderField.aoe.bgb);
+			ReportBuilderField.Value5 = (ReportBuilderField.LossVolume / ReportBuilderField.KindBDetails.GeometryArea);
 			
-			if (ReportBuilderField.ant > ReportBuilderField.aoe.bew)
+			if (ReportBuilderField.LossVolume > ReportBuilderField.KindBDetails.Limit)
 			{
 				CaptionLabel86.ForeColor = Color.Red;
 				
 				CaptionLabel68.Text = ResourceStrings.GetString(-2118650382);
 				
-				ReportBuilderField.amp = PaperSize.Nicht_Ok;
+				ReportBuilderField.Status = PaperSize.Nicht_Ok;
 			}
 			else
 			{
@@ -640,40 +640,40 @@ public sealed partial class MainForm : Form
 				
 				CaptionLabel68.Text = ResourceStrings.GetString(-2118650407);
 				
-				ReportBuilderField.amp = PaperSize.Ok;
+				ReportBuilderField.Status = PaperSize.Ok;
 			}
 		}
-		else if(ReportBuilderField.amq == TestKind.Gegenstrompruefung)
+		else if(ReportBuilderField.TestType == TestKind.Gegenstrompruefung)
 		{
-			if (ReportBuilderField.amr == (int)ScaleMode.Normalsaugend && (int)ReportBuilderField.aob.bho == 0)
+			if (ReportBuilderField.SubType == (int)ScaleMode.Normalsaugend && (int)ReportBuilderField.Tank.CoatingMaterial == 0)
 			{
-				// In this mode ant works as a flag: 1 selects one text, and any other value gives
-				// anu 0.
-				if (ReportBuilderField.ant == 1)
+				// In this mode LossVolume works as a flag: 1 selects one text, and any other value gives
+				// Value5 0.
+				if (ReportBuilderField.LossVolume == 1)
 				{
 					CaptionLabel86.Text = ResourceStrings.GetString(-2118650770);
-					ReportBuilderField.anu = 1;
+					ReportBuilderField.Value5 = 1;
 				}
 				else
 				{
 					CaptionLabel86.Text = ResourceStrings.GetString(-2118649008);
-					ReportBuilderField.anu = 0;
+					ReportBuilderField.Value5 = 0;
 				}
 			}
 			else
 			{
-				CaptionLabel86.Text = ReportBuilderField.ant.ToString(ResourceStrings.GetString(-2118648972));
+				CaptionLabel86.Text = ReportBuilderField.LossVolume.ToString(ResourceStrings.GetString(-2118648972));
 				
-				ReportBuilderField.anu = (ReportBuilderField.ant / ReportBuilderField.aob.big);
+				ReportBuilderField.Value5 = (ReportBuilderField.LossVolume / ReportBuilderField.Tank.big);
 			}
 			
-			if (ReportBuilderField.ant > ReportBuilderField.aob.bia)
+			if (ReportBuilderField.LossVolume > ReportBuilderField.Tank.TotalMass)
 			{
 				CaptionLabel86.ForeColor = Color.Red;
 				
 				CaptionLabel68.Text = ResourceStrings.GetString(-2118650382);
 
-				ReportBuilderField.amp = PaperSize.Nicht_Ok;
+				ReportBuilderField.Status = PaperSize.Nicht_Ok;
 			}
 			else
 			{
@@ -681,37 +681,37 @@ public sealed partial class MainForm : Form
 				
 				CaptionLabel68.Text = ResourceStrings.GetString(-2118650407);
 
-				ReportBuilderField.amp = PaperSize.Ok;
+				ReportBuilderField.Status = PaperSize.Ok;
 			}
 		}
-		else if(ReportBuilderField.amq == TestKind.Leistungspruefung)
+		else if(ReportBuilderField.TestType == TestKind.Leistungspruefung)
 		{
-			if ((int)ReportBuilderField.aof.bwl == 0)
+			if ((int)ReportBuilderField.KindDDetails.Mode == 0)
 			{
-				// With bwl zero the test passes when the last reading reaches the stored reference
-				// anq. Because anq starts at -1000, the test passes unless anq has been set.
-				if (ReportBuilderField.anr >= ReportBuilderField.anq)
+				// With Mode zero the test passes when the last reading reaches the stored reference
+				// StartPressure. Because StartPressure starts at -1000, the test passes unless StartPressure has been set.
+				if (ReportBuilderField.LastPressure >= ReportBuilderField.StartPressure)
 				{
 					CaptionLabel68.Text = ResourceStrings.GetString(-2118650407);
-					ReportBuilderField.amp = PaperSize.Ok;
+					ReportBuilderField.Status = PaperSize.Ok;
 				}
 				else
 				{
 					CaptionLabel68.Text = ResourceStrings.GetString(-2118650382);
-					ReportBuilderField.amp = PaperSize.Nicht_Ok;
+					ReportBuilderField.Status = PaperSize.Nicht_Ok;
 				}
 			}
 			else
 			{
-				CaptionLabel86.Text = ReportBuilderField.ant.ToString(ResourceStrings.GetString(-2118649008));
+				CaptionLabel86.Text = ReportBuilderField.LossVolume.ToString(ResourceStrings.GetString(-2118649008));
 				
-				if (ReportBuilderField.ant > ReportBuilderField.aof.bxh)
+				if (ReportBuilderField.LossVolume > ReportBuilderField.KindDDetails.VolumeLimit)
 				{
 					CaptionLabel86.ForeColor = Color.Red;
 					
 					CaptionLabel68.Text = ResourceStrings.GetString(-2118650382);
 					
-					ReportBuilderField.amp = PaperSize.Nicht_Ok;
+					ReportBuilderField.Status = PaperSize.Nicht_Ok;
 				}
 				else
 				{
@@ -719,7 +719,7 @@ public sealed partial class MainForm : Form
 					
 					CaptionLabel68.Text = ResourceStrings.GetString(-2118650407);
 					
-					ReportBuilderField.amp = PaperSize.Ok;
+					ReportBuilderField.Status = PaperSize.Ok;
 				}
 			}
 		}
@@ -768,7 +768,7 @@ public sealed partial class MainForm : Form
 	/// </summary>
 	private void UpdateFlowIndicator(double wert)
 	{
-		if (ReportBuilderField.amq == TestKind.Wasserdruckpruefung)
+		if (ReportBuilderField.TestType == TestKind.Wasserdruckpruefung)
 		{
 			if (wert > SettingsStoreField.GetPressureLimit())
 			{
@@ -866,13 +866,13 @@ public sealed partial class MainForm : Form
 		// double.MinValue means there is no second value, so only the first value is shown.
 		if (!zweiterWert.Equals(double.MinValue))
 		{
-			if (ReportBuilderField.amq == TestKind.Leistungspruefung)
+			if (ReportBuilderField.TestType == TestKind.Leistungspruefung)
 			{
 				CaptionLabel73.Text = wert.ToString(ResourceStrings.GetString(-2118653073)) + ResourceStrings.GetString(-2118653089) + zweiterWert.ToString(ResourceStrings.GetString(-2118653097));
 				return;
 			}
 			
-			if (ReportBuilderField.amq == TestKind.Gegenstrompruefung && ReportBuilderField.amr == (int)ScaleMode.Normalsaugend && (int)ReportBuilderField.aob.bho == 0 && zweiterWert == 1)
+			if (ReportBuilderField.TestType == TestKind.Gegenstrompruefung && ReportBuilderField.SubType == (int)ScaleMode.Normalsaugend && (int)ReportBuilderField.Tank.CoatingMaterial == 0 && zweiterWert == 1)
 			{
 				CaptionLabel73.Text = wert.ToString(ResourceStrings.GetString(-2118653073)) + ResourceStrings.GetString(-2118653110);
 				return;

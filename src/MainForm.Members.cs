@@ -171,7 +171,7 @@ public sealed partial class MainForm : Form
 		record.Id = SettingsStoreField.GetPageCount();
 		record.StartDate = DateTime.Now;
 		record.EndDate = record.StartDate;
-		record.CreatedAt = record.StartDate;
+		record.LastModified = record.StartDate;
 		// The parts the database loads for this kind.
 		if (record.Kind == TestKind.Link || record.Kind == TestKind.Layout)
 		{

@@ -51,7 +51,7 @@ public sealed partial class MainForm : Form
 			CaptionLabel126.Text = ResourceStrings.GetString(-2118653139);
 		}
 
-		if((ReportBuilderField.Paper == PaperSize.Narrow || ReportBuilderField.Paper == PaperSize.Wide) == false)
+		if((ReportBuilderField.Status == PaperSize.Narrow || ReportBuilderField.Status == PaperSize.Wide) == false)
 		{
 			// A value of -1000 or less means there is no reading, and a placeholder text is shown
 			// instead of a number. This check only applies when the paper is neither Narrow nor
@@ -128,7 +128,7 @@ public sealed partial class MainForm : Form
 
 		InputBox34.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.Duration1);
 		InputBox35.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.Duration2);
-		CaptionLabel127.Text = AppUtilities.GetStatusText(ReportBuilderField.Paper);
+		CaptionLabel127.Text = AppUtilities.GetStatusText(ReportBuilderField.Status);
 
 		// A new record has nothing to open or export, so the button is turned off and the notes
 		// are cleared rather than taken from the previous record.
@@ -548,7 +548,7 @@ public sealed partial class MainForm : Form
 		{
 			((C1ListBase)ListControl).AddItem(ChartDataSourceField[bg[jp]].Id.ToString(CultureInfo.CurrentCulture) + ResourceStrings.GetString(-2118653419) +
 											ChartDataSourceField[bg[jp]].StartDate.ToString(ResourceStrings.GetString(-2118662272)) + ResourceStrings.GetString(-2118653419) +
-											ChartDataSourceField[bg[jp]].CreatedAt.ToString(ResourceStrings.GetString(-2118662272)) + ResourceStrings.GetString(-2118653419) +
+											ChartDataSourceField[bg[jp]].LastModified.ToString(ResourceStrings.GetString(-2118662272)) + ResourceStrings.GetString(-2118653419) +
 											AppUtilities.GetTypeLabel(ChartDataSourceField[bg[jp]].Kind) + ResourceStrings.GetString(-2118653419) +
 											AppUtilities.GetSubTypeLabel(ChartDataSourceField[bg[jp]].Kind, ChartDataSourceField[bg[jp]].SubType) + ResourceStrings.GetString(-2118653419) +
 											ChartDataSourceField[bg[jp]].Detail3);

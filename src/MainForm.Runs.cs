@@ -77,7 +77,7 @@ public sealed partial class MainForm : Form
 		Number(InputBox20, v => ReportBuilderField.Tank.BottomDiameter = v, AlarmQueueField.SetHasBottomDiameter, UpdateResults);
 		Number(InputBox21, v => ReportBuilderField.Tank.BottomLowerDiameter = v, AlarmQueueField.SetHasBottomLowerDiameter, UpdateResults);
 		Number(InputBox22, v => ReportBuilderField.Tank.BottomDepth = v, AlarmQueueField.SetHasBottomDepth, UpdateResults);
-		Choice(SelectorBox5, i => ReportBuilderField.Tank.Filter = (ComponentType)i, AlarmQueueField.SetHasPipeMaterial, UpdateResults);
+		Choice(SelectorBox5, i => ReportBuilderField.Tank.PipeMaterial = (ComponentType)i, AlarmQueueField.SetHasPipeMaterial, UpdateResults);
 		// The pipe diameter is stored in whole millimetres.
 		Number(InputBox23, v => ReportBuilderField.Tank.PipeDiameter = (int)v, AlarmQueueField.SetHasPipeDiameter, UpdateResults);
 		Number(InputBox17, v => ReportBuilderField.Tank.PipeLength = v, AlarmQueueField.SetHasPipeLength, UpdateResults);
@@ -130,7 +130,7 @@ public sealed partial class MainForm : Form
 		{
 			case Phase.Vorbereitung:
 				// A Leistungspruefung other than Saugend has no settling (ResetMeasurement).
-				if (ReportBuilderField.Kind == TestKind.Leistungspruefung && ReportBuilderField.amr != (int)ScaleMode.Saugend)
+				if (ReportBuilderField.Kind == TestKind.Leistungspruefung && ReportBuilderField.SubType != (int)ScaleMode.Saugend)
 				{
 					goto case Phase.Beruhigung;
 				}

@@ -91,7 +91,7 @@ public sealed partial class MainForm : Form
 
                             scripts.Add(ResourceStrings.GetString(-2118654449) + entry.MassData.GbVolume.ToString(CultureInfo.InvariantCulture) +
                                        ResourceStrings.GetString(-2118654235) + entry.MassData.OutVolume.ToString(CultureInfo.InvariantCulture) +
-                                       ResourceStrings.GetString(-2118661882) + entry.MassData.SessionId.ToString(CultureInfo.InvariantCulture));
+                                       ResourceStrings.GetString(-2118661882) + entry.MassData.Id.ToString(CultureInfo.InvariantCulture));
                         }
                     }
                     entries.Clear();
@@ -323,7 +323,7 @@ public sealed partial class MainForm : Form
                             // the version is stored as soon as the batch succeeds.
                             entry.MassEffectData.AtmosPressure = entry.MassEffectData.AtmosPressure * 10;
                             scripts.Add(ResourceStrings.GetString(-2118673395) + entry.MassEffectData.AtmosPressure.ToString(CultureInfo.InvariantCulture) +
-                                        ResourceStrings.GetString(-2118661882) + entry.MassEffectData.PressureValue.ToString(CultureInfo.InvariantCulture));
+                                        ResourceStrings.GetString(-2118661882) + entry.MassEffectData.Id.ToString(CultureInfo.InvariantCulture));
                         }
                     }
                     entries.Clear();

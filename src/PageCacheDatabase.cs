@@ -108,58 +108,58 @@ internal sealed class PageCacheDatabase
                                 while (sQLiteDataReader.Read())
                                 {
                                     CacheEntry entry = new CacheEntry();
-                                    entry.amo = sQLiteDataReader.GetInt64(0);
-                                    entry.amp = (PaperSize)sQLiteDataReader.GetInt32(1);
-                                    entry.amq = (TestKind)sQLiteDataReader.GetInt32(2);
-                                    entry.amr = sQLiteDataReader.GetInt32(3);
-                                    entry.ams = sQLiteDataReader.GetString(4);
-                                    entry.amt = sQLiteDataReader.GetInt32(5);
-                                    entry.amu = sQLiteDataReader.GetString(6);
-                                    entry.amv = sQLiteDataReader.GetInt64(7);
-                                    entry.amw = sQLiteDataReader.GetString(8);
-                                    entry.amx = sQLiteDataReader.GetString(9);
-                                    entry.amy = sQLiteDataReader.GetString(10);
-                                    entry.amz = sQLiteDataReader.GetDateTime(11);
-                                    entry.ana = sQLiteDataReader.GetString(12);
-                                    entry.anb = sQLiteDataReader.GetString(13);
-                                    entry.anc = sQLiteDataReader.GetDateTime(14);
-                                    entry.ane = sQLiteDataReader.GetString(15);
-                                    entry.anf = sQLiteDataReader.GetString(16);
-                                    entry.ang = sQLiteDataReader.GetString(17);
-                                    entry.anh = sQLiteDataReader.GetString(18);
-                                    entry.ani = sQLiteDataReader.GetString(19);
-                                    entry.anj = sQLiteDataReader.GetString(20);
-                                    entry.ank = sQLiteDataReader.GetString(21);
-                                    entry.anl = sQLiteDataReader.GetString(22);
-                                    entry.anm = sQLiteDataReader.GetInt32(23);
-                                    entry.ann = sQLiteDataReader.GetInt32(24);
-                                    entry.ano = (sQLiteDataReader.GetBoolean(25) ? ToggleState.On : ToggleState.Off);
-                                    entry.anp = sQLiteDataReader.GetDouble(26);
-                                    entry.anq = sQLiteDataReader.GetDouble(27);
-                                    entry.anr = sQLiteDataReader.GetDouble(28);
-                                    entry.ans = sQLiteDataReader.GetDouble(29);
-                                    entry.ant = sQLiteDataReader.GetDouble(30);
-                                    entry.anu = sQLiteDataReader.GetDouble(31);
-                                    entry.anv = sQLiteDataReader.GetInt32(32);
-                                    entry.anw = sQLiteDataReader.GetInt32(33);
-                                    entry.anx = sQLiteDataReader.GetDouble(34);
-                                    entry.any = sQLiteDataReader.GetDouble(35);
-                                    entry.anz = sQLiteDataReader.GetDateTime(36);
+                                    entry.Id = sQLiteDataReader.GetInt64(0);
+                                    entry.Status = (PaperSize)sQLiteDataReader.GetInt32(1);
+                                    entry.TestType = (TestKind)sQLiteDataReader.GetInt32(2);
+                                    entry.SubType = sQLiteDataReader.GetInt32(3);
+                                    entry.Name = sQLiteDataReader.GetString(4);
+                                    entry.UserNumber = sQLiteDataReader.GetInt32(5);
+                                    entry.Remarks = sQLiteDataReader.GetString(6);
+                                    entry.CategoryId = sQLiteDataReader.GetInt64(7);
+                                    entry.DeviceName = sQLiteDataReader.GetString(8);
+                                    entry.Note1 = sQLiteDataReader.GetString(9);
+                                    entry.Note2 = sQLiteDataReader.GetString(10);
+                                    entry.MeasurementDate = sQLiteDataReader.GetDateTime(11);
+                                    entry.HeaderText1 = sQLiteDataReader.GetString(12);
+                                    entry.HeaderText2 = sQLiteDataReader.GetString(13);
+                                    entry.SecondaryDate = sQLiteDataReader.GetDateTime(14);
+                                    entry.Description1 = sQLiteDataReader.GetString(15);
+                                    entry.Description2 = sQLiteDataReader.GetString(16);
+                                    entry.Description3 = sQLiteDataReader.GetString(17);
+                                    entry.Description4 = sQLiteDataReader.GetString(18);
+                                    entry.Remark1 = sQLiteDataReader.GetString(19);
+                                    entry.Remark2 = sQLiteDataReader.GetString(20);
+                                    entry.Remark3 = sQLiteDataReader.GetString(21);
+                                    entry.Remark4 = sQLiteDataReader.GetString(22);
+                                    entry.CalmingDuration = sQLiteDataReader.GetInt32(23);
+                                    entry.TestDuration = sQLiteDataReader.GetInt32(24);
+                                    entry.Toggle = (sQLiteDataReader.GetBoolean(25) ? ToggleState.On : ToggleState.Off);
+                                    entry.WaterSurfaceArea = sQLiteDataReader.GetDouble(26);
+                                    entry.StartPressure = sQLiteDataReader.GetDouble(27);
+                                    entry.LastPressure = sQLiteDataReader.GetDouble(28);
+                                    entry.PressureDrop = sQLiteDataReader.GetDouble(29);
+                                    entry.LossVolume = sQLiteDataReader.GetDouble(30);
+                                    entry.Value5 = sQLiteDataReader.GetDouble(31);
+                                    entry.CalmingElapsed = sQLiteDataReader.GetInt32(32);
+                                    entry.TestElapsed = sQLiteDataReader.GetInt32(33);
+                                    entry.StartMidReading = sQLiteDataReader.GetDouble(34);
+                                    entry.PeakPressure = sQLiteDataReader.GetDouble(35);
+                                    entry.LastModified = sQLiteDataReader.GetDateTime(36);
                                     entry.aoa = sQLiteDataReader.GetString(37);
-                                    if (entry.amq == TestKind.Link || entry.amq == TestKind.Layout)
+                                    if (entry.TestType == TestKind.Link || entry.TestType == TestKind.Layout)
                                     {
                                         this.LoadPageMeta(ref entry);
                                     }
                                     else
                                     {
-                                        bool flag2 = entry.amq == TestKind.Image;
+                                        bool flag2 = entry.TestType == TestKind.Image;
                                         if (flag2)
                                         {
                                             this.LoadImageInfo(ref entry);
                                         }
                                         else
                                         {
-                                            bool flag3 = entry.amq == TestKind.Text;
+                                            bool flag3 = entry.TestType == TestKind.Text;
                                             if (flag3)
                                             {
                                                 this.LoadTextInfo(ref entry);
@@ -167,7 +167,7 @@ internal sealed class PageCacheDatabase
                                         }
                                     }
                                     this.LoadLayers(ref entry);
-                                    result.Add(entry.amo, entry);
+                                    result.Add(entry.Id, entry);
                                 }
                             }
                         }
@@ -207,58 +207,58 @@ internal sealed class PageCacheDatabase
                                 while (sQLiteDataReader.Read())
                                 {
                                     CacheEntry entry = new CacheEntry();
-                                    entry.amo = sQLiteDataReader.GetInt64(0);
-                                    entry.amp = (PaperSize)sQLiteDataReader.GetInt32(1);
-                                    entry.amq = (TestKind)sQLiteDataReader.GetInt32(2);
-                                    entry.amr = sQLiteDataReader.GetInt32(3);
-                                    entry.ams = sQLiteDataReader.GetString(4);
-                                    entry.amt = sQLiteDataReader.GetInt32(5);
-                                    entry.amu = sQLiteDataReader.GetString(6);
-                                    entry.amv = sQLiteDataReader.GetInt64(7);
-                                    entry.amw = sQLiteDataReader.GetString(8);
-                                    entry.amx = sQLiteDataReader.GetString(9);
-                                    entry.amy = sQLiteDataReader.GetString(10);
-                                    entry.amz = sQLiteDataReader.GetDateTime(11);
-                                    entry.ana = sQLiteDataReader.GetString(12);
-                                    entry.anb = sQLiteDataReader.GetString(13);
-                                    entry.anc = sQLiteDataReader.GetDateTime(14);
-                                    entry.ane = sQLiteDataReader.GetString(15);
-                                    entry.anf = sQLiteDataReader.GetString(16);
-                                    entry.ang = sQLiteDataReader.GetString(17);
-                                    entry.anh = sQLiteDataReader.GetString(18);
-                                    entry.ani = sQLiteDataReader.GetString(19);
-                                    entry.anj = sQLiteDataReader.GetString(20);
-                                    entry.ank = sQLiteDataReader.GetString(21);
-                                    entry.anl = sQLiteDataReader.GetString(22);
-                                    entry.anm = sQLiteDataReader.GetInt32(23);
-                                    entry.ann = sQLiteDataReader.GetInt32(24);
-                                    entry.ano = (sQLiteDataReader.GetBoolean(25) ? ToggleState.On : ToggleState.Off);
-                                    entry.anp = sQLiteDataReader.GetDouble(26);
-                                    entry.anq = sQLiteDataReader.GetDouble(27);
-                                    entry.anr = sQLiteDataReader.GetDouble(28);
-                                    entry.ans = sQLiteDataReader.GetDouble(29);
-                                    entry.ant = sQLiteDataReader.GetDouble(30);
-                                    entry.anu = sQLiteDataReader.GetDouble(31);
-                                    entry.anv = sQLiteDataReader.GetInt32(32);
-                                    entry.anw = sQLiteDataReader.GetInt32(33);
-                                    entry.anx = sQLiteDataReader.GetDouble(34);
-                                    entry.any = sQLiteDataReader.GetDouble(35);
-                                    entry.anz = sQLiteDataReader.GetDateTime(36);
+                                    entry.Id = sQLiteDataReader.GetInt64(0);
+                                    entry.Status = (PaperSize)sQLiteDataReader.GetInt32(1);
+                                    entry.TestType = (TestKind)sQLiteDataReader.GetInt32(2);
+                                    entry.SubType = sQLiteDataReader.GetInt32(3);
+                                    entry.Name = sQLiteDataReader.GetString(4);
+                                    entry.UserNumber = sQLiteDataReader.GetInt32(5);
+                                    entry.Remarks = sQLiteDataReader.GetString(6);
+                                    entry.CategoryId = sQLiteDataReader.GetInt64(7);
+                                    entry.DeviceName = sQLiteDataReader.GetString(8);
+                                    entry.Note1 = sQLiteDataReader.GetString(9);
+                                    entry.Note2 = sQLiteDataReader.GetString(10);
+                                    entry.MeasurementDate = sQLiteDataReader.GetDateTime(11);
+                                    entry.HeaderText1 = sQLiteDataReader.GetString(12);
+                                    entry.HeaderText2 = sQLiteDataReader.GetString(13);
+                                    entry.SecondaryDate = sQLiteDataReader.GetDateTime(14);
+                                    entry.Description1 = sQLiteDataReader.GetString(15);
+                                    entry.Description2 = sQLiteDataReader.GetString(16);
+                                    entry.Description3 = sQLiteDataReader.GetString(17);
+                                    entry.Description4 = sQLiteDataReader.GetString(18);
+                                    entry.Remark1 = sQLiteDataReader.GetString(19);
+                                    entry.Remark2 = sQLiteDataReader.GetString(20);
+                                    entry.Remark3 = sQLiteDataReader.GetString(21);
+                                    entry.Remark4 = sQLiteDataReader.GetString(22);
+                                    entry.CalmingDuration = sQLiteDataReader.GetInt32(23);
+                                    entry.TestDuration = sQLiteDataReader.GetInt32(24);
+                                    entry.Toggle = (sQLiteDataReader.GetBoolean(25) ? ToggleState.On : ToggleState.Off);
+                                    entry.WaterSurfaceArea = sQLiteDataReader.GetDouble(26);
+                                    entry.StartPressure = sQLiteDataReader.GetDouble(27);
+                                    entry.LastPressure = sQLiteDataReader.GetDouble(28);
+                                    entry.PressureDrop = sQLiteDataReader.GetDouble(29);
+                                    entry.LossVolume = sQLiteDataReader.GetDouble(30);
+                                    entry.Value5 = sQLiteDataReader.GetDouble(31);
+                                    entry.CalmingElapsed = sQLiteDataReader.GetInt32(32);
+                                    entry.TestElapsed = sQLiteDataReader.GetInt32(33);
+                                    entry.StartMidReading = sQLiteDataReader.GetDouble(34);
+                                    entry.PeakPressure = sQLiteDataReader.GetDouble(35);
+                                    entry.LastModified = sQLiteDataReader.GetDateTime(36);
                                     entry.aoa = sQLiteDataReader.GetString(37);
-                                    if (entry.amq == TestKind.Link || entry.amq == TestKind.Layout)
+                                    if (entry.TestType == TestKind.Link || entry.TestType == TestKind.Layout)
                                     {
                                         this.LoadPageMeta(ref entry);
                                     }
                                     else
                                     {
-                                        bool flag2 = entry.amq == TestKind.Image;
+                                        bool flag2 = entry.TestType == TestKind.Image;
                                         if (flag2)
                                         {
                                             this.LoadImageInfo(ref entry);
                                         }
                                         else
                                         {
-                                            bool flag3 = entry.amq == TestKind.Text;
+                                            bool flag3 = entry.TestType == TestKind.Text;
                                             if (flag3)
                                             {
                                                 this.LoadTextInfo(ref entry);
@@ -266,7 +266,7 @@ internal sealed class PageCacheDatabase
                                         }
                                     }
                                     this.LoadLayers(ref entry);
-                                    result.Add(entry.amo, entry);
+                                    result.Add(entry.Id, entry);
                                 }
                             }
                         }
@@ -284,10 +284,10 @@ internal sealed class PageCacheDatabase
 
     private void LoadPageMeta(ref CacheEntry entry)
     {
-        entry.aoc = new PageMeta();
+        entry.GeneralDetails = new PageMeta();
         using (SQLiteCommand sQLiteCommand = new SQLiteCommand(this.connection))
         {
-            sQLiteCommand.CommandText = ResourceStrings.GetString(-2118656629) + entry.amo.ToString(CultureInfo.InvariantCulture);
+            sQLiteCommand.CommandText = ResourceStrings.GetString(-2118656629) + entry.Id.ToString(CultureInfo.InvariantCulture);
             using (SQLiteDataReader sQLiteDataReader = sQLiteCommand.ExecuteReader())
             {
                 bool hasRows = sQLiteDataReader.HasRows;
@@ -295,28 +295,28 @@ internal sealed class PageCacheDatabase
                 {
                     while (sQLiteDataReader.Read())
                     {
-                        entry.aoc.afw = sQLiteDataReader.GetInt64(0);
-                        entry.aoc.afx = sQLiteDataReader.GetInt64(1);
-                        entry.aoc.afy = sQLiteDataReader.GetString(2);
-                        entry.aoc.afz = sQLiteDataReader.GetString(3);
-                        entry.aoc.aga = sQLiteDataReader.GetString(4);
-                        entry.aoc.agb = sQLiteDataReader.GetInt32(5);
-                        entry.aoc.agc = sQLiteDataReader.GetInt32(6);
-                        entry.aoc.agd = (sQLiteDataReader.GetBoolean(7) ? CategoryKind.Included : CategoryKind.Excluded);
-                        entry.aoc.age = sQLiteDataReader.GetString(8);
-                        entry.aoc.agf = (ScopeKind)sQLiteDataReader.GetInt32(9);
+                        entry.GeneralDetails.Id = sQLiteDataReader.GetInt64(0);
+                        entry.GeneralDetails.RecordId = sQLiteDataReader.GetInt64(1);
+                        entry.GeneralDetails.Text1 = sQLiteDataReader.GetString(2);
+                        entry.GeneralDetails.Text2 = sQLiteDataReader.GetString(3);
+                        entry.GeneralDetails.Text3 = sQLiteDataReader.GetString(4);
+                        entry.GeneralDetails.Number1 = sQLiteDataReader.GetInt32(5);
+                        entry.GeneralDetails.Number2 = sQLiteDataReader.GetInt32(6);
+                        entry.GeneralDetails.Category = (sQLiteDataReader.GetBoolean(7) ? CategoryKind.Included : CategoryKind.Excluded);
+                        entry.GeneralDetails.Text4 = sQLiteDataReader.GetString(8);
+                        entry.GeneralDetails.Scope = (ScopeKind)sQLiteDataReader.GetInt32(9);
                     }
                 }
             }
         }
-        bool flag = entry.amq == TestKind.Link;
+        bool flag = entry.TestType == TestKind.Link;
         if (flag)
         {
             this.LoadLinkInfo(ref entry);
         }
         else
         {
-            bool flag2 = entry.amq == TestKind.Layout;
+            bool flag2 = entry.TestType == TestKind.Layout;
             if (flag2)
             {
                 this.LoadLayoutInfo(ref entry);
@@ -326,10 +326,10 @@ internal sealed class PageCacheDatabase
 
     private void LoadLinkInfo(ref CacheEntry entry)
     {
-        entry.aod = new LinkInfo();
+        entry.KindADetails = new LinkInfo();
         using (SQLiteCommand sQLiteCommand = new SQLiteCommand(this.connection))
         {
-            sQLiteCommand.CommandText = ResourceStrings.GetString(-2118656941) + entry.amo.ToString(CultureInfo.InvariantCulture);
+            sQLiteCommand.CommandText = ResourceStrings.GetString(-2118656941) + entry.Id.ToString(CultureInfo.InvariantCulture);
             using (SQLiteDataReader sQLiteDataReader = sQLiteCommand.ExecuteReader())
             {
                 bool hasRows = sQLiteDataReader.HasRows;
@@ -337,14 +337,14 @@ internal sealed class PageCacheDatabase
                 {
                     while (sQLiteDataReader.Read())
                     {
-                        entry.aod.ha = sQLiteDataReader.GetInt64(0);
-                        entry.aod.hb = sQLiteDataReader.GetInt64(1);
-                        entry.aod.hc = (ComponentType)sQLiteDataReader.GetInt32(2);
-                        entry.aod.hd = (LinkStyle)sQLiteDataReader.GetInt32(3);
-                        entry.aod.he = sQLiteDataReader.GetDouble(4);
-                        entry.aod.hf = sQLiteDataReader.GetInt32(5);
-                        entry.aod.hg = sQLiteDataReader.GetDouble(6);
-                        entry.aod.hh = sQLiteDataReader.GetDouble(7);
+                        entry.KindADetails.Id = sQLiteDataReader.GetInt64(0);
+                        entry.KindADetails.RecordId = sQLiteDataReader.GetInt64(1);
+                        entry.KindADetails.Type = (ComponentType)sQLiteDataReader.GetInt32(2);
+                        entry.KindADetails.Variant = (LinkStyle)sQLiteDataReader.GetInt32(3);
+                        entry.KindADetails.AllowedDrop = sQLiteDataReader.GetDouble(4);
+                        entry.KindADetails.Count = sQLiteDataReader.GetInt32(5);
+                        entry.KindADetails.Ratio = sQLiteDataReader.GetDouble(6);
+                        entry.KindADetails.TestPressure = sQLiteDataReader.GetDouble(7);
                     }
                 }
             }
@@ -353,10 +353,10 @@ internal sealed class PageCacheDatabase
 
     private void LoadLayoutInfo(ref CacheEntry entry)
     {
-        entry.aoe = new LayoutInfo();
+        entry.KindBDetails = new LayoutInfo();
         using (SQLiteCommand sQLiteCommand = new SQLiteCommand(this.connection))
         {
-            sQLiteCommand.CommandText = ResourceStrings.GetString(-2118656995) + entry.amo.ToString(CultureInfo.InvariantCulture);
+            sQLiteCommand.CommandText = ResourceStrings.GetString(-2118656995) + entry.Id.ToString(CultureInfo.InvariantCulture);
             using (SQLiteDataReader sQLiteDataReader = sQLiteCommand.ExecuteReader())
             {
                 bool hasRows = sQLiteDataReader.HasRows;
@@ -364,45 +364,45 @@ internal sealed class PageCacheDatabase
                 {
                     while (sQLiteDataReader.Read())
                     {
-                        entry.aoe.ber = sQLiteDataReader.GetInt64(0);
-                        entry.aoe.bes = sQLiteDataReader.GetInt64(1);
-                        entry.aoe.bet = (ComponentType)sQLiteDataReader.GetInt32(2);
-                        entry.aoe.beu = (ChannelKind)sQLiteDataReader.GetInt32(3);
-                        entry.aoe.bev = sQLiteDataReader.GetDouble(4);
-                        entry.aoe.bew = sQLiteDataReader.GetDouble(5);
-                        entry.aoe.bex = sQLiteDataReader.GetDouble(6);
-                        entry.aoe.bey = (sQLiteDataReader.GetBoolean(7) ? Activation.Active : Activation.Inactive);
-                        entry.aoe.bez = sQLiteDataReader.GetInt32(8);
-                        entry.aoe.bfa = sQLiteDataReader.GetInt32(9);
-                        entry.aoe.bfb = sQLiteDataReader.GetDouble(10);
-                        entry.aoe.bfc = sQLiteDataReader.GetInt32(11);
-                        entry.aoe.bfd = sQLiteDataReader.GetDouble(12);
-                        entry.aoe.bfe = sQLiteDataReader.GetInt32(13);
-                        entry.aoe.bff = sQLiteDataReader.GetDouble(14);
-                        entry.aoe.bfg = sQLiteDataReader.GetInt32(15);
-                        entry.aoe.bfh = sQLiteDataReader.GetDouble(16);
-                        entry.aoe.bfi = sQLiteDataReader.GetInt32(17);
-                        entry.aoe.bfj = sQLiteDataReader.GetDouble(18);
-                        entry.aoe.bfk = sQLiteDataReader.GetInt32(19);
-                        entry.aoe.bfl = sQLiteDataReader.GetDouble(20);
-                        entry.aoe.bfp = sQLiteDataReader.GetDouble(21);
-                        entry.aoe.bfq = sQLiteDataReader.GetDouble(22);
-                        entry.aoe.bfr = sQLiteDataReader.GetDouble(23);
-                        entry.aoe.bfs = sQLiteDataReader.GetDouble(24);
-                        entry.aoe.bft = (sQLiteDataReader.GetBoolean(25) ? StateKind.Enabled : StateKind.Disabled);
-                        entry.aoe.bfu = sQLiteDataReader.GetDouble(26);
-                        entry.aoe.bfv = sQLiteDataReader.GetDouble(27);
-                        entry.aoe.bfw = sQLiteDataReader.GetDouble(28);
-                        entry.aoe.bfx = sQLiteDataReader.GetDouble(29);
-                        entry.aoe.bfy = (sQLiteDataReader.GetBoolean(30) ? Orientation.Horizontal : Orientation.Vertical);
-                        entry.aoe.bfz = sQLiteDataReader.GetDouble(31);
-                        entry.aoe.bga = sQLiteDataReader.GetDouble(32);
-                        entry.aoe.bgb = sQLiteDataReader.GetDouble(33);
-                        entry.aoe.bgc = sQLiteDataReader.GetDouble(34);
-                        entry.aoe.bgd = sQLiteDataReader.GetDouble(35);
-                        entry.aoe.bfm = (ShapeKind)sQLiteDataReader.GetInt32(36);
-                        entry.aoe.bfn = sQLiteDataReader.GetDouble(37);
-                        entry.aoe.bfo = sQLiteDataReader.GetDouble(38);
+                        entry.KindBDetails.Id = sQLiteDataReader.GetInt64(0);
+                        entry.KindBDetails.RecordId = sQLiteDataReader.GetInt64(1);
+                        entry.KindBDetails.Component = (ComponentType)sQLiteDataReader.GetInt32(2);
+                        entry.KindBDetails.Channel = (ChannelKind)sQLiteDataReader.GetInt32(3);
+                        entry.KindBDetails.AddedVolume = sQLiteDataReader.GetDouble(4);
+                        entry.KindBDetails.Limit = sQLiteDataReader.GetDouble(5);
+                        entry.KindBDetails.bex = sQLiteDataReader.GetDouble(6);
+                        entry.KindBDetails.IndexKind = (sQLiteDataReader.GetBoolean(7) ? Activation.Active : Activation.Inactive);
+                        entry.KindBDetails.IndexValue = sQLiteDataReader.GetInt32(8);
+                        entry.KindBDetails.Channel1Item = sQLiteDataReader.GetInt32(9);
+                        entry.KindBDetails.Channel1Power = sQLiteDataReader.GetDouble(10);
+                        entry.KindBDetails.Channel1Count = sQLiteDataReader.GetInt32(11);
+                        entry.KindBDetails.Channel1Current = sQLiteDataReader.GetDouble(12);
+                        entry.KindBDetails.Channel2Item = sQLiteDataReader.GetInt32(13);
+                        entry.KindBDetails.Channel2Power = sQLiteDataReader.GetDouble(14);
+                        entry.KindBDetails.Channel2Count = sQLiteDataReader.GetInt32(15);
+                        entry.KindBDetails.Channel2Current = sQLiteDataReader.GetDouble(16);
+                        entry.KindBDetails.Channel3Item = sQLiteDataReader.GetInt32(17);
+                        entry.KindBDetails.Channel3Power = sQLiteDataReader.GetDouble(18);
+                        entry.KindBDetails.Channel3Count = sQLiteDataReader.GetInt32(19);
+                        entry.KindBDetails.Channel3Current = sQLiteDataReader.GetDouble(20);
+                        entry.KindBDetails.bfp = sQLiteDataReader.GetDouble(21);
+                        entry.KindBDetails.bfq = sQLiteDataReader.GetDouble(22);
+                        entry.KindBDetails.bfr = sQLiteDataReader.GetDouble(23);
+                        entry.KindBDetails.bfs = sQLiteDataReader.GetDouble(24);
+                        entry.KindBDetails.FluxKind = (sQLiteDataReader.GetBoolean(25) ? StateKind.Enabled : StateKind.Disabled);
+                        entry.KindBDetails.FluxShell = sQLiteDataReader.GetDouble(26);
+                        entry.KindBDetails.FluxLength = sQLiteDataReader.GetDouble(27);
+                        entry.KindBDetails.FluxWidth = sQLiteDataReader.GetDouble(28);
+                        entry.KindBDetails.FluxVolume = sQLiteDataReader.GetDouble(29);
+                        entry.KindBDetails.GeometryKind = (sQLiteDataReader.GetBoolean(30) ? Orientation.Horizontal : Orientation.Vertical);
+                        entry.KindBDetails.GeometryHeight = sQLiteDataReader.GetDouble(31);
+                        entry.KindBDetails.GeometryWidth = sQLiteDataReader.GetDouble(32);
+                        entry.KindBDetails.GeometryArea = sQLiteDataReader.GetDouble(33);
+                        entry.KindBDetails.bgc = sQLiteDataReader.GetDouble(34);
+                        entry.KindBDetails.bgd = sQLiteDataReader.GetDouble(35);
+                        entry.KindBDetails.Shape = (ShapeKind)sQLiteDataReader.GetInt32(36);
+                        entry.KindBDetails.Length = sQLiteDataReader.GetDouble(37);
+                        entry.KindBDetails.Width = sQLiteDataReader.GetDouble(38);
                     }
                 }
             }
@@ -411,10 +411,10 @@ internal sealed class PageCacheDatabase
 
     private void LoadImageInfo(ref CacheEntry entry)
     {
-        entry.aob = new ImageInfo();
+        entry.Tank = new ImageInfo();
         using (SQLiteCommand sQLiteCommand = new SQLiteCommand(this.connection))
         {
-            sQLiteCommand.CommandText = ResourceStrings.GetString(-2118656791) + entry.amo.ToString(CultureInfo.InvariantCulture);
+            sQLiteCommand.CommandText = ResourceStrings.GetString(-2118656791) + entry.Id.ToString(CultureInfo.InvariantCulture);
             using (SQLiteDataReader sQLiteDataReader = sQLiteCommand.ExecuteReader())
             {
                 bool hasRows = sQLiteDataReader.HasRows;
@@ -422,35 +422,35 @@ internal sealed class PageCacheDatabase
                 {
                     while (sQLiteDataReader.Read())
                     {
-                        entry.aob.bhf = sQLiteDataReader.GetInt64(0);
-                        entry.aob.bhg = sQLiteDataReader.GetInt64(1);
-                        entry.aob.bhh = sQLiteDataReader.GetString(2);
-                        entry.aob.bhi = sQLiteDataReader.GetString(3);
-                        entry.aob.bhj = (ShapeKind)sQLiteDataReader.GetInt32(4);
-                        entry.aob.bhk = sQLiteDataReader.GetDouble(5);
-                        entry.aob.bhl = sQLiteDataReader.GetDouble(6);
-                        entry.aob.bhm = sQLiteDataReader.GetDouble(7);
-                        entry.aob.bhn = sQLiteDataReader.GetDouble(8);
-                        entry.aob.bho = (ChannelKind)sQLiteDataReader.GetInt32(9);
-                        entry.aob.bhp = (ComponentType)sQLiteDataReader.GetInt32(10);
-                        entry.aob.bhq = sQLiteDataReader.GetDouble(11);
-                        entry.aob.bhr = sQLiteDataReader.GetInt32(12);
-                        entry.aob.bhs = (sQLiteDataReader.GetBoolean(13) ? StateKind.Enabled : StateKind.Disabled);
-                        entry.aob.bht = sQLiteDataReader.GetDouble(14);
-                        entry.aob.bhu = sQLiteDataReader.GetDouble(15);
-                        entry.aob.bhv = sQLiteDataReader.GetDouble(16);
-                        entry.aob.bhw = sQLiteDataReader.GetDouble(17);
-                        entry.aob.bhx = sQLiteDataReader.GetDouble(18);
-                        entry.aob.bhy = sQLiteDataReader.GetDouble(19);
-                        entry.aob.bhz = sQLiteDataReader.GetDouble(20);
-                        entry.aob.bia = sQLiteDataReader.GetDouble(21);
-                        entry.aob.bib = sQLiteDataReader.GetDouble(22);
-                        entry.aob.bic = sQLiteDataReader.GetDouble(23);
-                        entry.aob.bid = sQLiteDataReader.GetDouble(24);
-                        entry.aob.bie = sQLiteDataReader.GetDouble(25);
-                        entry.aob.bif = sQLiteDataReader.GetDouble(26);
-                        entry.aob.big = sQLiteDataReader.GetDouble(27);
-                        entry.aob.bih = sQLiteDataReader.GetDouble(28);
+                        entry.Tank.Id = sQLiteDataReader.GetInt64(0);
+                        entry.Tank.RecordId = sQLiteDataReader.GetInt64(1);
+                        entry.Tank.Text1 = sQLiteDataReader.GetString(2);
+                        entry.Tank.Text2 = sQLiteDataReader.GetString(3);
+                        entry.Tank.Shape = (ShapeKind)sQLiteDataReader.GetInt32(4);
+                        entry.Tank.bhk = sQLiteDataReader.GetDouble(5);
+                        entry.Tank.bhl = sQLiteDataReader.GetDouble(6);
+                        entry.Tank.bhm = sQLiteDataReader.GetDouble(7);
+                        entry.Tank.bhn = sQLiteDataReader.GetDouble(8);
+                        entry.Tank.CoatingMaterial = (ChannelKind)sQLiteDataReader.GetInt32(9);
+                        entry.Tank.PipeMaterial = (ComponentType)sQLiteDataReader.GetInt32(10);
+                        entry.Tank.PipeLength = sQLiteDataReader.GetDouble(11);
+                        entry.Tank.PipeDiameter = sQLiteDataReader.GetInt32(12);
+                        entry.Tank.BottomKind = (sQLiteDataReader.GetBoolean(13) ? StateKind.Enabled : StateKind.Disabled);
+                        entry.Tank.BottomDiameter = sQLiteDataReader.GetDouble(14);
+                        entry.Tank.BottomLowerDiameter = sQLiteDataReader.GetDouble(15);
+                        entry.Tank.BottomDepth = sQLiteDataReader.GetDouble(16);
+                        entry.Tank.BottomArea = sQLiteDataReader.GetDouble(17);
+                        entry.Tank.bhx = sQLiteDataReader.GetDouble(18);
+                        entry.Tank.bhy = sQLiteDataReader.GetDouble(19);
+                        entry.Tank.bhz = sQLiteDataReader.GetDouble(20);
+                        entry.Tank.TotalMass = sQLiteDataReader.GetDouble(21);
+                        entry.Tank.bib = sQLiteDataReader.GetDouble(22);
+                        entry.Tank.bic = sQLiteDataReader.GetDouble(23);
+                        entry.Tank.bid = sQLiteDataReader.GetDouble(24);
+                        entry.Tank.bie = sQLiteDataReader.GetDouble(25);
+                        entry.Tank.bif = sQLiteDataReader.GetDouble(26);
+                        entry.Tank.big = sQLiteDataReader.GetDouble(27);
+                        entry.Tank.bih = sQLiteDataReader.GetDouble(28);
                     }
                 }
             }
@@ -459,10 +459,10 @@ internal sealed class PageCacheDatabase
 
     private void LoadTextInfo(ref CacheEntry entry)
     {
-        entry.aof = new TextInfo();
+        entry.KindDDetails = new TextInfo();
         using (SQLiteCommand sQLiteCommand = new SQLiteCommand(this.connection))
         {
-            sQLiteCommand.CommandText = ResourceStrings.GetString(-2118656838) + entry.amo.ToString(CultureInfo.InvariantCulture);
+            sQLiteCommand.CommandText = ResourceStrings.GetString(-2118656838) + entry.Id.ToString(CultureInfo.InvariantCulture);
             using (SQLiteDataReader sQLiteDataReader = sQLiteCommand.ExecuteReader())
             {
                 bool hasRows = sQLiteDataReader.HasRows;
@@ -470,37 +470,37 @@ internal sealed class PageCacheDatabase
                 {
                     while (sQLiteDataReader.Read())
                     {
-                        entry.aof.bwd = sQLiteDataReader.GetInt64(0);
-                        entry.aof.bwe = sQLiteDataReader.GetInt64(1);
-                        entry.aof.bwf = sQLiteDataReader.GetString(2);
-                        entry.aof.bwg = sQLiteDataReader.GetString(3);
-                        entry.aof.bwh = sQLiteDataReader.GetString(4);
-                        entry.aof.bwi = sQLiteDataReader.GetString(5);
-                        entry.aof.bwj = sQLiteDataReader.GetString(6);
-                        entry.aof.bwk = sQLiteDataReader.GetString(7);
-                        entry.aof.bwp = sQLiteDataReader.GetDouble(8);
-                        entry.aof.bwt = sQLiteDataReader.GetDouble(9);
-                        entry.aof.bxh = sQLiteDataReader.GetInt32(10);
-                        entry.aof.bwl = (sQLiteDataReader.GetBoolean(11) ? Direction.Forward : Direction.Backward);
-                        entry.aof.bwm = (ShapeKind)sQLiteDataReader.GetInt32(12);
-                        entry.aof.bwn = sQLiteDataReader.GetDouble(13);
-                        entry.aof.bwo = sQLiteDataReader.GetDouble(14);
-                        entry.aof.bwq = (ShapeKind)sQLiteDataReader.GetInt32(15);
-                        entry.aof.bwr = sQLiteDataReader.GetDouble(16);
-                        entry.aof.bws = sQLiteDataReader.GetDouble(17);
-                        entry.aof.bwu = (ShapeKind)sQLiteDataReader.GetInt32(18);
-                        entry.aof.bwv = sQLiteDataReader.GetDouble(19);
-                        entry.aof.bww = sQLiteDataReader.GetDouble(20);
-                        entry.aof.bwx = sQLiteDataReader.GetDouble(21);
-                        entry.aof.bwy = sQLiteDataReader.GetDouble(22);
-                        entry.aof.bwz = sQLiteDataReader.GetDouble(23);
-                        entry.aof.bxa = sQLiteDataReader.GetDouble(24);
-                        entry.aof.bxb = sQLiteDataReader.GetDouble(25);
-                        entry.aof.bxc = sQLiteDataReader.GetDouble(26);
-                        entry.aof.bxd = sQLiteDataReader.GetDouble(27);
-                        entry.aof.bxe = sQLiteDataReader.GetDouble(28);
-                        entry.aof.bxf = sQLiteDataReader.GetInt32(29);
-                        entry.aof.bxg = sQLiteDataReader.GetDouble(30);
+                        entry.KindDDetails.Id = sQLiteDataReader.GetInt64(0);
+                        entry.KindDDetails.RecordId = sQLiteDataReader.GetInt64(1);
+                        entry.KindDDetails.Text1 = sQLiteDataReader.GetString(2);
+                        entry.KindDDetails.Text2 = sQLiteDataReader.GetString(3);
+                        entry.KindDDetails.Text3 = sQLiteDataReader.GetString(4);
+                        entry.KindDDetails.Text4 = sQLiteDataReader.GetString(5);
+                        entry.KindDDetails.Text5 = sQLiteDataReader.GetString(6);
+                        entry.KindDDetails.Text6 = sQLiteDataReader.GetString(7);
+                        entry.KindDDetails.Diameter1 = sQLiteDataReader.GetDouble(8);
+                        entry.KindDDetails.Diameter2 = sQLiteDataReader.GetDouble(9);
+                        entry.KindDDetails.VolumeLimit = sQLiteDataReader.GetInt32(10);
+                        entry.KindDDetails.Mode = (sQLiteDataReader.GetBoolean(11) ? Direction.Forward : Direction.Backward);
+                        entry.KindDDetails.Shape1 = (ShapeKind)sQLiteDataReader.GetInt32(12);
+                        entry.KindDDetails.Length1 = sQLiteDataReader.GetDouble(13);
+                        entry.KindDDetails.Width1 = sQLiteDataReader.GetDouble(14);
+                        entry.KindDDetails.Shape2 = (ShapeKind)sQLiteDataReader.GetInt32(15);
+                        entry.KindDDetails.Length2 = sQLiteDataReader.GetDouble(16);
+                        entry.KindDDetails.Width2 = sQLiteDataReader.GetDouble(17);
+                        entry.KindDDetails.Shape3 = (ShapeKind)sQLiteDataReader.GetInt32(18);
+                        entry.KindDDetails.Length3 = sQLiteDataReader.GetDouble(19);
+                        entry.KindDDetails.Width3 = sQLiteDataReader.GetDouble(20);
+                        entry.KindDDetails.Diameter3 = sQLiteDataReader.GetDouble(21);
+                        entry.KindDDetails.HoseDiameter = sQLiteDataReader.GetDouble(22);
+                        entry.KindDDetails.HoseLength = sQLiteDataReader.GetDouble(23);
+                        entry.KindDDetails.UpperDiameter = sQLiteDataReader.GetDouble(24);
+                        entry.KindDDetails.UpperHeight = sQLiteDataReader.GetDouble(25);
+                        entry.KindDDetails.MiddleHeight = sQLiteDataReader.GetDouble(26);
+                        entry.KindDDetails.LowerDiameter = sQLiteDataReader.GetDouble(27);
+                        entry.KindDDetails.ConeHeight = sQLiteDataReader.GetDouble(28);
+                        entry.KindDDetails.BaseOffset = sQLiteDataReader.GetInt32(29);
+                        entry.KindDDetails.SurfaceArea = sQLiteDataReader.GetDouble(30);
                     }
                 }
             }
@@ -509,14 +509,14 @@ internal sealed class PageCacheDatabase
 
     private void LoadLayers(ref CacheEntry entry)
     {
-        entry.aog = new LayerItem[4];
+        entry.Images = new LayerItem[4];
         for (int i = 0; i < 4; i++)
         {
-            entry.aog[i] = new LayerItem();
+            entry.Images[i] = new LayerItem();
         }
         using (SQLiteCommand sQLiteCommand = new SQLiteCommand(this.connection))
         {
-            sQLiteCommand.CommandText = ResourceStrings.GetString(-2118656886) + entry.amo.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659244);
+            sQLiteCommand.CommandText = ResourceStrings.GetString(-2118656886) + entry.Id.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659244);
             int num = 0;
             using (SQLiteDataReader sQLiteDataReader = sQLiteCommand.ExecuteReader())
             {
@@ -525,13 +525,13 @@ internal sealed class PageCacheDatabase
                 {
                     while (sQLiteDataReader.Read())
                     {
-                        entry.aog[num].tt = sQLiteDataReader.GetInt64(0);
-                        entry.aog[num].tu = sQLiteDataReader.GetInt64(1);
-                        entry.aog[num].tv = sQLiteDataReader.GetBoolean(2);
-                        entry.aog[num].tw = sQLiteDataReader.GetInt32(3);
-                        entry.aog[num].tx = sQLiteDataReader.GetInt32(4);
-                        entry.aog[num].ty = sQLiteDataReader.GetInt32(5);
-                        entry.aog[num].tz = sQLiteDataReader.GetString(6);
+                        entry.Images[num].Id = sQLiteDataReader.GetInt64(0);
+                        entry.Images[num].RecordId = sQLiteDataReader.GetInt64(1);
+                        entry.Images[num].HasImage = sQLiteDataReader.GetBoolean(2);
+                        entry.Images[num].Index = sQLiteDataReader.GetInt32(3);
+                        entry.Images[num].Width = sQLiteDataReader.GetInt32(4);
+                        entry.Images[num].Height = sQLiteDataReader.GetInt32(5);
+                        entry.Images[num].Caption = sQLiteDataReader.GetString(6);
                         num++;
                     }
                 }
@@ -554,77 +554,77 @@ internal sealed class PageCacheDatabase
                     {
                         try
                         {
-                            sQLiteCommand.CommandText = ResourceStrings.GetString(-2118659261) + entry.amo.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.amp).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.amq).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.amr.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + entry.ams + ResourceStrings.GetString(-2118659396) + entry.amt.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + entry.amu + ResourceStrings.GetString(-2118659396) + entry.amv.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + entry.amw + ResourceStrings.GetString(-2118659402) + entry.amx + ResourceStrings.GetString(-2118659402) + entry.amy + ResourceStrings.GetString(-2118659402) + entry.amz.ToString(ResourceStrings.GetString(-2118659415)) + ResourceStrings.GetString(-2118659402) + entry.ana + ResourceStrings.GetString(-2118659402) + entry.anb + ResourceStrings.GetString(-2118659402) + entry.anc.ToString(ResourceStrings.GetString(-2118659415)) + ResourceStrings.GetString(-2118659402) + entry.ane + ResourceStrings.GetString(-2118659402) + entry.anf + ResourceStrings.GetString(-2118659402) + entry.ang + ResourceStrings.GetString(-2118659402) + entry.anh + ResourceStrings.GetString(-2118659402) + entry.ani + ResourceStrings.GetString(-2118659402) + entry.anj + ResourceStrings.GetString(-2118659402) + entry.ank + ResourceStrings.GetString(-2118659402) + entry.anl + ResourceStrings.GetString(-2118659396) + entry.anm.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.ann.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((entry.ano == ToggleState.On) ? 1 : 0) + ResourceStrings.GetString(-2118659375) + entry.anp.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.anq.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.anr.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.ans.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.ant.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.anu.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.anv.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.anw.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.anx.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.any.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + entry.anz.ToString(ResourceStrings.GetString(-2118659415)) + ResourceStrings.GetString(-2118659402) + entry.aoa + ResourceStrings.GetString(-2118659437);
+                            sQLiteCommand.CommandText = ResourceStrings.GetString(-2118659261) + entry.Id.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.Status).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.TestType).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.SubType.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + entry.Name + ResourceStrings.GetString(-2118659396) + entry.UserNumber.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + entry.Remarks + ResourceStrings.GetString(-2118659396) + entry.CategoryId.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + entry.DeviceName + ResourceStrings.GetString(-2118659402) + entry.Note1 + ResourceStrings.GetString(-2118659402) + entry.Note2 + ResourceStrings.GetString(-2118659402) + entry.MeasurementDate.ToString(ResourceStrings.GetString(-2118659415)) + ResourceStrings.GetString(-2118659402) + entry.HeaderText1 + ResourceStrings.GetString(-2118659402) + entry.HeaderText2 + ResourceStrings.GetString(-2118659402) + entry.SecondaryDate.ToString(ResourceStrings.GetString(-2118659415)) + ResourceStrings.GetString(-2118659402) + entry.Description1 + ResourceStrings.GetString(-2118659402) + entry.Description2 + ResourceStrings.GetString(-2118659402) + entry.Description3 + ResourceStrings.GetString(-2118659402) + entry.Description4 + ResourceStrings.GetString(-2118659402) + entry.Remark1 + ResourceStrings.GetString(-2118659402) + entry.Remark2 + ResourceStrings.GetString(-2118659402) + entry.Remark3 + ResourceStrings.GetString(-2118659402) + entry.Remark4 + ResourceStrings.GetString(-2118659396) + entry.CalmingDuration.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.TestDuration.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((entry.Toggle == ToggleState.On) ? 1 : 0) + ResourceStrings.GetString(-2118659375) + entry.WaterSurfaceArea.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.StartPressure.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.LastPressure.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.PressureDrop.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.LossVolume.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Value5.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.CalmingElapsed.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.TestElapsed.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.StartMidReading.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.PeakPressure.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + entry.LastModified.ToString(ResourceStrings.GetString(-2118659415)) + ResourceStrings.GetString(-2118659402) + entry.aoa + ResourceStrings.GetString(-2118659437);
                             sQLiteCommand.ExecuteNonQuery();
-                            bool flag2 = entry.amq == TestKind.Link || entry.amq == TestKind.Layout;
+                            bool flag2 = entry.TestType == TestKind.Link || entry.TestType == TestKind.Layout;
                             if (flag2)
                             {
-                                entry.aoc.afx = entry.amo;
-                                sQLiteCommand.CommandText = ResourceStrings.GetString(-2118659452) + entry.aoc.afx.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + entry.aoc.afy + ResourceStrings.GetString(-2118659402) + entry.aoc.afz + ResourceStrings.GetString(-2118659402) + entry.aoc.aga + ResourceStrings.GetString(-2118659396) + entry.aoc.agb.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoc.agc.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((entry.aoc.agd == CategoryKind.Included) ? 1 : 0) + ResourceStrings.GetString(-2118659382) + entry.aoc.age + ResourceStrings.GetString(-2118659396) + ((int)entry.aoc.agf).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659838);
+                                entry.GeneralDetails.RecordId = entry.Id;
+                                sQLiteCommand.CommandText = ResourceStrings.GetString(-2118659452) + entry.GeneralDetails.RecordId.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + entry.GeneralDetails.Text1 + ResourceStrings.GetString(-2118659402) + entry.GeneralDetails.Text2 + ResourceStrings.GetString(-2118659402) + entry.GeneralDetails.Text3 + ResourceStrings.GetString(-2118659396) + entry.GeneralDetails.Number1.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.GeneralDetails.Number2.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((entry.GeneralDetails.Category == CategoryKind.Included) ? 1 : 0) + ResourceStrings.GetString(-2118659382) + entry.GeneralDetails.Text4 + ResourceStrings.GetString(-2118659396) + ((int)entry.GeneralDetails.Scope).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659838);
                                 sQLiteCommand.ExecuteNonQuery();
                                 sQLiteCommand.CommandText = ResourceStrings.GetString(-2118659590);
-                                entry.aoc.afw = (long)sQLiteCommand.ExecuteScalar();
-                                bool flag3 = entry.amq == TestKind.Link;
+                                entry.GeneralDetails.Id = (long)sQLiteCommand.ExecuteScalar();
+                                bool flag3 = entry.TestType == TestKind.Link;
                                 if (flag3)
                                 {
-                                    entry.aod.hb = entry.amo;
-                                    sQLiteCommand.CommandText = ResourceStrings.GetString(-2118659633) + entry.aod.hb.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.aod.hc).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.aod.hd).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aod.he.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aod.hf.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aod.hg.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aod.hh.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659838);
+                                    entry.KindADetails.RecordId = entry.Id;
+                                    sQLiteCommand.CommandText = ResourceStrings.GetString(-2118659633) + entry.KindADetails.RecordId.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.KindADetails.Type).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.KindADetails.Variant).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindADetails.AllowedDrop.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindADetails.Count.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindADetails.Ratio.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindADetails.TestPressure.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659838);
                                     sQLiteCommand.ExecuteNonQuery();
                                     sQLiteCommand.CommandText = ResourceStrings.GetString(-2118660011);
-                                    entry.aod.ha = (long)sQLiteCommand.ExecuteScalar();
+                                    entry.KindADetails.Id = (long)sQLiteCommand.ExecuteScalar();
                                 }
                                 else
                                 {
-                                    bool flag4 = entry.amq == TestKind.Layout;
+                                    bool flag4 = entry.TestType == TestKind.Layout;
                                     if (flag4)
                                     {
-                                        entry.aoe.bes = entry.amo;
-                                        sQLiteCommand.CommandText = ResourceStrings.GetString(-2118660052) + entry.aoe.bes.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.aoe.bet).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.aoe.beu).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bev.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bew.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bex.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((entry.aoe.bey == Activation.Active) ? 1 : 0) + ResourceStrings.GetString(-2118659375) + entry.aoe.bez.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfa.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfb.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfc.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfd.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfe.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bff.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfg.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfh.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfi.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfj.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfk.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfl.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfp.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfq.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfr.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfs.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((entry.aoe.bft == StateKind.Enabled) ? 1 : 0) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfu.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfv.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfw.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfx.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((entry.aoe.bfy == Orientation.Horizontal) ? 1 : 0) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfz.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bga.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bgb.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bgc.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bgd.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.aoe.bfm).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfn.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aoe.bfo.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659838);
+                                        entry.KindBDetails.RecordId = entry.Id;
+                                        sQLiteCommand.CommandText = ResourceStrings.GetString(-2118660052) + entry.KindBDetails.RecordId.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.KindBDetails.Component).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.KindBDetails.Channel).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.AddedVolume.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Limit.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.bex.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((entry.KindBDetails.IndexKind == Activation.Active) ? 1 : 0) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.IndexValue.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel1Item.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel1Power.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel1Count.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel1Current.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel2Item.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel2Power.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel2Count.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel2Current.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel3Item.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel3Power.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel3Count.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel3Current.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.bfp.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.bfq.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.bfr.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.bfs.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((entry.KindBDetails.FluxKind == StateKind.Enabled) ? 1 : 0) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.FluxShell.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.FluxLength.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.FluxWidth.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.FluxVolume.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((entry.KindBDetails.GeometryKind == Orientation.Horizontal) ? 1 : 0) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.GeometryHeight.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.GeometryWidth.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.GeometryArea.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.bgc.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.bgd.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.KindBDetails.Shape).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Length.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Width.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659838);
                                         sQLiteCommand.ExecuteNonQuery();
                                         sQLiteCommand.CommandText = ResourceStrings.GetString(-2118658068);
-                                        entry.aoe.ber = (long)sQLiteCommand.ExecuteScalar();
+                                        entry.KindBDetails.Id = (long)sQLiteCommand.ExecuteScalar();
                                     }
                                 }
                             }
                             else
                             {
-                                bool flag5 = entry.amq == TestKind.Image;
+                                bool flag5 = entry.TestType == TestKind.Image;
                                 if (flag5)
                                 {
-                                    entry.aob.bhg = entry.amo;
-                                    sQLiteCommand.CommandText = ResourceStrings.GetString(-2118658107) + entry.aob.bhg.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + entry.aob.bhh + ResourceStrings.GetString(-2118659402) + entry.aob.bhi + ResourceStrings.GetString(-2118659396) + ((int)entry.aob.bhj).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aob.bhk.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aob.bhl.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aob.bhm.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aob.bhn.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.aob.bho).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.aob.bhp).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aob.bhq.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aob.bhr.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((entry.aob.bhs == StateKind.Enabled) ? 1 : 0) + ResourceStrings.GetString(-2118659375) + entry.aob.bht.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aob.bhu.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aob.bhv.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aob.bhw.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aob.bhx.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aob.bhy.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aob.bhz.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aob.bia.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aob.bib.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aob.bic.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aob.bid.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aob.bie.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aob.bif.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aob.big.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aob.bih.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659838);
+                                    entry.Tank.RecordId = entry.Id;
+                                    sQLiteCommand.CommandText = ResourceStrings.GetString(-2118658107) + entry.Tank.RecordId.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + entry.Tank.Text1 + ResourceStrings.GetString(-2118659402) + entry.Tank.Text2 + ResourceStrings.GetString(-2118659396) + ((int)entry.Tank.Shape).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bhk.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bhl.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bhm.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bhn.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.Tank.CoatingMaterial).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.Tank.PipeMaterial).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.PipeLength.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.PipeDiameter.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((entry.Tank.BottomKind == StateKind.Enabled) ? 1 : 0) + ResourceStrings.GetString(-2118659375) + entry.Tank.BottomDiameter.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.BottomLowerDiameter.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.BottomDepth.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.BottomArea.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bhx.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bhy.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bhz.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.TotalMass.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bib.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bic.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bid.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bie.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bif.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.big.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bih.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659838);
                                     sQLiteCommand.ExecuteNonQuery();
                                     sQLiteCommand.CommandText = ResourceStrings.GetString(-2118658381);
-                                    entry.aob.bhf = (long)sQLiteCommand.ExecuteScalar();
+                                    entry.Tank.Id = (long)sQLiteCommand.ExecuteScalar();
                                 }
                                 else
                                 {
-                                    bool flag6 = entry.amq == TestKind.Text;
+                                    bool flag6 = entry.TestType == TestKind.Text;
                                     if (flag6)
                                     {
-                                        entry.aof.bwe = entry.amo;
-                                        sQLiteCommand.CommandText = ResourceStrings.GetString(-2118658423) + entry.aof.bwe.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + entry.aof.bwf + ResourceStrings.GetString(-2118659402) + entry.aof.bwg + ResourceStrings.GetString(-2118659402) + entry.aof.bwh + ResourceStrings.GetString(-2118659402) + entry.aof.bwi + ResourceStrings.GetString(-2118659402) + entry.aof.bwj + ResourceStrings.GetString(-2118659402) + entry.aof.bwk + ResourceStrings.GetString(-2118659396) + entry.aof.bwp.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aof.bwt.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aof.bxh.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((entry.aof.bwl == Direction.Forward) ? 1 : 0) + ResourceStrings.GetString(-2118659375) + ((int)entry.aof.bwm).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aof.bwn.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aof.bwo.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.aof.bwq).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aof.bwr.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aof.bws.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.aof.bwu).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aof.bwv.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aof.bww.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aof.bwx.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aof.bwy.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aof.bwz.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aof.bxa.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aof.bxb.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aof.bxc.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aof.bxd.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aof.bxe.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aof.bxf.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.aof.bxg.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659838);
+                                        entry.KindDDetails.RecordId = entry.Id;
+                                        sQLiteCommand.CommandText = ResourceStrings.GetString(-2118658423) + entry.KindDDetails.RecordId.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + entry.KindDDetails.Text1 + ResourceStrings.GetString(-2118659402) + entry.KindDDetails.Text2 + ResourceStrings.GetString(-2118659402) + entry.KindDDetails.Text3 + ResourceStrings.GetString(-2118659402) + entry.KindDDetails.Text4 + ResourceStrings.GetString(-2118659402) + entry.KindDDetails.Text5 + ResourceStrings.GetString(-2118659402) + entry.KindDDetails.Text6 + ResourceStrings.GetString(-2118659396) + entry.KindDDetails.Diameter1.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.Diameter2.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.VolumeLimit.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((entry.KindDDetails.Mode == Direction.Forward) ? 1 : 0) + ResourceStrings.GetString(-2118659375) + ((int)entry.KindDDetails.Shape1).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.Length1.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.Width1.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.KindDDetails.Shape2).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.Length2.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.Width2.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.KindDDetails.Shape3).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.Length3.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.Width3.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.Diameter3.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.HoseDiameter.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.HoseLength.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.UpperDiameter.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.UpperHeight.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.MiddleHeight.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.LowerDiameter.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.ConeHeight.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.BaseOffset.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.SurfaceArea.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659838);
                                         sQLiteCommand.ExecuteNonQuery();
                                         sQLiteCommand.CommandText = ResourceStrings.GetString(-2118659024);
-                                        entry.aof.bwd = (long)sQLiteCommand.ExecuteScalar();
+                                        entry.KindDDetails.Id = (long)sQLiteCommand.ExecuteScalar();
                                     }
                                 }
                             }
-                            int count = entry.aog.Length;
+                            int count = entry.Images.Length;
                             for (int i = 0; i < count; i++)
                             {
-                                entry.aog[i].tu = entry.amo;
-                                LayerItem layer = entry.aog[i];
-                                sQLiteCommand.CommandText = ResourceStrings.GetString(-2118659059) + layer.tu.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + (layer.tv ? 1 : 0) + ResourceStrings.GetString(-2118659375) + layer.tw.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + layer.tx.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + layer.ty.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + layer.tz + ResourceStrings.GetString(-2118659437);
+                                entry.Images[i].RecordId = entry.Id;
+                                LayerItem layer = entry.Images[i];
+                                sQLiteCommand.CommandText = ResourceStrings.GetString(-2118659059) + layer.RecordId.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + (layer.HasImage ? 1 : 0) + ResourceStrings.GetString(-2118659375) + layer.Index.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + layer.Width.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + layer.Height.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + layer.Caption + ResourceStrings.GetString(-2118659437);
                                 sQLiteCommand.ExecuteNonQuery();
                                 sQLiteCommand.CommandText = ResourceStrings.GetString(-2118658894);
                                 long num2 = (long)sQLiteCommand.ExecuteScalar();
-                                layer.tt = num2;
+                                layer.Id = num2;
                             }
                             this.settings.SetPageCount(this.settings.GetPageCount() + 1L);
                             this.settings.Save();
                             bool flag8;
-                            if (entry.amq == TestKind.Link)
+                            if (entry.TestType == TestKind.Link)
                             {
                                 flag8 = AppUtilities.ExportReport(state.BuildReport(false), entry, this.settings.GetFooterText());
                             }
@@ -636,7 +636,7 @@ internal sealed class PageCacheDatabase
                             {
                                 using (Image image = AppUtilities.CropImage(screenshot, new Rectangle(19, 19, 690, 340)))
                                 {
-                                    flag8 = AppUtilities.SaveJpeg(image, entry.amo);
+                                    flag8 = AppUtilities.SaveJpeg(image, entry.Id);
                                 }
                             }
                             if (flag8)
@@ -676,52 +676,52 @@ internal sealed class PageCacheDatabase
                     {
                         try
                         {
-                            sQLiteCommand.CommandText = ResourceStrings.GetString(-2118658935) + entry.amv.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661280) + entry.ams + ResourceStrings.GetString(-2118661293) + entry.amt.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661313) + entry.amu + ResourceStrings.GetString(-2118661339) + entry.amx + ResourceStrings.GetString(-2118661364) + entry.amy + ResourceStrings.GetString(-2118661133) + entry.ana + ResourceStrings.GetString(-2118661155) + entry.anb + ResourceStrings.GetString(-2118661170) + entry.anc.ToString(ResourceStrings.GetString(-2118659415)) + ResourceStrings.GetString(-2118661190) + entry.ane + ResourceStrings.GetString(-2118661209) + entry.anf + ResourceStrings.GetString(-2118661240) + entry.ang + ResourceStrings.GetString(-2118661515) + entry.anh + ResourceStrings.GetString(-2118661540) + entry.ani + ResourceStrings.GetString(-2118661559) + entry.anj + ResourceStrings.GetString(-2118661582) + entry.ank + ResourceStrings.GetString(-2118661601) + entry.anl + ResourceStrings.GetString(-2118661626) + ((entry.ano == ToggleState.On) ? 1 : 0) + ResourceStrings.GetString(-2118661391) + entry.anz.ToString(ResourceStrings.GetString(-2118659415)) + ResourceStrings.GetString(-2118661416) + entry.amo.ToString(CultureInfo.InvariantCulture);
+                            sQLiteCommand.CommandText = ResourceStrings.GetString(-2118658935) + entry.CategoryId.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661280) + entry.Name + ResourceStrings.GetString(-2118661293) + entry.UserNumber.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661313) + entry.Remarks + ResourceStrings.GetString(-2118661339) + entry.Note1 + ResourceStrings.GetString(-2118661364) + entry.Note2 + ResourceStrings.GetString(-2118661133) + entry.HeaderText1 + ResourceStrings.GetString(-2118661155) + entry.HeaderText2 + ResourceStrings.GetString(-2118661170) + entry.SecondaryDate.ToString(ResourceStrings.GetString(-2118659415)) + ResourceStrings.GetString(-2118661190) + entry.Description1 + ResourceStrings.GetString(-2118661209) + entry.Description2 + ResourceStrings.GetString(-2118661240) + entry.Description3 + ResourceStrings.GetString(-2118661515) + entry.Description4 + ResourceStrings.GetString(-2118661540) + entry.Remark1 + ResourceStrings.GetString(-2118661559) + entry.Remark2 + ResourceStrings.GetString(-2118661582) + entry.Remark3 + ResourceStrings.GetString(-2118661601) + entry.Remark4 + ResourceStrings.GetString(-2118661626) + ((entry.Toggle == ToggleState.On) ? 1 : 0) + ResourceStrings.GetString(-2118661391) + entry.LastModified.ToString(ResourceStrings.GetString(-2118659415)) + ResourceStrings.GetString(-2118661416) + entry.Id.ToString(CultureInfo.InvariantCulture);
                             sQLiteCommand.ExecuteNonQuery();
-                            bool flag2 = entry.amq == TestKind.Link || entry.amq == TestKind.Layout;
+                            bool flag2 = entry.TestType == TestKind.Link || entry.TestType == TestKind.Layout;
                             if (flag2)
                             {
-                                sQLiteCommand.CommandText = ResourceStrings.GetString(-2118661436) + entry.aoc.afy + ResourceStrings.GetString(-2118661481) + entry.aoc.afz + ResourceStrings.GetString(-2118661761) + entry.aoc.aga + ResourceStrings.GetString(-2118661792) + entry.aoc.agb.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661811) + entry.aoc.agc.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661830) + ((entry.aoc.agd == CategoryKind.Included) ? 1 : 0) + ResourceStrings.GetString(-2118661848) + entry.aoc.age + ResourceStrings.GetString(-2118661863) + ((int)entry.aoc.agf).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661882) + entry.aoc.afw.ToString(CultureInfo.InvariantCulture);
+                                sQLiteCommand.CommandText = ResourceStrings.GetString(-2118661436) + entry.GeneralDetails.Text1 + ResourceStrings.GetString(-2118661481) + entry.GeneralDetails.Text2 + ResourceStrings.GetString(-2118661761) + entry.GeneralDetails.Text3 + ResourceStrings.GetString(-2118661792) + entry.GeneralDetails.Number1.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661811) + entry.GeneralDetails.Number2.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661830) + ((entry.GeneralDetails.Category == CategoryKind.Included) ? 1 : 0) + ResourceStrings.GetString(-2118661848) + entry.GeneralDetails.Text4 + ResourceStrings.GetString(-2118661863) + ((int)entry.GeneralDetails.Scope).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661882) + entry.GeneralDetails.Id.ToString(CultureInfo.InvariantCulture);
                                 sQLiteCommand.ExecuteNonQuery();
-                                bool flag3 = entry.amq == TestKind.Link;
+                                bool flag3 = entry.TestType == TestKind.Link;
                                 if (flag3)
                                 {
-                                    sQLiteCommand.CommandText = ResourceStrings.GetString(-2118661647) + entry.aod.hg.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661882) + entry.aod.ha.ToString(CultureInfo.InvariantCulture);
+                                    sQLiteCommand.CommandText = ResourceStrings.GetString(-2118661647) + entry.KindADetails.Ratio.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661882) + entry.KindADetails.Id.ToString(CultureInfo.InvariantCulture);
                                     sQLiteCommand.ExecuteNonQuery();
                                 }
                                 else
                                 {
-                                    bool flag4 = entry.amq == TestKind.Layout;
+                                    bool flag4 = entry.TestType == TestKind.Layout;
                                     if (flag4)
                                     {
-                                        sQLiteCommand.CommandText = ResourceStrings.GetString(-2118661687) + ((int)entry.aoe.bet).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661732) + ((int)entry.aoe.beu).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661882) + entry.aoe.ber.ToString(CultureInfo.InvariantCulture);
+                                        sQLiteCommand.CommandText = ResourceStrings.GetString(-2118661687) + ((int)entry.KindBDetails.Component).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661732) + ((int)entry.KindBDetails.Channel).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661882) + entry.KindBDetails.Id.ToString(CultureInfo.InvariantCulture);
                                         sQLiteCommand.ExecuteNonQuery();
                                     }
                                 }
                             }
                             else
                             {
-                                bool flag5 = entry.amq == TestKind.Image;
+                                bool flag5 = entry.TestType == TestKind.Image;
                                 if (flag5)
                                 {
-                                    sQLiteCommand.CommandText = ResourceStrings.GetString(-2118661750) + entry.aob.bhh + ResourceStrings.GetString(-2118662050) + entry.aob.bhi + ResourceStrings.GetString(-2118662065) + ((int)entry.aob.bhp).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661882) + entry.aob.bhf.ToString(CultureInfo.InvariantCulture);
+                                    sQLiteCommand.CommandText = ResourceStrings.GetString(-2118661750) + entry.Tank.Text1 + ResourceStrings.GetString(-2118662050) + entry.Tank.Text2 + ResourceStrings.GetString(-2118662065) + ((int)entry.Tank.PipeMaterial).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661882) + entry.Tank.Id.ToString(CultureInfo.InvariantCulture);
                                     sQLiteCommand.ExecuteNonQuery();
                                 }
                                 else
                                 {
-                                    bool flag6 = entry.amq == TestKind.Text;
+                                    bool flag6 = entry.TestType == TestKind.Text;
                                     if (flag6)
                                     {
-                                        sQLiteCommand.CommandText = ResourceStrings.GetString(-2118662089) + entry.aof.bwf + ResourceStrings.GetString(-2118662134) + entry.aof.bwg + ResourceStrings.GetString(-2118661908) + entry.aof.bwh + ResourceStrings.GetString(-2118661930) + entry.aof.bwi + ResourceStrings.GetString(-2118661953) + entry.aof.bwj + ResourceStrings.GetString(-2118661977) + entry.aof.bwk + ResourceStrings.GetString(-2118661416) + entry.aof.bwd.ToString(CultureInfo.InvariantCulture);
+                                        sQLiteCommand.CommandText = ResourceStrings.GetString(-2118662089) + entry.KindDDetails.Text1 + ResourceStrings.GetString(-2118662134) + entry.KindDDetails.Text2 + ResourceStrings.GetString(-2118661908) + entry.KindDDetails.Text3 + ResourceStrings.GetString(-2118661930) + entry.KindDDetails.Text4 + ResourceStrings.GetString(-2118661953) + entry.KindDDetails.Text5 + ResourceStrings.GetString(-2118661977) + entry.KindDDetails.Text6 + ResourceStrings.GetString(-2118661416) + entry.KindDDetails.Id.ToString(CultureInfo.InvariantCulture);
                                         sQLiteCommand.ExecuteNonQuery();
                                     }
                                 }
                             }
-                            int count = entry.aog.Length;
+                            int count = entry.Images.Length;
                             for (int i = 0; i < count; i++)
                             {
-                                LayerItem layer = entry.aog[i];
-                                sQLiteCommand.CommandText = ResourceStrings.GetString(-2118662006) + (layer.tv ? 1 : 0) + ResourceStrings.GetString(-2118660256) + layer.tx.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118660270) + layer.ty.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118660285) + layer.tz + ResourceStrings.GetString(-2118661416) + layer.tt.ToString(CultureInfo.InvariantCulture);
+                                LayerItem layer = entry.Images[i];
+                                sQLiteCommand.CommandText = ResourceStrings.GetString(-2118662006) + (layer.HasImage ? 1 : 0) + ResourceStrings.GetString(-2118660256) + layer.Width.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118660270) + layer.Height.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118660285) + layer.Caption + ResourceStrings.GetString(-2118661416) + layer.Id.ToString(CultureInfo.InvariantCulture);
                                 sQLiteCommand.ExecuteNonQuery();
                             }
                             result = true;

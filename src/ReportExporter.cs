@@ -153,13 +153,13 @@ internal sealed class ReportExporter {
         element.Text(AppUtilities.GetSubTypeLabel(entry.Kind, entry.SubType));
 
         element= document.Select(ResourceStrings.GetString(-2118694845));
-        element.Text(entry.DeviceKind.ToString(ResourceStrings.GetString(-2118694859)));
+        element.Text(entry.Toggle.ToString(ResourceStrings.GetString(-2118694859)));
 
         element= document.Select(ResourceStrings.GetString(-2118694867));
         // -1000 marks a missing value. A value at or below -1000 shows the placeholder text
         // instead of a number.
-        if (entry.Angle1 > -1000.0000) {
-            element.Text(entry.Angle1.ToString(ResourceStrings.GetString(-2118649873)));
+        if (entry.StartMidReading > -1000.0000) {
+            element.Text(entry.StartMidReading.ToString(ResourceStrings.GetString(-2118649873)));
 
         } else {
             element.Text(ResourceStrings.GetString(-2118662264));
@@ -167,8 +167,8 @@ internal sealed class ReportExporter {
         }
 
         element= document.Select(ResourceStrings.GetString(-2118694892));
-        if (entry.Angle2 > -1000.0000) {
-            element.Text(entry.Angle2.ToString(ResourceStrings.GetString(-2118649873)));
+        if (entry.PeakPressure > -1000.0000) {
+            element.Text(entry.PeakPressure.ToString(ResourceStrings.GetString(-2118649873)));
         } else {
             element.Text(ResourceStrings.GetString(-2118662264));
         }
@@ -244,14 +244,14 @@ internal sealed class ReportExporter {
 
         element= document.Select(ResourceStrings.GetString(-2118692894));
         // The same -1000 sentinel rule as for the angles applies to both ambient values.
-        if (entry.AmbientValue1 > -1000.0000) {
-            element.Text(entry.AmbientValue1.ToString(ResourceStrings.GetString(-2118662749)));
+        if (entry.StartPressure > -1000.0000) {
+            element.Text(entry.StartPressure.ToString(ResourceStrings.GetString(-2118662749)));
         } else {
             element.Text(ResourceStrings.GetString(-2118662264));
         }
         element= document.Select(ResourceStrings.GetString(-2118692916));
-        if (entry.AmbientValue2 > -1000.0000) {
-            element.Text(entry.AmbientValue2.ToString(ResourceStrings.GetString(-2118662749)));
+        if (entry.LastPressure > -1000.0000) {
+            element.Text(entry.LastPressure.ToString(ResourceStrings.GetString(-2118662749)));
         } else {
             element.Text(ResourceStrings.GetString(-2118662264));
         }
@@ -304,34 +304,34 @@ internal sealed class ReportExporter {
     /// </summary>
     private void FillChartFields(CacheEntry entry, CQ document) {
         CQ element= document.Select(ResourceStrings.GetString(-2118693143));
-        element.Text(entry.Chart.Title);
+        element.Text(entry.Chart.Text1);
         element= document.Select(ResourceStrings.GetString(-2118693160));
-        element.Text(entry.Chart.MinText);
+        element.Text(entry.Chart.Text2);
         element= document.Select(ResourceStrings.GetString(-2118693169));
-        element.Text(entry.Chart.MaxText);
+        element.Text(entry.Chart.Text3);
         element= document.Select(ResourceStrings.GetString(-2118693186));
         // A maximum of 0 is shown as empty text rather than the number 0.
-        if (entry.Chart.MaxX != 0) {
-            element.Text(entry.Chart.MaxX.ToString());
+        if (entry.Chart.Number1 != 0) {
+            element.Text(entry.Chart.Number1.ToString());
 
         } else {
             element.Text(String.Empty);
 
         }
         element= document.Select(ResourceStrings.GetString(-2118693202));
-        if (entry.Chart.MaxY != 0) {
-            element.Text(entry.Chart.MaxY.ToString());
+        if (entry.Chart.Number2 != 0) {
+            element.Text(entry.Chart.Number2.ToString());
 
         } else {
             element.Text(String.Empty);
 
         }
         element= document.Select(ResourceStrings.GetString(-2118693217));
-        element.Text(entry.Chart.ColorKind.ToString(ResourceStrings.GetString(-2118694859)));
+        element.Text(entry.Chart.Category.ToString(ResourceStrings.GetString(-2118694859)));
         element= document.Select(ResourceStrings.GetString(-2118693231));
-        element.Text(entry.Chart.AxisLabel);
+        element.Text(entry.Chart.Text4);
         element= document.Select(ResourceStrings.GetString(-2118693243));
-        element.Text(entry.Chart.SelectedColorKind.ToString(ResourceStrings.GetString(-2118694859)));
+        element.Text(entry.Chart.Scope.ToString(ResourceStrings.GetString(-2118694859)));
         element= null;
         return;
 
@@ -357,11 +357,11 @@ internal sealed class ReportExporter {
 
         }
         element= document.Select(ResourceStrings.GetString(-2118693510));
-        element.Text(entry.Component.NominalValue.ToString(ResourceStrings.GetString(-2118649873)));
+        element.Text(entry.Component.AllowedDrop.ToString(ResourceStrings.GetString(-2118649873)));
         element= document.Select(ResourceStrings.GetString(-2118693526));
-        // PowerValue follows the -1000 sentinel rule.
-        if (entry.PowerValue > -1000.0000) {
-            element.Text(entry.PowerValue.ToString(ResourceStrings.GetString(-2118649873)));
+        // PressureDrop follows the -1000 sentinel rule.
+        if (entry.PressureDrop > -1000.0000) {
+            element.Text(entry.PressureDrop.ToString(ResourceStrings.GetString(-2118649873)));
         } else {
             element.Text(ResourceStrings.GetString(-2118662264));
         }
@@ -372,7 +372,7 @@ internal sealed class ReportExporter {
         element= document.Select(ResourceStrings.GetString(-2118693562));
         element.Text(entry.Component.Value.ToString(ResourceStrings.GetString(-2118662749)));
         element= document.Select(ResourceStrings.GetString(-2118693584));
-        element.Text(entry.Component.Code.ToString());
+        element.Text(entry.Component.TestPressure.ToString());
         element= document.Select(ResourceStrings.GetString(-2118693593));
         element.Text(AppUtilities.FormatMinutesSeconds(entry.PreparationDuration));
         element= document.Select(ResourceStrings.GetString(-2118693614));
@@ -389,7 +389,7 @@ internal sealed class ReportExporter {
     /// </summary>
     private void FillSpectrumFields(CacheEntry entry, CQ document) {
         CQ element= document.Select(ResourceStrings.GetString(-2118693380));
-        element.Text(entry.CenterValue.ToString(ResourceStrings.GetString(-2118648972)));
+        element.Text(entry.WaterSurfaceArea.ToString(ResourceStrings.GetString(-2118648972)));
 
         element= document.Select(ResourceStrings.GetString(-2118693614));
         element.Text(AppUtilities.FormatMinutesSeconds(entry.MeasuringDuration));
@@ -397,7 +397,7 @@ internal sealed class ReportExporter {
         element= document.Select(ResourceStrings.GetString(-2118693526));
         // A start value of -1000 or exactly 0 counts as no range, and both show the placeholder.
         if (entry.RangeStart != -1000.0000 && entry.RangeStart != 0.0000) {
-            element.Text(entry.RangeStart.ToString(ResourceStrings.GetString(-2118648972)) + ResourceStrings.GetString(-2118649030) + entry.RangeEnd.ToString(ResourceStrings.GetString(-2118648972)));
+            element.Text(entry.RangeStart.ToString(ResourceStrings.GetString(-2118648972)) + ResourceStrings.GetString(-2118649030) + entry.Value5.ToString(ResourceStrings.GetString(-2118648972)));
         } else {
             element.Text(ResourceStrings.GetString(-2118662264));
         }
@@ -419,7 +419,7 @@ internal sealed class ReportExporter {
             double totalPower = entry.Spectrum.Channel1Power + entry.Spectrum.Channel2Power + entry.Spectrum.Channel3Power;
             element.Text(totalPower.ToString(ResourceStrings.GetString(-2118662749)));
             element= document.Select(ResourceStrings.GetString(-2118693418));
-            element.Text(entry.Spectrum.ColorKind.ToString(ResourceStrings.GetString(-2118694859)));
+            element.Text(entry.Spectrum.Component.ToString(ResourceStrings.GetString(-2118694859)));
             element= document.Select(ResourceStrings.GetString(-2118693435));
             element.Text(ResourceStrings.GetString(-2118662264));
 
@@ -468,7 +468,7 @@ internal sealed class ReportExporter {
             element= document.Select(ResourceStrings.GetString(-2118693418));
             element.Text(ResourceStrings.GetString(-2118662264));
             element= document.Select(ResourceStrings.GetString(-2118693435));
-            element.Text(entry.Spectrum.Method.ToString(ResourceStrings.GetString(-2118694859)));
+            element.Text(entry.Spectrum.Channel.ToString(ResourceStrings.GetString(-2118694859)));
             element= document.Select(ResourceStrings.GetString(-2118693445));
             element.Text(ResourceStrings.GetString(-2118662264));
             element= document.Select(ResourceStrings.GetString(-2118693459));
@@ -503,9 +503,9 @@ internal sealed class ReportExporter {
             element.Text((entry.Spectrum.Channel1Power + entry.Spectrum.Channel2Power + entry.Spectrum.Channel3Power).ToString(ResourceStrings.GetString(-2118662749)));
 
             element= document.Select(ResourceStrings.GetString(-2118693418));
-            element.Text(entry.Spectrum.ColorKind.ToString(ResourceStrings.GetString(-2118694859)));
+            element.Text(entry.Spectrum.Component.ToString(ResourceStrings.GetString(-2118694859)));
             element= document.Select(ResourceStrings.GetString(-2118693435));
-            element.Text(entry.Spectrum.Method.ToString(ResourceStrings.GetString(-2118694859)));
+            element.Text(entry.Spectrum.Channel.ToString(ResourceStrings.GetString(-2118694859)));
 
             if (entry.Spectrum.IndexKind == 0) {
                 element= document.Select(ResourceStrings.GetString(-2118693445));
@@ -684,7 +684,7 @@ internal sealed class ReportExporter {
 
         CQ element= document.Select(ResourceStrings.GetString(-2118693380));
         if (channelDetails) {
-            element.Text(entry.CenterValue.ToString(ResourceStrings.GetString(-2118648972)));
+            element.Text(entry.WaterSurfaceArea.ToString(ResourceStrings.GetString(-2118648972)));
         } else {
             element.Text(ResourceStrings.GetString(-2118662264));
         }
@@ -695,7 +695,7 @@ internal sealed class ReportExporter {
         // replaces the numbers.
         if (entry.RangeStart != -1000.0000 && entry.RangeStart != 0.0000) {
             if (channelDetails) {
-                element.Text(entry.RangeStart.ToString(ResourceStrings.GetString(-2118648972)) + ResourceStrings.GetString(-2118649030) + entry.RangeEnd.ToString(ResourceStrings.GetString(-2118648972)));
+                element.Text(entry.RangeStart.ToString(ResourceStrings.GetString(-2118648972)) + ResourceStrings.GetString(-2118649030) + entry.Value5.ToString(ResourceStrings.GetString(-2118648972)));
             } else {
                 element.Text(ResourceStrings.GetString(-2118653171));
             }
@@ -704,10 +704,10 @@ internal sealed class ReportExporter {
         }
 
         element= document.Select(ResourceStrings.GetString(-2118693510));
-        element.Text(entry.Channel.RangeLow.ToString(ResourceStrings.GetString(-2118648972)) + ResourceStrings.GetString(-2118649030) + entry.Channel.RangeHigh.ToString(ResourceStrings.GetString(-2118648972)));
+        element.Text(entry.Channel.TotalMass.ToString(ResourceStrings.GetString(-2118648972)) + ResourceStrings.GetString(-2118649030) + entry.Channel.TotalFactor.ToString(ResourceStrings.GetString(-2118648972)));
         if (channelDetails) {
             element= document.Select(ResourceStrings.GetString(-2118695956));
-            element.Text(entry.Channel.Method.ToString(ResourceStrings.GetString(-2118694859)));
+            element.Text(entry.Channel.Shape.ToString(ResourceStrings.GetString(-2118694859)));
             element= document.Select(ResourceStrings.GetString(-2118695968));
             element.Text(entry.Channel.BandWidth.ToString(ResourceStrings.GetString(-2118648972)));
             element= document.Select(ResourceStrings.GetString(-2118695977));
@@ -725,9 +725,9 @@ internal sealed class ReportExporter {
             element.Text(ResourceStrings.GetString(-2118662264));
         }
         element= document.Select(ResourceStrings.GetString(-2118695996));
-        element.Text(entry.Channel.Position);
+        element.Text(entry.Channel.Text1);
         element= document.Select(ResourceStrings.GetString(-2118696010));
-        element.Text(entry.Channel.PositionLayer);
+        element.Text(entry.Channel.Text2);
         element= document.Select(ResourceStrings.GetString(-2118696023));
         element.Text(entry.Channel.Kind.ToString(ResourceStrings.GetString(-2118694859)));
 
@@ -737,7 +737,7 @@ internal sealed class ReportExporter {
             if (channelDetails) {
                 // Method 0 means the round source layout, and any other method means the
                 // rectangular layout. Flux rows are filled only for method 0 with FluxKind 0.
-                if (entry.Channel.Method == 0) {
+                if (entry.Channel.Shape == 0) {
                     FillRoundChannelRows(entry, document);
                     if (entry.Channel.FluxKind == 0) {
                         element= document.Select(ResourceStrings.GetString(-2118696402));
@@ -751,7 +751,7 @@ internal sealed class ReportExporter {
                         // volume, which is written as stored.
                         element.Text((entry.Channel.FluxVolume * 1000.0000).ToString(ResourceStrings.GetString(-2118649008)));
                         element= document.Select(ResourceStrings.GetString(-2118696204));
-                        element.Text(entry.Channel.LuminousEfficiency.ToString(ResourceStrings.GetString(-2118648972)));
+                        element.Text(entry.Channel.BottomArea.ToString(ResourceStrings.GetString(-2118648972)));
                     } else {
                         element= document.Select(ResourceStrings.GetString(-2118696402));
                         if (channelDetails) {
@@ -787,7 +787,7 @@ internal sealed class ReportExporter {
                 ClearFluxRows(document);
             }
         } else {
-            if (entry.Channel.Method == 0) {
+            if (entry.Channel.Shape == 0) {
                 FillRoundChannelRows(entry, document);
             } else {
                 FillRectangularChannelRows(entry, document);
@@ -814,17 +814,17 @@ internal sealed class ReportExporter {
                 element= document.Select(ResourceStrings.GetString(-2118696269));
                 element.Text(ResourceStrings.GetString(-2118680098));
                 element= document.Select(ResourceStrings.GetString(-2118696287));
-                element.Text(entry.Channel.Filter.ToString(ResourceStrings.GetString(-2118694859)));
+                element.Text(entry.Channel.PipeMaterial.ToString(ResourceStrings.GetString(-2118694859)));
                 element= document.Select(ResourceStrings.GetString(-2118696297));
-                element.Text(entry.Channel.NominalPower.ToString(ResourceStrings.GetString(-2118662749)));
+                element.Text(entry.Channel.PipeLength.ToString(ResourceStrings.GetString(-2118662749)));
                 element= document.Select(ResourceStrings.GetString(-2118693543));
-                element.Text(entry.Channel.FilterCount.ToString());
+                element.Text(entry.Channel.PipeDiameter.ToString());
                 element= document.Select(ResourceStrings.GetString(-2118696320));
                 // The center range is written as low, separator, high, in the same form as the
                 // other ranges.
-                element.Text(entry.Channel.CenterLow.ToString(ResourceStrings.GetString(-2118648972)) + ResourceStrings.GetString(-2118649030) + entry.Channel.CenterHigh.ToString(ResourceStrings.GetString(-2118648972)));
+                element.Text(entry.Channel.PipeMass.ToString(ResourceStrings.GetString(-2118648972)) + ResourceStrings.GetString(-2118649030) + entry.Channel.PipeFactor.ToString(ResourceStrings.GetString(-2118648972)));
                 element= document.Select(ResourceStrings.GetString(-2118696585));
-                element.Text(entry.Channel.WaveLength.ToString(ResourceStrings.GetString(-2118648972)));
+                element.Text(entry.Channel.PipeArea.ToString(ResourceStrings.GetString(-2118648972)));
 
             }
         }
@@ -890,26 +890,26 @@ internal sealed class ReportExporter {
     private void FillLaserFields(CacheEntry entry, CQ document) {
 
         CQ element= document.Select(ResourceStrings.GetString(-2118693380));
-        element.Text(entry.CenterValue.ToString(ResourceStrings.GetString(-2118648972)));
+        element.Text(entry.WaterSurfaceArea.ToString(ResourceStrings.GetString(-2118648972)));
         element= document.Select(ResourceStrings.GetString(-2118693510));
-        element.Text(entry.Laser.Sequence.ToString());
+        element.Text(entry.Laser.VolumeLimit.ToString());
         element= document.Select(ResourceStrings.GetString(-2118695996));
-        element.Text(entry.Laser.Method);
+        element.Text(entry.Laser.Text1);
         element= document.Select(ResourceStrings.GetString(-2118696604));
-        element.Text(entry.Laser.Center);
+        element.Text(entry.Laser.Text2);
         element= document.Select(ResourceStrings.GetString(-2118696624));
-        element.Text(entry.Laser.CenterDeviation);
+        element.Text(entry.Laser.Text3);
         element= document.Select(ResourceStrings.GetString(-2118696644));
-        element.Text(entry.Laser.TiltAngle);
+        element.Text(entry.Laser.Text4);
         element= document.Select(ResourceStrings.GetString(-2118696657));
-        element.Text(entry.Laser.GapAngleLeft);
+        element.Text(entry.Laser.Text5);
         element= document.Select(ResourceStrings.GetString(-2118696679));
-        element.Text(entry.Laser.GapAngleRight);
+        element.Text(entry.Laser.Text6);
         if (entry.SubType == 0 || entry.SubType == 1) {
             element= document.Select(ResourceStrings.GetString(-2118696698));
             element.Text(ResourceStrings.GetString(-2118671714));
             element= document.Select(ResourceStrings.GetString(-2118696468));
-            element.Text(entry.Laser.Material.ToString(ResourceStrings.GetString(-2118694859)));
+            element.Text(entry.Laser.Mode.ToString(ResourceStrings.GetString(-2118694859)));
             element= document.Select(ResourceStrings.GetString(-2118696481));
             element.Text(ResourceStrings.GetString(-2118696493));
             element= document.Select(ResourceStrings.GetString(-2118696515));
@@ -1000,35 +1000,35 @@ internal sealed class ReportExporter {
             element= document.Select(ResourceStrings.GetString(-2118696881));
             // For subtype 2 the current length goes into the cell that the other subtypes use for
             // the first shape label.
-            element.Text((entry.Laser.CurrentLength * 1000.0000).ToString(ResourceStrings.GetString(-2118649008)));
+            element.Text((entry.Laser.HoseDiameter * 1000.0000).ToString(ResourceStrings.GetString(-2118649008)));
 
         } else if (entry.SubType == 3) {
             element= document.Select(ResourceStrings.GetString(-2118696832));
-            element.Text((entry.Laser.CurrentLength * 1000.0000).ToString(ResourceStrings.GetString(-2118649008)));
+            element.Text((entry.Laser.HoseDiameter * 1000.0000).ToString(ResourceStrings.GetString(-2118649008)));
             element= document.Select(ResourceStrings.GetString(-2118695051));
-            element.Text((entry.Laser.CenterRange * 1000.0000).ToString(ResourceStrings.GetString(-2118649008)));
+            element.Text((entry.Laser.HoseLength * 1000.0000).ToString(ResourceStrings.GetString(-2118649008)));
             element= document.Select(ResourceStrings.GetString(-2118695063));
-            element.Text((entry.Laser.FieldCenter * 1000.0000).ToString(ResourceStrings.GetString(-2118649008)));
+            element.Text((entry.Laser.UpperDiameter * 1000.0000).ToString(ResourceStrings.GetString(-2118649008)));
             element= document.Select(ResourceStrings.GetString(-2118695084));
-            element.Text((entry.Laser.LeftBorderCenter * 1000.0000).ToString(ResourceStrings.GetString(-2118649008)));
+            element.Text((entry.Laser.UpperHeight * 1000.0000).ToString(ResourceStrings.GetString(-2118649008)));
             element= document.Select(ResourceStrings.GetString(-2118693640));
-            element.Text((entry.Laser.EmitterHeight * 1000.0000).ToString(ResourceStrings.GetString(-2118649008)));
+            element.Text((entry.Laser.MiddleHeight * 1000.0000).ToString(ResourceStrings.GetString(-2118649008)));
             element= document.Select(ResourceStrings.GetString(-2118695098));
-            element.Text((entry.Laser.RightBorderCenter * 1000.0000).ToString(ResourceStrings.GetString(-2118649008)));
+            element.Text((entry.Laser.LowerDiameter * 1000.0000).ToString(ResourceStrings.GetString(-2118649008)));
             element= document.Select(ResourceStrings.GetString(-2118695116));
-            element.Text((entry.Laser.LeftErrorCenter * 1000.0000).ToString(ResourceStrings.GetString(-2118649008)));
+            element.Text((entry.Laser.ConeHeight * 1000.0000).ToString(ResourceStrings.GetString(-2118649008)));
             element= document.Select(ResourceStrings.GetString(-2118695128));
-            element.Text(entry.Laser.RightErrorCenter.ToString());
+            element.Text(entry.Laser.BaseOffset.ToString());
             element= document.Select(ResourceStrings.GetString(-2118693614));
             element.Text(AppUtilities.FormatMinutesSeconds(entry.MeasuringDuration));
             element= document.Select(ResourceStrings.GetString(-2118693392));
-            element.Text(entry.Laser.ColorTemperature.ToString(ResourceStrings.GetString(-2118648972)));
+            element.Text(entry.Laser.SurfaceArea.ToString(ResourceStrings.GetString(-2118648972)));
 
         }
         // Outside subtype 3, a material of 0 blanks both the label and the range. Otherwise the
         // label is shown, and the range shows the placeholder when the start is -1000.
         if (entry.SubType != 3) {
-            if (entry.Laser.Material == 0) {
+            if (entry.Laser.Mode == 0) {
                 element= document.Select(ResourceStrings.GetString(-2118696769));
                 element.Text(String.Empty);
                 element= document.Select(ResourceStrings.GetString(-2118693526));

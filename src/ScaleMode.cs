@@ -1,5 +1,5 @@
 /// <summary>
-/// Subtypes of a record (compared with CacheEntry.amr as int).
+/// Subtypes of a record (compared with CacheEntry.SubType as int).
 /// </summary>
 internal enum ScaleMode
 {

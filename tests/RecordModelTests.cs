@@ -24,7 +24,7 @@ public class RecordModelTests
         CacheEntry e = new CacheEntry();
         DateTime start = new DateTime(2024, 5, 6, 7, 8, 9);
         e.Id = 12;
-        e.Paper = PaperSize.Narrow;
+        e.Status = PaperSize.Narrow;
         e.TestType = TestKind.TypeB;
         e.CalculationMode = (int)ScaleMode.Saugend;
         e.Count = 5;
@@ -47,29 +47,29 @@ public class RecordModelTests
         e.StartMidReading = 5.5;
         e.LastModified = start.AddDays(1);
         e.Duration1 = 90;
-        Reads(12L, e.amo, e.RecordId, e.MeasurementId);
-        Reads(PaperSize.Ok, e.amp, e.Status);
-        Reads(TestKind.Layout, e.amq, e.Kind, TestKind.Photometrie, TestKind.Flow, TestKind.Volumenstrompruefung);
-        Reads(3, e.amr, e.SubType, e.Variant, e.MeasurementMode);
-        Reads(5, e.amt, e.UserNumber);
-        Reads(start, e.amz, e.MeasurementDate);
-        Reads("h", e.ana, e.HeaderText1);
-        Reads(start.AddHours(1), e.anc, e.SecondaryDate);
-        Reads("d", e.ane, e.Description1);
-        Reads("r", e.anl, e.Remark4);
-        Reads(30, e.anm, e.CalmingDuration);
-        Reads(60, e.ann, e.TestDuration);
-        Reads(ToggleState.On, e.ano, e.DeviceKind);
-        Reads(1.5, e.anp, e.CenterValue, e.CrossSection);
-        Reads(2.5, e.anq, e.AmbientValue1, e.StartValue, e.Value1);
-        Reads(2.25, e.anr, e.AmbientValue2);
-        Reads(0.75, e.ans, e.PowerValue);
-        Reads(3.5, e.ant, e.RangeStart, e.Value4, e.Buoyancy);
-        Reads(4.5, e.anu, e.RangeEnd);
-        Reads(29, e.anv, e.CalmingElapsed);
-        Reads(59, e.anw, e.TestElapsed);
-        Reads(5.5, e.anx, e.Angle1, e.StartSecondary);
-        Reads(start.AddDays(1), e.anz, e.CreatedAt);
+        Reads(12L, e.Id, e.RecordId, e.MeasurementId);
+        Reads(PaperSize.Ok, e.Status, e.Status);
+        Reads(TestKind.Layout, e.TestType, e.Kind, TestKind.Photometrie, TestKind.Flow, TestKind.Volumenstrompruefung);
+        Reads(3, e.SubType, e.SubType, e.Variant, e.MeasurementMode);
+        Reads(5, e.UserNumber, e.UserNumber);
+        Reads(start, e.MeasurementDate, e.MeasurementDate);
+        Reads("h", e.HeaderText1, e.HeaderText1);
+        Reads(start.AddHours(1), e.SecondaryDate, e.SecondaryDate);
+        Reads("d", e.Description1, e.Description1);
+        Reads("r", e.Remark4, e.Remark4);
+        Reads(30, e.CalmingDuration, e.CalmingDuration);
+        Reads(60, e.TestDuration, e.TestDuration);
+        Reads(ToggleState.On, e.Toggle, e.Toggle);
+        Reads(1.5, e.WaterSurfaceArea, e.WaterSurfaceArea, e.CrossSection);
+        Reads(2.5, e.StartPressure, e.StartPressure, e.StartValue, e.Value1);
+        Reads(2.25, e.LastPressure, e.LastPressure);
+        Reads(0.75, e.PressureDrop, e.PressureDrop);
+        Reads(3.5, e.LossVolume, e.RangeStart, e.Value4, e.Buoyancy);
+        Reads(4.5, e.Value5, e.Value5);
+        Reads(29, e.CalmingElapsed, e.CalmingElapsed);
+        Reads(59, e.TestElapsed, e.TestElapsed);
+        Reads(5.5, e.StartMidReading, e.StartMidReading, e.StartSecondary);
+        Reads(start.AddDays(1), e.LastModified, e.LastModified);
         Reads(90, e.MeasuringDuration);
         Assert.Equal(-1000.0, e.Value3);
     }
@@ -91,20 +91,20 @@ public class RecordModelTests
         e.Tank.TotalMass = 4.5;
         e.Tank.FloorArea = 7.5;
         e.Tank.TotalFactor = 0.25;
-        Assert.Same(e.aob, e.Channel);
-        Reads("p", e.aob.bhh, e.Channel.Position);
-        Reads(ShapeKind.Runde, e.aob.bhj, e.Channel.Method, e.TankGeometry.Shape);
-        Reads(ChannelKind.Ungiessen, e.aob.bho, e.Channel.Kind, e.KindCDetails.Mode);
+        Assert.Same(e.Tank, e.Channel);
+        Reads("p", e.Tank.Text1, e.Channel.Text1);
+        Reads(ShapeKind.Runde, e.Tank.Shape, e.Channel.Shape, e.TankGeometry.Shape);
+        Reads(ChannelKind.Ungiessen, e.Tank.CoatingMaterial, e.Channel.Kind, e.KindCDetails.Mode);
         Assert.Equal(ChamberKind.Zwei, e.TankGeometry.ChamberType);
-        Reads(2.5, e.aob.bhq, e.Channel.NominalPower);
-        Reads(100, e.aob.bhr, e.Channel.FilterCount);
-        Reads(StateKind.Enabled, e.aob.bhs, e.Channel.FluxKind);
-        Reads(1.25, e.aob.bhu, e.Channel.FluxWidth, e.TankGeometry.TopDiameter);
-        Reads(0.5, e.aob.bhv, e.Channel.FluxVolume, e.TankGeometry.TransitionHeight);
-        Reads(3.5, e.aob.bhw, e.Channel.LuminousEfficiency);
-        Reads(4.5, e.aob.bia, e.Channel.RangeLow);
+        Reads(2.5, e.Tank.PipeLength, e.Channel.PipeLength);
+        Reads(100, e.Tank.PipeDiameter, e.Channel.PipeDiameter);
+        Reads(StateKind.Enabled, e.Tank.BottomKind, e.Channel.FluxKind);
+        Reads(1.25, e.Tank.BottomLowerDiameter, e.Channel.FluxWidth, e.TankGeometry.TopDiameter);
+        Reads(0.5, e.Tank.BottomDepth, e.Channel.FluxVolume, e.TankGeometry.TransitionHeight);
+        Reads(3.5, e.Tank.BottomArea, e.Channel.BottomArea);
+        Reads(4.5, e.Tank.TotalMass, e.Channel.TotalMass);
         Reads(7.5, e.TankGeometry.UpperArea);
-        Reads(0.25, e.Channel.RangeHigh);
+        Reads(0.25, e.Channel.TotalFactor);
     }
 
     [Fact]
@@ -116,10 +116,10 @@ public class RecordModelTests
         e.GeneralDetails.Number2 = 9;
         e.GeneralDetails.Category = CategoryKind.Excluded;
         e.GeneralDetails.Text4 = "a";
-        Reads("t", e.aoc.afz, e.Chart.MinText);
-        Reads(9, e.aoc.agc, e.Chart.MaxY);
-        Reads(CategoryKind.Excluded, e.aoc.agd, e.Chart.ColorKind);
-        Reads("a", e.aoc.age, e.Chart.AxisLabel);
+        Reads("t", e.GeneralDetails.Text2, e.Chart.Text2);
+        Reads(9, e.GeneralDetails.Number2, e.Chart.Number2);
+        Reads(CategoryKind.Excluded, e.GeneralDetails.Category, e.Chart.Category);
+        Reads("a", e.GeneralDetails.Text4, e.Chart.Text4);
     }
 
     [Fact]
@@ -128,7 +128,7 @@ public class RecordModelTests
         CacheEntry e = new CacheEntry();
         e.KindADetails = new LinkInfo();
         e.KindADetails.Ratio = 0.8;
-        Reads(0.8, e.aod.hg, e.Component.Value);
+        Reads(0.8, e.KindADetails.Ratio, e.Component.Value);
     }
 
     [Fact]
@@ -138,8 +138,8 @@ public class RecordModelTests
         e.KindBDetails = new LayoutInfo();
         e.KindBDetails.Component = ComponentType.Beton;
         e.KindBDetails.Channel = ChannelKind.Beton;
-        Reads(ComponentType.Beton, e.aoe.bet, e.Spectrum.ColorKind);
-        Reads(ChannelKind.Beton, e.aoe.beu, e.Spectrum.Method);
+        Reads(ComponentType.Beton, e.KindBDetails.Component, e.Spectrum.Component);
+        Reads(ChannelKind.Beton, e.KindBDetails.Channel, e.Spectrum.Channel);
     }
 
     [Fact]
@@ -154,13 +154,13 @@ public class RecordModelTests
         e.PitGeometry.LowerDiameter = 3.5;
         e.PitGeometry.ConeHeight = 4.5;
         e.PitGeometry.BaseOffset = 250;
-        Reads("g", e.aof.bwk, e.Laser.GapAngleRight);
-        Reads(Direction.Backward, e.aof.bwl, e.Laser.Material);
-        Reads(1.5, e.aof.bxa, e.Laser.FieldCenter);
-        Reads(2.5, e.aof.bxc, e.Laser.EmitterHeight);
-        Reads(3.5, e.aof.bxd, e.Laser.RightBorderCenter);
-        Reads(4.5, e.aof.bxe, e.Laser.LeftErrorCenter);
-        Reads(250, e.aof.bxf, e.Laser.RightErrorCenter);
+        Reads("g", e.KindDDetails.Text6, e.Laser.Text6);
+        Reads(Direction.Backward, e.KindDDetails.Mode, e.Laser.Mode);
+        Reads(1.5, e.KindDDetails.UpperDiameter, e.Laser.UpperDiameter);
+        Reads(2.5, e.KindDDetails.MiddleHeight, e.Laser.MiddleHeight);
+        Reads(3.5, e.KindDDetails.LowerDiameter, e.Laser.LowerDiameter);
+        Reads(4.5, e.KindDDetails.ConeHeight, e.Laser.ConeHeight);
+        Reads(250, e.KindDDetails.BaseOffset, e.Laser.BaseOffset);
     }
 
     [Fact]
@@ -174,11 +174,11 @@ public class RecordModelTests
         e.Images[0].Caption = "c";
         Measure(out e.Images[0].Width, out e.Images[0].Height);
         LayerItem layer = e.Layers[0];
-        Reads(12L, e.aog[0].tu, e.PrintAreas[0].Folder, layer.LayerId);
-        Reads(1, e.aog[0].tw, e.PrintAreas[0].FileName, layer.Index);
-        Reads(true, e.aog[0].tv, e.PrintAreas[0].Enabled, layer.IsVisible);
-        Reads("c", e.aog[0].tz, layer.Caption);
-        Reads(640, e.aog[0].tx, layer.Width);
-        Reads(480, e.aog[0].ty, layer.Height);
+        Reads(12L, e.Images[0].RecordId, e.PrintAreas[0].Folder, layer.LayerId);
+        Reads(1, e.Images[0].Index, e.PrintAreas[0].FileName, layer.Index);
+        Reads(true, e.Images[0].HasImage, e.PrintAreas[0].Enabled, layer.IsVisible);
+        Reads("c", e.Images[0].Caption, layer.Caption);
+        Reads(640, e.Images[0].Width, layer.Width);
+        Reads(480, e.Images[0].Height, layer.Height);
     }
 }

@@ -110,12 +110,12 @@ public sealed class RunTests
 		// the summed surface times 400, floored.
 		using (MainForm form = Create(3, 2))
 		{
-			Enter(form, "CurrentLength=2");
+			Enter(form, "HoseDiameter=2");
 			Assert.Equal(Math.PI.ToString(), Texts(form, "InputBox66")[0]);
 		}
 		using (MainForm form = Create(3, 3))
 		{
-			Enter(form, "CurrentLength=0.5", "CenterRange=2", "UpperDiameter=0.4", "UpperHeight=0.3", "MiddleHeight=0.2", "LowerDiameter=0.1", "ConeHeight=0.1");
+			Enter(form, "HoseDiameter=0.5", "HoseLength=2", "UpperDiameter=0.4", "UpperHeight=0.3", "MiddleHeight=0.2", "LowerDiameter=0.1", "ConeHeight=0.1");
 			Assert.Equal(string.Empty, Texts(form, "InputBox65")[0]);
 			Enter(form, "BaseOffset=50");
 			string[] shown = Texts(form, "InputBox121", "InputBox65");
@@ -180,15 +180,15 @@ public sealed class RunTests
 		using (MainForm form = Create(kind, 0))
 		{
 			CacheEntry record = Member<CacheEntry>(form, "ReportBuilderField");
-			record.ans = record.ant = value;
-			if (kind == 0) record.aod.he = limit;
-			if (kind == 1) record.aoe.bew = limit;
-			if (kind == 2) record.aob.bia = limit;
+			record.PressureDrop = record.LossVolume = value;
+			if (kind == 0) record.KindADetails.AllowedDrop = limit;
+			if (kind == 1) record.KindBDetails.Limit = limit;
+			if (kind == 2) record.Tank.TotalMass = limit;
 			if (kind == 3)
 			{
-				record.aof.bwl = (Direction)mode;
-				record.aof.bxh = (int)limit;
-				record.anq = limit;
+				record.KindDDetails.Mode = (Direction)mode;
+				record.KindDDetails.VolumeLimit = (int)limit;
+				record.StartPressure = limit;
 				Member<ProcessingState>(form, "TrendBuffer").SetLastSample(value);
 			}
 			// The flow test asks for its added value; cancelled, it adds the stored 0.
@@ -197,7 +197,7 @@ public sealed class RunTests
 				MainFormTests.Answer("Cancel");
 			}
 			typeof(MainForm).GetMethod("HandleMeasurementStep", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { false });
-			Assert.Equal(passes ? PaperSize.Ok : PaperSize.Nicht_Ok, record.amp);
+			Assert.Equal(passes ? PaperSize.Ok : PaperSize.Nicht_Ok, record.Status);
 		}
 	}
 
@@ -218,7 +218,7 @@ public sealed class RunTests
 			};
 			// A Leistungspruefung other than Saugend has no settling.
 			Assert.Equal(Phase.Prüfen, click(Phase.Vorbereitung));
-			Member<CacheEntry>(form, "ReportBuilderField").amr = (int)ScaleMode.Saugend;
+			Member<CacheEntry>(form, "ReportBuilderField").SubType = (int)ScaleMode.Saugend;
 			Assert.Equal(Phase.Beruhigung, click(Phase.Vorbereitung));
 			Assert.True(state.GetIsPaused() && !primary.Enabled);
 			Assert.Equal(Phase.Prüfen, click(Phase.Beruhigung));
@@ -274,7 +274,7 @@ public sealed class RunTests
 				Assert.True(MainFormTests.Pump(() => state.GetActiveItem() == Phase.Ablassen));
 				Assert.Equal(new[] { "12.3", "00:00", "00:00", "12.3", "0", "0.5" }, Texts(form, "valueLabel", "CaptionLabel76", "CaptionLabel77", "CaptionLabel85", "CaptionLabel86", "CaptionLabel87"));
 				Assert.Equal(new[] { Color.Green, Color.Green }, new[] { colour("CaptionLabel73"), colour("CaptionLabel86") });
-				Assert.Equal(PaperSize.Ok, Member<CacheEntry>(form, "ReportBuilderField").amp);
+				Assert.Equal(PaperSize.Ok, Member<CacheEntry>(form, "ReportBuilderField").Status);
 				// Drained to 0 the run ends, and the phase button opens its details.
 				devices.Write("secondary=0");
 				Assert.True(MainFormTests.Pump(() => state.GetActiveItem() == Phase.Ende && primary.Enabled));
