@@ -492,8 +492,8 @@ public sealed partial class MainForm : Form
 	{
 		// Page 1 maps to slot 0. The previous and next buttons keep the page within 1 to 4, which
 		// keeps this index inside the four-slot arrays.
-		Int32 gg = AlarmQueueField.GetPageIndex() - 1;
-		String imagePath = AlarmQueueField.GetImagePaths()[gg];
+		Int32 slotIndex = AlarmQueueField.GetPageIndex() - 1;
+		String imagePath = AlarmQueueField.GetImagePaths()[slotIndex];
 
 		CaptionLabel197.Text = ResourceStrings.GetString(-2118653396) + AlarmQueueField.GetPageIndex().ToString() + ResourceStrings.GetString(-2118653408);
 		if(String.IsNullOrEmpty(imagePath) == false)
@@ -509,7 +509,7 @@ public sealed partial class MainForm : Form
 			ImageBox3.Image = null;
 		}
 
-		InputBox80.Text = AlarmQueueField.GetCaptions()[gg];
+		InputBox80.Text = AlarmQueueField.GetCaptions()[slotIndex];
 
 		if(AlarmQueueField.GetPageIndex() > 1)
 		{
@@ -542,16 +542,16 @@ public sealed partial class MainForm : Form
 		((C1ListBase)ListControl).ClearSelected();
 		((C1ListBase)ListControl).ClearItems();
 
-		List<Int64> bg = ChartDataSourceField.GetIds();
+		List<Int64> ids = ChartDataSourceField.GetIds();
 		// The ids list is indexed up to GetCount, so both must describe the same set of records.
 		for(jp = 0; jp < ChartDataSourceField.GetCount(); jp++)
 		{
-			((C1ListBase)ListControl).AddItem(ChartDataSourceField[bg[jp]].Id.ToString(CultureInfo.CurrentCulture) + ResourceStrings.GetString(-2118653419) +
-											ChartDataSourceField[bg[jp]].StartDate.ToString(ResourceStrings.GetString(-2118662272)) + ResourceStrings.GetString(-2118653419) +
-											ChartDataSourceField[bg[jp]].LastModified.ToString(ResourceStrings.GetString(-2118662272)) + ResourceStrings.GetString(-2118653419) +
-											AppUtilities.GetTypeLabel(ChartDataSourceField[bg[jp]].Kind) + ResourceStrings.GetString(-2118653419) +
-											AppUtilities.GetSubTypeLabel(ChartDataSourceField[bg[jp]].Kind, ChartDataSourceField[bg[jp]].SubType) + ResourceStrings.GetString(-2118653419) +
-											ChartDataSourceField[bg[jp]].Detail3);
+			((C1ListBase)ListControl).AddItem(ChartDataSourceField[ids[jp]].Id.ToString(CultureInfo.CurrentCulture) + ResourceStrings.GetString(-2118653419) +
+											ChartDataSourceField[ids[jp]].StartDate.ToString(ResourceStrings.GetString(-2118662272)) + ResourceStrings.GetString(-2118653419) +
+											ChartDataSourceField[ids[jp]].LastModified.ToString(ResourceStrings.GetString(-2118662272)) + ResourceStrings.GetString(-2118653419) +
+											AppUtilities.GetTypeLabel(ChartDataSourceField[ids[jp]].Kind) + ResourceStrings.GetString(-2118653419) +
+											AppUtilities.GetSubTypeLabel(ChartDataSourceField[ids[jp]].Kind, ChartDataSourceField[ids[jp]].SubType) + ResourceStrings.GetString(-2118653419) +
+											ChartDataSourceField[ids[jp]].Detail3);
 		}
 
 		((C1ListBase)ListControl).Splits[0].DisplayColumns[0].AutoSize();
@@ -994,13 +994,13 @@ public sealed partial class MainForm : Form
 	// 텍스트박스 체크
 	private void OnPageCountTextChanged(Object Sender, EventArgs e)
 	{
-		Int32 cc = 0;
+		Int32 pageCount = 0;
 
-		if(Int32.TryParse(InputBox47.Text, NumberStyles.None, CultureInfo.CurrentCulture, out cc))
+		if(Int32.TryParse(InputBox47.Text, NumberStyles.None, CultureInfo.CurrentCulture, out pageCount))
 		{
 			// A page count of 0 is rejected. So is any text that is not plain digits, such as a
 			// sign or spaces.
-			if(cc != 0)
+			if(pageCount != 0)
 			{
 				InputBox47.ForeColor = SystemColors.ControlText;
 				AlarmQueueField.SetPageCountValid(true);

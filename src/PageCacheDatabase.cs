@@ -36,12 +36,10 @@ internal sealed class PageCacheDatabase
 
     internal bool TryOpen()
     {
-        object obj = this.syncRoot;
         bool result;
-        lock (obj)
+        lock (this.syncRoot)
         {
-            bool flag = this.isOpen;
-            if (!flag)
+            if (!this.isOpen)
             {
                 try
                 {
@@ -64,11 +62,9 @@ internal sealed class PageCacheDatabase
 
     internal void Close2()
     {
-        object obj = this.syncRoot;
-        lock (obj)
+        lock (this.syncRoot)
         {
-            bool flag = this.isOpen;
-            if (flag)
+            if (this.isOpen)
             {
                 try
                 {
@@ -87,12 +83,10 @@ internal sealed class PageCacheDatabase
     internal Dictionary<long, CacheEntry> LoadAllPages()
     {
         Dictionary<long, CacheEntry> result = null;
-        object obj = this.syncRoot;
         Dictionary<long, CacheEntry> result2;
-        lock (obj)
+        lock (this.syncRoot)
         {
-            bool flag = this.isOpen;
-            if (flag)
+            if (this.isOpen)
             {
                 try
                 {
@@ -152,15 +146,13 @@ internal sealed class PageCacheDatabase
                                     }
                                     else
                                     {
-                                        bool flag2 = entry.TestType == TestKind.Image;
-                                        if (flag2)
+                                        if (entry.TestType == TestKind.Image)
                                         {
                                             this.LoadImageInfo(ref entry);
                                         }
                                         else
                                         {
-                                            bool flag3 = entry.TestType == TestKind.Text;
-                                            if (flag3)
+                                            if (entry.TestType == TestKind.Text)
                                             {
                                                 this.LoadTextInfo(ref entry);
                                             }
@@ -186,12 +178,10 @@ internal sealed class PageCacheDatabase
     internal Dictionary<long, CacheEntry> LoadPages(string condition)
     {
         Dictionary<long, CacheEntry> result = null;
-        object obj = this.syncRoot;
         Dictionary<long, CacheEntry> result2;
-        lock (obj)
+        lock (this.syncRoot)
         {
-            bool flag = this.isOpen;
-            if (flag)
+            if (this.isOpen)
             {
                 try
                 {
@@ -251,15 +241,13 @@ internal sealed class PageCacheDatabase
                                     }
                                     else
                                     {
-                                        bool flag2 = entry.TestType == TestKind.Image;
-                                        if (flag2)
+                                        if (entry.TestType == TestKind.Image)
                                         {
                                             this.LoadImageInfo(ref entry);
                                         }
                                         else
                                         {
-                                            bool flag3 = entry.TestType == TestKind.Text;
-                                            if (flag3)
+                                            if (entry.TestType == TestKind.Text)
                                             {
                                                 this.LoadTextInfo(ref entry);
                                             }
@@ -309,15 +297,13 @@ internal sealed class PageCacheDatabase
                 }
             }
         }
-        bool flag = entry.TestType == TestKind.Link;
-        if (flag)
+        if (entry.TestType == TestKind.Link)
         {
             this.LoadLinkInfo(ref entry);
         }
         else
         {
-            bool flag2 = entry.TestType == TestKind.Layout;
-            if (flag2)
+            if (entry.TestType == TestKind.Layout)
             {
                 this.LoadLayoutInfo(ref entry);
             }
@@ -517,7 +503,7 @@ internal sealed class PageCacheDatabase
         using (SQLiteCommand sQLiteCommand = new SQLiteCommand(this.connection))
         {
             sQLiteCommand.CommandText = ResourceStrings.GetString(-2118656886) + entry.Id.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659244);
-            int num = 0;
+            int slot = 0;
             using (SQLiteDataReader sQLiteDataReader = sQLiteCommand.ExecuteReader())
             {
                 bool hasRows = sQLiteDataReader.HasRows;
@@ -525,14 +511,14 @@ internal sealed class PageCacheDatabase
                 {
                     while (sQLiteDataReader.Read())
                     {
-                        entry.Images[num].Id = sQLiteDataReader.GetInt64(0);
-                        entry.Images[num].RecordId = sQLiteDataReader.GetInt64(1);
-                        entry.Images[num].HasImage = sQLiteDataReader.GetBoolean(2);
-                        entry.Images[num].Index = sQLiteDataReader.GetInt32(3);
-                        entry.Images[num].Width = sQLiteDataReader.GetInt32(4);
-                        entry.Images[num].Height = sQLiteDataReader.GetInt32(5);
-                        entry.Images[num].Caption = sQLiteDataReader.GetString(6);
-                        num++;
+                        entry.Images[slot].Id = sQLiteDataReader.GetInt64(0);
+                        entry.Images[slot].RecordId = sQLiteDataReader.GetInt64(1);
+                        entry.Images[slot].HasImage = sQLiteDataReader.GetBoolean(2);
+                        entry.Images[slot].Index = sQLiteDataReader.GetInt32(3);
+                        entry.Images[slot].Width = sQLiteDataReader.GetInt32(4);
+                        entry.Images[slot].Height = sQLiteDataReader.GetInt32(5);
+                        entry.Images[slot].Caption = sQLiteDataReader.GetString(6);
+                        slot++;
                     }
                 }
             }
@@ -542,11 +528,9 @@ internal sealed class PageCacheDatabase
     internal bool SavePage(ref CacheEntry entry, ProcessingState state, Image screenshot)
     {
         bool result = false;
-        object obj = this.syncRoot;
-        lock (obj)
+        lock (this.syncRoot)
         {
-            bool flag = this.isOpen;
-            if (flag)
+            if (this.isOpen)
             {
                 using (SQLiteTransaction sQLiteTransaction = this.connection.BeginTransaction())
                 {
@@ -556,16 +540,14 @@ internal sealed class PageCacheDatabase
                         {
                             sQLiteCommand.CommandText = ResourceStrings.GetString(-2118659261) + entry.Id.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.Status).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.TestType).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.SubType.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + entry.Name + ResourceStrings.GetString(-2118659396) + entry.UserNumber.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + entry.Remarks + ResourceStrings.GetString(-2118659396) + entry.CategoryId.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + entry.DeviceName + ResourceStrings.GetString(-2118659402) + entry.Note1 + ResourceStrings.GetString(-2118659402) + entry.Note2 + ResourceStrings.GetString(-2118659402) + entry.MeasurementDate.ToString(ResourceStrings.GetString(-2118659415)) + ResourceStrings.GetString(-2118659402) + entry.HeaderText1 + ResourceStrings.GetString(-2118659402) + entry.HeaderText2 + ResourceStrings.GetString(-2118659402) + entry.SecondaryDate.ToString(ResourceStrings.GetString(-2118659415)) + ResourceStrings.GetString(-2118659402) + entry.Description1 + ResourceStrings.GetString(-2118659402) + entry.Description2 + ResourceStrings.GetString(-2118659402) + entry.Description3 + ResourceStrings.GetString(-2118659402) + entry.Description4 + ResourceStrings.GetString(-2118659402) + entry.Remark1 + ResourceStrings.GetString(-2118659402) + entry.Remark2 + ResourceStrings.GetString(-2118659402) + entry.Remark3 + ResourceStrings.GetString(-2118659402) + entry.Remark4 + ResourceStrings.GetString(-2118659396) + entry.CalmingDuration.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.TestDuration.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((entry.Toggle == ToggleState.On) ? 1 : 0) + ResourceStrings.GetString(-2118659375) + entry.WaterSurfaceArea.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.StartPressure.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.LastPressure.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.PressureDrop.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.LossVolume.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Value5.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.CalmingElapsed.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.TestElapsed.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.StartMidReading.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.PeakPressure.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + entry.LastModified.ToString(ResourceStrings.GetString(-2118659415)) + ResourceStrings.GetString(-2118659402) + entry.aoa + ResourceStrings.GetString(-2118659437);
                             sQLiteCommand.ExecuteNonQuery();
-                            bool flag2 = entry.TestType == TestKind.Link || entry.TestType == TestKind.Layout;
-                            if (flag2)
+                            if (entry.TestType == TestKind.Link || entry.TestType == TestKind.Layout)
                             {
                                 entry.GeneralDetails.RecordId = entry.Id;
                                 sQLiteCommand.CommandText = ResourceStrings.GetString(-2118659452) + entry.GeneralDetails.RecordId.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + entry.GeneralDetails.Text1 + ResourceStrings.GetString(-2118659402) + entry.GeneralDetails.Text2 + ResourceStrings.GetString(-2118659402) + entry.GeneralDetails.Text3 + ResourceStrings.GetString(-2118659396) + entry.GeneralDetails.Number1.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.GeneralDetails.Number2.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((entry.GeneralDetails.Category == CategoryKind.Included) ? 1 : 0) + ResourceStrings.GetString(-2118659382) + entry.GeneralDetails.Text4 + ResourceStrings.GetString(-2118659396) + ((int)entry.GeneralDetails.Scope).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659838);
                                 sQLiteCommand.ExecuteNonQuery();
                                 sQLiteCommand.CommandText = ResourceStrings.GetString(-2118659590);
                                 entry.GeneralDetails.Id = (long)sQLiteCommand.ExecuteScalar();
-                                bool flag3 = entry.TestType == TestKind.Link;
-                                if (flag3)
+                                if (entry.TestType == TestKind.Link)
                                 {
                                     entry.KindADetails.RecordId = entry.Id;
                                     sQLiteCommand.CommandText = ResourceStrings.GetString(-2118659633) + entry.KindADetails.RecordId.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.KindADetails.Type).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.KindADetails.Variant).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindADetails.AllowedDrop.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindADetails.Count.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindADetails.Ratio.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindADetails.TestPressure.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659838);
@@ -575,8 +557,7 @@ internal sealed class PageCacheDatabase
                                 }
                                 else
                                 {
-                                    bool flag4 = entry.TestType == TestKind.Layout;
-                                    if (flag4)
+                                    if (entry.TestType == TestKind.Layout)
                                     {
                                         entry.KindBDetails.RecordId = entry.Id;
                                         sQLiteCommand.CommandText = ResourceStrings.GetString(-2118660052) + entry.KindBDetails.RecordId.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.KindBDetails.Component).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.KindBDetails.Channel).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.AddedVolume.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Limit.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.bex.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((entry.KindBDetails.IndexKind == Activation.Active) ? 1 : 0) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.IndexValue.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel1Item.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel1Power.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel1Count.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel1Current.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel2Item.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel2Power.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel2Count.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel2Current.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel3Item.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel3Power.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel3Count.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Channel3Current.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.bfp.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.bfq.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.bfr.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.bfs.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((entry.KindBDetails.FluxKind == StateKind.Enabled) ? 1 : 0) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.FluxShell.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.FluxLength.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.FluxWidth.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.FluxVolume.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((entry.KindBDetails.GeometryKind == Orientation.Horizontal) ? 1 : 0) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.GeometryHeight.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.GeometryWidth.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.GeometryArea.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.bgc.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.bgd.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.KindBDetails.Shape).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Length.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindBDetails.Width.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659838);
@@ -588,8 +569,7 @@ internal sealed class PageCacheDatabase
                             }
                             else
                             {
-                                bool flag5 = entry.TestType == TestKind.Image;
-                                if (flag5)
+                                if (entry.TestType == TestKind.Image)
                                 {
                                     entry.Tank.RecordId = entry.Id;
                                     sQLiteCommand.CommandText = ResourceStrings.GetString(-2118658107) + entry.Tank.RecordId.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + entry.Tank.Text1 + ResourceStrings.GetString(-2118659402) + entry.Tank.Text2 + ResourceStrings.GetString(-2118659396) + ((int)entry.Tank.Shape).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bhk.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bhl.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bhm.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bhn.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.Tank.CoatingMaterial).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.Tank.PipeMaterial).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.PipeLength.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.PipeDiameter.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((entry.Tank.BottomKind == StateKind.Enabled) ? 1 : 0) + ResourceStrings.GetString(-2118659375) + entry.Tank.BottomDiameter.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.BottomLowerDiameter.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.BottomDepth.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.BottomArea.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bhx.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bhy.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bhz.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.TotalMass.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bib.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bic.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bid.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bie.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bif.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.big.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.Tank.bih.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659838);
@@ -599,8 +579,7 @@ internal sealed class PageCacheDatabase
                                 }
                                 else
                                 {
-                                    bool flag6 = entry.TestType == TestKind.Text;
-                                    if (flag6)
+                                    if (entry.TestType == TestKind.Text)
                                     {
                                         entry.KindDDetails.RecordId = entry.Id;
                                         sQLiteCommand.CommandText = ResourceStrings.GetString(-2118658423) + entry.KindDDetails.RecordId.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + entry.KindDDetails.Text1 + ResourceStrings.GetString(-2118659402) + entry.KindDDetails.Text2 + ResourceStrings.GetString(-2118659402) + entry.KindDDetails.Text3 + ResourceStrings.GetString(-2118659402) + entry.KindDDetails.Text4 + ResourceStrings.GetString(-2118659402) + entry.KindDDetails.Text5 + ResourceStrings.GetString(-2118659402) + entry.KindDDetails.Text6 + ResourceStrings.GetString(-2118659396) + entry.KindDDetails.Diameter1.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.Diameter2.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.VolumeLimit.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((entry.KindDDetails.Mode == Direction.Forward) ? 1 : 0) + ResourceStrings.GetString(-2118659375) + ((int)entry.KindDDetails.Shape1).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.Length1.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.Width1.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.KindDDetails.Shape2).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.Length2.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.Width2.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + ((int)entry.KindDDetails.Shape3).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.Length3.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.Width3.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.Diameter3.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.HoseDiameter.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.HoseLength.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.UpperDiameter.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.UpperHeight.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.MiddleHeight.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.LowerDiameter.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.ConeHeight.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.BaseOffset.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + entry.KindDDetails.SurfaceArea.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659838);
@@ -618,28 +597,27 @@ internal sealed class PageCacheDatabase
                                 sQLiteCommand.CommandText = ResourceStrings.GetString(-2118659059) + layer.RecordId.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + (layer.HasImage ? 1 : 0) + ResourceStrings.GetString(-2118659375) + layer.Index.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + layer.Width.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659375) + layer.Height.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118659382) + layer.Caption + ResourceStrings.GetString(-2118659437);
                                 sQLiteCommand.ExecuteNonQuery();
                                 sQLiteCommand.CommandText = ResourceStrings.GetString(-2118658894);
-                                long num2 = (long)sQLiteCommand.ExecuteScalar();
-                                layer.Id = num2;
+                                layer.Id = (long)sQLiteCommand.ExecuteScalar();
                             }
                             this.settings.SetPageCount(this.settings.GetPageCount() + 1L);
                             this.settings.Save();
-                            bool flag8;
+                            bool saved;
                             if (entry.TestType == TestKind.Link)
                             {
-                                flag8 = AppUtilities.ExportReport(state.BuildReport(false), entry, this.settings.GetFooterText());
+                                saved = AppUtilities.ExportReport(state.BuildReport(false), entry, this.settings.GetFooterText());
                             }
                             else
                             {
-                                flag8 = AppUtilities.ExportReport(state.BuildReport(true), entry, this.settings.GetFooterText());
+                                saved = AppUtilities.ExportReport(state.BuildReport(true), entry, this.settings.GetFooterText());
                             }
-                            if (flag8)
+                            if (saved)
                             {
                                 using (Image image = AppUtilities.CropImage(screenshot, new Rectangle(19, 19, 690, 340)))
                                 {
-                                    flag8 = AppUtilities.SaveJpeg(image, entry.Id);
+                                    saved = AppUtilities.SaveJpeg(image, entry.Id);
                                 }
                             }
-                            if (flag8)
+                            if (saved)
                             {
                                 sQLiteTransaction.Commit();
                             }
@@ -647,7 +625,7 @@ internal sealed class PageCacheDatabase
                             {
                                 sQLiteTransaction.Rollback();
                             }
-                            result = flag8;
+                            result = saved;
                         }
                         catch (Exception)
                         {
@@ -664,11 +642,9 @@ internal sealed class PageCacheDatabase
     internal bool UpdatePage(CacheEntry entry)
     {
         bool result = false;
-        object obj = this.syncRoot;
-        lock (obj)
+        lock (this.syncRoot)
         {
-            bool flag = this.isOpen;
-            if (flag)
+            if (this.isOpen)
             {
                 using (SQLiteTransaction sQLiteTransaction = this.connection.BeginTransaction())
                 {
@@ -678,21 +654,18 @@ internal sealed class PageCacheDatabase
                         {
                             sQLiteCommand.CommandText = ResourceStrings.GetString(-2118658935) + entry.CategoryId.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661280) + entry.Name + ResourceStrings.GetString(-2118661293) + entry.UserNumber.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661313) + entry.Remarks + ResourceStrings.GetString(-2118661339) + entry.Note1 + ResourceStrings.GetString(-2118661364) + entry.Note2 + ResourceStrings.GetString(-2118661133) + entry.HeaderText1 + ResourceStrings.GetString(-2118661155) + entry.HeaderText2 + ResourceStrings.GetString(-2118661170) + entry.SecondaryDate.ToString(ResourceStrings.GetString(-2118659415)) + ResourceStrings.GetString(-2118661190) + entry.Description1 + ResourceStrings.GetString(-2118661209) + entry.Description2 + ResourceStrings.GetString(-2118661240) + entry.Description3 + ResourceStrings.GetString(-2118661515) + entry.Description4 + ResourceStrings.GetString(-2118661540) + entry.Remark1 + ResourceStrings.GetString(-2118661559) + entry.Remark2 + ResourceStrings.GetString(-2118661582) + entry.Remark3 + ResourceStrings.GetString(-2118661601) + entry.Remark4 + ResourceStrings.GetString(-2118661626) + ((entry.Toggle == ToggleState.On) ? 1 : 0) + ResourceStrings.GetString(-2118661391) + entry.LastModified.ToString(ResourceStrings.GetString(-2118659415)) + ResourceStrings.GetString(-2118661416) + entry.Id.ToString(CultureInfo.InvariantCulture);
                             sQLiteCommand.ExecuteNonQuery();
-                            bool flag2 = entry.TestType == TestKind.Link || entry.TestType == TestKind.Layout;
-                            if (flag2)
+                            if (entry.TestType == TestKind.Link || entry.TestType == TestKind.Layout)
                             {
                                 sQLiteCommand.CommandText = ResourceStrings.GetString(-2118661436) + entry.GeneralDetails.Text1 + ResourceStrings.GetString(-2118661481) + entry.GeneralDetails.Text2 + ResourceStrings.GetString(-2118661761) + entry.GeneralDetails.Text3 + ResourceStrings.GetString(-2118661792) + entry.GeneralDetails.Number1.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661811) + entry.GeneralDetails.Number2.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661830) + ((entry.GeneralDetails.Category == CategoryKind.Included) ? 1 : 0) + ResourceStrings.GetString(-2118661848) + entry.GeneralDetails.Text4 + ResourceStrings.GetString(-2118661863) + ((int)entry.GeneralDetails.Scope).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661882) + entry.GeneralDetails.Id.ToString(CultureInfo.InvariantCulture);
                                 sQLiteCommand.ExecuteNonQuery();
-                                bool flag3 = entry.TestType == TestKind.Link;
-                                if (flag3)
+                                if (entry.TestType == TestKind.Link)
                                 {
                                     sQLiteCommand.CommandText = ResourceStrings.GetString(-2118661647) + entry.KindADetails.Ratio.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661882) + entry.KindADetails.Id.ToString(CultureInfo.InvariantCulture);
                                     sQLiteCommand.ExecuteNonQuery();
                                 }
                                 else
                                 {
-                                    bool flag4 = entry.TestType == TestKind.Layout;
-                                    if (flag4)
+                                    if (entry.TestType == TestKind.Layout)
                                     {
                                         sQLiteCommand.CommandText = ResourceStrings.GetString(-2118661687) + ((int)entry.KindBDetails.Component).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661732) + ((int)entry.KindBDetails.Channel).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661882) + entry.KindBDetails.Id.ToString(CultureInfo.InvariantCulture);
                                         sQLiteCommand.ExecuteNonQuery();
@@ -701,16 +674,14 @@ internal sealed class PageCacheDatabase
                             }
                             else
                             {
-                                bool flag5 = entry.TestType == TestKind.Image;
-                                if (flag5)
+                                if (entry.TestType == TestKind.Image)
                                 {
                                     sQLiteCommand.CommandText = ResourceStrings.GetString(-2118661750) + entry.Tank.Text1 + ResourceStrings.GetString(-2118662050) + entry.Tank.Text2 + ResourceStrings.GetString(-2118662065) + ((int)entry.Tank.PipeMaterial).ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118661882) + entry.Tank.Id.ToString(CultureInfo.InvariantCulture);
                                     sQLiteCommand.ExecuteNonQuery();
                                 }
                                 else
                                 {
-                                    bool flag6 = entry.TestType == TestKind.Text;
-                                    if (flag6)
+                                    if (entry.TestType == TestKind.Text)
                                     {
                                         sQLiteCommand.CommandText = ResourceStrings.GetString(-2118662089) + entry.KindDDetails.Text1 + ResourceStrings.GetString(-2118662134) + entry.KindDDetails.Text2 + ResourceStrings.GetString(-2118661908) + entry.KindDDetails.Text3 + ResourceStrings.GetString(-2118661930) + entry.KindDDetails.Text4 + ResourceStrings.GetString(-2118661953) + entry.KindDDetails.Text5 + ResourceStrings.GetString(-2118661977) + entry.KindDDetails.Text6 + ResourceStrings.GetString(-2118661416) + entry.KindDDetails.Id.ToString(CultureInfo.InvariantCulture);
                                         sQLiteCommand.ExecuteNonQuery();
@@ -742,11 +713,9 @@ internal sealed class PageCacheDatabase
     internal bool DeletePage(long id)
     {
         bool result = false;
-        object obj = this.syncRoot;
-        lock (obj)
+        lock (this.syncRoot)
         {
-            bool flag = this.isOpen;
-            if (flag)
+            if (this.isOpen)
             {
                 using (SQLiteTransaction sQLiteTransaction = this.connection.BeginTransaction())
                 {
@@ -768,24 +737,21 @@ internal sealed class PageCacheDatabase
                             sQLiteCommand.ExecuteNonQuery();
                             sQLiteCommand.CommandText = ResourceStrings.GetString(-2118660600) + id.ToString(CultureInfo.InvariantCulture);
                             sQLiteCommand.ExecuteNonQuery();
-                            string text = AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660392) + id.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118660412);
-                            bool flag2 = File.Exists(text);
-                            if (flag2)
+                            string chartImagePath = AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660392) + id.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118660412);
+                            if (File.Exists(chartImagePath))
                             {
-                                File.Delete(text);
+                                File.Delete(chartImagePath);
                             }
-                            string text2 = AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660417) + id.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118660440);
-                            bool flag3 = File.Exists(text2);
-                            if (flag3)
+                            string dataFilePath = AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660417) + id.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118660440);
+                            if (File.Exists(dataFilePath))
                             {
-                                File.Delete(text2);
+                                File.Delete(dataFilePath);
                             }
                             DirectoryInfo directoryInfo = new DirectoryInfo(AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660445));
                             FileInfo[] files = directoryInfo.GetFiles();
                             foreach (FileInfo fileInfo in files)
                             {
-                                bool flag4 = fileInfo.Name.StartsWith(id.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118660468));
-                                if (flag4)
+                                if (fileInfo.Name.StartsWith(id.ToString(CultureInfo.InvariantCulture) + ResourceStrings.GetString(-2118660468)))
                                 {
                                     fileInfo.Delete();
                                 }
@@ -807,28 +773,26 @@ internal sealed class PageCacheDatabase
 
     internal bool PageExists(long id)
     {
-        object obj = this.syncRoot;
         bool result;
-        lock (obj)
+        lock (this.syncRoot)
         {
-            long num = 0L;
-            bool flag = this.isOpen;
-            if (flag)
+            long count = 0L;
+            if (this.isOpen)
             {
                 using (SQLiteCommand sQLiteCommand = new SQLiteCommand(this.connection))
                 {
                     try
                     {
                         sQLiteCommand.CommandText = ResourceStrings.GetString(-2118660476) + id.ToString(CultureInfo.InvariantCulture);
-                        num = (long)sQLiteCommand.ExecuteScalar();
+                        count = (long)sQLiteCommand.ExecuteScalar();
                     }
                     catch (Exception)
                     {
-                        num = 0L;
+                        count = 0L;
                     }
                 }
             }
-            result = (num > 0L);
+            result = (count > 0L);
         }
         return result;
     }
@@ -836,13 +800,11 @@ internal sealed class PageCacheDatabase
     internal List<CategoryItem> ListCategories()
     {
         List<CategoryItem> result;
-        object obj = this.syncRoot;
         List<CategoryItem> result2;
-        lock (obj)
+        lock (this.syncRoot)
         {
             result = new List<CategoryItem>();
-            bool flag = this.isOpen;
-            if (flag)
+            if (this.isOpen)
             {
                 try
                 {
@@ -877,12 +839,10 @@ internal sealed class PageCacheDatabase
     internal bool ExecuteStatement(string value)
     {
         bool result = false;
-        object obj = this.syncRoot;
         bool result2;
-        lock (obj)
+        lock (this.syncRoot)
         {
-            bool flag = this.isOpen;
-            if (flag)
+            if (this.isOpen)
             {
                 using (SQLiteTransaction sQLiteTransaction = this.connection.BeginTransaction())
                 {
@@ -911,12 +871,10 @@ internal sealed class PageCacheDatabase
     internal bool UpdateColumn(long id, string value)
     {
         bool result = false;
-        object obj = this.syncRoot;
         bool result2;
-        lock (obj)
+        lock (this.syncRoot)
         {
-            bool flag = this.isOpen;
-            if (flag)
+            if (this.isOpen)
             {
                 using (SQLiteTransaction sQLiteTransaction = this.connection.BeginTransaction())
                 {
@@ -945,12 +903,10 @@ internal sealed class PageCacheDatabase
     internal bool DeleteRecord(long id)
     {
         bool result = false;
-        object obj = this.syncRoot;
         bool result2;
-        lock (obj)
+        lock (this.syncRoot)
         {
-            bool flag = this.isOpen;
-            if (flag)
+            if (this.isOpen)
             {
                 using (SQLiteTransaction sQLiteTransaction = this.connection.BeginTransaction())
                 {
@@ -979,12 +935,10 @@ internal sealed class PageCacheDatabase
     internal bool ExecuteBatch(List<string> statements)
     {
         bool result = false;
-        object obj = this.syncRoot;
         bool result2;
-        lock (obj)
+        lock (this.syncRoot)
         {
-            bool flag = this.isOpen;
-            if (flag)
+            if (this.isOpen)
             {
                 using (SQLiteTransaction sQLiteTransaction = this.connection.BeginTransaction())
                 {
