@@ -58,7 +58,7 @@ public sealed partial class MainForm : Form
 
 				//Iterationszähler herabsetzen.
 				TrendBuffer.SetSampleCount(TrendBuffer.GetSampleCount() - 1);
-				CaptionLabel76.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetSampleCount());
+				CalmingTimeLeftLabel.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetSampleCount());
 				ReportBuilderField.SettleElapsed = ReportBuilderField.SettleSeconds - TrendBuffer.GetSampleCount();
 
 				//Prüfen, ob Iterationen abgeschlossen.
@@ -130,7 +130,7 @@ public sealed partial class MainForm : Form
 
 				//Iterationszähler herabsetzen.
 				TrendBuffer.SetPhase(TrendBuffer.GetPhase() - 1);
-				CaptionLabel77.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetPhase());
+				TestTimeLeftLabel.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetPhase());
 				ReportBuilderField.CheckElapsed = ReportBuilderField.CheckSeconds - TrendBuffer.GetPhase();
 
 				//Prüfen, ob Iterationen abgeschlossen.
@@ -200,7 +200,7 @@ public sealed partial class MainForm : Form
 
 				//Iterationszähler herabsetzen.
 				TrendBuffer.SetSampleCount(TrendBuffer.GetSampleCount() - 1);
-				CaptionLabel76.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetSampleCount());
+				CalmingTimeLeftLabel.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetSampleCount());
 				ReportBuilderField.SettleElapsed = ReportBuilderField.SettleSeconds - TrendBuffer.GetSampleCount();
 
 				//Prüfen, ob Iterationen abgeschlossen.
@@ -277,7 +277,7 @@ public sealed partial class MainForm : Form
 
 				//Iterationszähler herabsetzen.
 				TrendBuffer.SetPhase(TrendBuffer.GetPhase() - 1);
-				CaptionLabel77.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetPhase());
+				TestTimeLeftLabel.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetPhase());
 				ReportBuilderField.CheckElapsed = ReportBuilderField.CheckSeconds - TrendBuffer.GetPhase();
 
 				//Prüfen, ob Iterationen abgeschlossen.

@@ -95,16 +95,16 @@ public sealed partial class MainForm : Form
 				TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(ReportBuilderField.KindDDetails.VolumeLimit / 1000d / 1000d / ReportBuilderField.WaterSurfaceArea * 1000d * 0.0980665 * 100d)) / 100d);
 				
 				//Textboxen zuweisen 
-				InputBox65.Text = ReportBuilderField.KindDDetails.VolumeLimit.ToString();
-				InputBox66.Text = ReportBuilderField.WaterSurfaceArea.ToString(ResourceStrings.GetString(-2118648972));
-				InputBox67.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.TestDuration);
+				PitVolumeLimitOutput.Text = ReportBuilderField.KindDDetails.VolumeLimit.ToString();
+				PitWaterSurfaceAreaOutput.Text = ReportBuilderField.WaterSurfaceArea.ToString(ResourceStrings.GetString(-2118648972));
+				PitTestDurationOutput.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.TestDuration);
 			}
 			else
 			{
 				//Textboxen zurücksetzen 
-				InputBox65.Text = string.Empty;
-				InputBox66.Text = string.Empty;
-				InputBox67.Text = string.Empty;
+				PitVolumeLimitOutput.Text = string.Empty;
+				PitWaterSurfaceAreaOutput.Text = string.Empty;
+				PitTestDurationOutput.Text = string.Empty;
 				
 				//Prüfungsparameter 0: Zurücksetzen Prüfungsparameter 3: Umrechnung in maximaler Förderstrom        
 				TrendBuffer.SetStartOffset(0);
@@ -133,16 +133,16 @@ public sealed partial class MainForm : Form
 
 					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(ReportBuilderField.KindDDetails.VolumeLimit / 1000d / 1000d / ReportBuilderField.WaterSurfaceArea * 1000d * 0.0980665 * 100d)) / 100d);
 
-					InputBox65.Text = ReportBuilderField.KindDDetails.VolumeLimit.ToString();
-					InputBox66.Text = ReportBuilderField.WaterSurfaceArea.ToString(ResourceStrings.GetString(-2118648972));
-					InputBox67.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.TestDuration);
+					PitVolumeLimitOutput.Text = ReportBuilderField.KindDDetails.VolumeLimit.ToString();
+					PitWaterSurfaceAreaOutput.Text = ReportBuilderField.WaterSurfaceArea.ToString(ResourceStrings.GetString(-2118648972));
+					PitTestDurationOutput.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.TestDuration);
 				}
 				else
 				{
 					//Textboxen zurücksetzen 
-					InputBox65.Text = string.Empty;
-					InputBox66.Text = string.Empty;
-					InputBox67.Text = string.Empty;
+					PitVolumeLimitOutput.Text = string.Empty;
+					PitWaterSurfaceAreaOutput.Text = string.Empty;
+					PitTestDurationOutput.Text = string.Empty;
 					
 					//Prüfungsparameter: Zurücksetzen, Prüfungsparameter: Umrechnung in maximaler Förderstrom                    
 					TrendBuffer.SetStartOffset(0);
@@ -154,9 +154,9 @@ public sealed partial class MainForm : Form
 			else
 			{
 				//Textboxen zurücksetzen 
-				InputBox65.Text = string.Empty;
-				InputBox66.Text = string.Empty;
-				InputBox67.Text = string.Empty;
+				PitVolumeLimitOutput.Text = string.Empty;
+				PitWaterSurfaceAreaOutput.Text = string.Empty;
+				PitTestDurationOutput.Text = string.Empty;
 				
 				//Prüfungsparameter: Zurücksetzen, Prüfungsparameter: Umrechnung in maximaler Förderstrom
 				TrendBuffer.SetStartOffset(0);
@@ -211,17 +211,17 @@ public sealed partial class MainForm : Form
 				
 				ReportBuilderField.KindDDetails.SurfaceArea = zwischenwert + zwischenwert3 + zwischenwert4 + zwischenwert5 + zwischenwert6;
 				
-				InputBox121.Text = ReportBuilderField.KindDDetails.SurfaceArea.ToString(ResourceStrings.GetString(-2118648972));
+				PitSurfaceAreaOutput.Text = ReportBuilderField.KindDDetails.SurfaceArea.ToString(ResourceStrings.GetString(-2118648972));
 				
 				// The limit is the summed surface multiplied by 400 and floored to an integer. For
 				// example, SurfaceArea 1.234 gives 493.
 				ReportBuilderField.KindDDetails.VolumeLimit = (int)Math.Floor(ReportBuilderField.KindDDetails.SurfaceArea * 400d);
 				
-				InputBox65.Text = ReportBuilderField.KindDDetails.VolumeLimit.ToString(ResourceStrings.GetString(-2118649008));
+				PitVolumeLimitOutput.Text = ReportBuilderField.KindDDetails.VolumeLimit.ToString(ResourceStrings.GetString(-2118649008));
 				
 				ReportBuilderField.WaterSurfaceArea = zwischenwert7;
 				
-				InputBox66.Text = ReportBuilderField.WaterSurfaceArea.ToString(ResourceStrings.GetString(-2118648972));
+				PitWaterSurfaceAreaOutput.Text = ReportBuilderField.WaterSurfaceArea.ToString(ResourceStrings.GetString(-2118648972));
 				
 				if (ReportBuilderField.KindDDetails.VolumeLimit > (TrendBuffer.GetWeight() + TrendBuffer.GetLossRatio() + TrendBuffer.GetBias()))
 				{
@@ -310,15 +310,15 @@ public sealed partial class MainForm : Form
 				//Prüfungsparameter: Summe Laminarer Fluss
 				ReportBuilderField.KindDDetails.SurfaceArea = 0;
 				
-				InputBox121.Text = string.Empty;
+				PitSurfaceAreaOutput.Text = string.Empty;
 				//Prüfungsparameter: Umrechnung in Qmin bzw. in einem maximalen Volumenstrom
 				ReportBuilderField.KindDDetails.VolumeLimit = 0;
 				
-				InputBox65.Text = string.Empty;
+				PitVolumeLimitOutput.Text = string.Empty;
 				//Prüfungsparameter: Max. Druck
 				ReportBuilderField.WaterSurfaceArea = 0;
 				
-				InputBox66.Text = string.Empty;
+				PitWaterSurfaceAreaOutput.Text = string.Empty;
 				//Prüfungsparameter 0: Zurücksetzen, Prüfungsparameter: Umrechnung in maximaler Förderstrom                
 				TrendBuffer.SetStartOffset(0);
 			}
@@ -349,18 +349,18 @@ public sealed partial class MainForm : Form
 		//Textdarstellungen
 		statusLabel.Text = string.Empty;
 		statusLabel.ForeColor = SystemColors.ControlText;
-		CaptionLabel73.Text = string.Empty;
-		CaptionLabel73.ForeColor = Color.Black;
-		CaptionLabel76.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetSampleCount());
-		CaptionLabel77.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetPhase());
+		CurrentValueLabel.Text = string.Empty;
+		CurrentValueLabel.ForeColor = Color.Black;
+		CalmingTimeLeftLabel.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetSampleCount());
+		TestTimeLeftLabel.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetPhase());
 		valueLabel.Text = string.Empty;
-		CaptionLabel85.Text = string.Empty;
-		CaptionLabel86.Text = string.Empty;
-		CaptionLabel86.ForeColor = Color.Black;
-		CaptionLabel87.Text = string.Empty;
-		CaptionLabel87.ForeColor = Color.Black;
-		CaptionLabel68.Text = string.Empty;
-		CaptionLabel68.ForeColor = Color.Black;
+		LastPressureLabel.Text = string.Empty;
+		ResultValueLabel.Text = string.Empty;
+		ResultValueLabel.ForeColor = Color.Black;
+		LimitValueLabel.Text = string.Empty;
+		LimitValueLabel.ForeColor = Color.Black;
+		VerdictLabel.Text = string.Empty;
+		VerdictLabel.ForeColor = Color.Black;
 		primaryButton.Text = ResourceStrings.GetString(-2118651750);
 		secondaryButton.Text = ResourceStrings.GetString(-2118649985);
 		
@@ -390,7 +390,7 @@ public sealed partial class MainForm : Form
 			
 			statusLabel.Text = ResourceStrings.GetString(-2118650001);
 			
-			CaptionLabel73.Font = new Font(ResourceStrings.GetString(-2118663898), 80F, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(0)));
+			CurrentValueLabel.Font = new Font(ResourceStrings.GetString(-2118663898), 80F, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(0)));
 			primaryButton.Enabled = false;
 			
 			// The target pressure is 1.1 × TestPressure, and the axis maximum adds another 10% and rounds
@@ -455,9 +455,9 @@ public sealed partial class MainForm : Form
 			myYFunction.CodeText = TrendBuffer.GetTimeSpan().ToString(CultureInfo.InvariantCulture);
 			
 			CaptionLabel72.Text = ResourceStrings.GetString(-2118650058);
-			CaptionLabel81.Text = ResourceStrings.GetString(-2118650074);
+			ResultCaptionLabel.Text = ResourceStrings.GetString(-2118650074);
 			CaptionLabel82.Text = ResourceStrings.GetString(-2118650104);
-			CaptionLabel87.Text = ReportBuilderField.KindADetails.AllowedDrop.ToString(ResourceStrings.GetString(-2118649873));
+			LimitValueLabel.Text = ReportBuilderField.KindADetails.AllowedDrop.ToString(ResourceStrings.GetString(-2118649873));
 			// The pressure test returns here, so none of the layout that follows, meant for the
 			// flow-type tests, is applied.
 			return;
@@ -467,7 +467,7 @@ public sealed partial class MainForm : Form
 		
 		statusLabel.Text = ResourceStrings.GetString(-2118649901);
 		
-		CaptionLabel73.Font = new Font(ResourceStrings.GetString(-2118663898), 64F, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(0)));
+		CurrentValueLabel.Font = new Font(ResourceStrings.GetString(-2118663898), 64F, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(0)));
 		primaryButton.Enabled = true;
 		
 		chart.ChartArea.AxisY.Text = ResourceStrings.GetString(-2118650037);
@@ -480,36 +480,36 @@ public sealed partial class MainForm : Form
 		myYFunction.CodeText = string.Empty;
 		
 		CaptionLabel72.Text = ResourceStrings.GetString(-2118649965);
-		CaptionLabel81.Text = ResourceStrings.GetString(-2118650249);
+		ResultCaptionLabel.Text = ResourceStrings.GetString(-2118650249);
 		CaptionLabel82.Text = ResourceStrings.GetString(-2118650280);
 		
 		//Vorgegebene Grenzwerte je nach Prüfungsart anzeigen
 		if (ReportBuilderField.TestType == TestKind.Volumenstrompruefung)
 		{
-			CaptionLabel87.Text = ReportBuilderField.KindBDetails.Limit.ToString(ResourceStrings.GetString(-2118648972));
+			LimitValueLabel.Text = ReportBuilderField.KindBDetails.Limit.ToString(ResourceStrings.GetString(-2118648972));
 			return;
 		}
 		
 		if (ReportBuilderField.TestType == TestKind.Gegenstrompruefung)
 		{
-			CaptionLabel87.Text = ReportBuilderField.Tank.TotalMass.ToString(ResourceStrings.GetString(-2118648972));
+			LimitValueLabel.Text = ReportBuilderField.Tank.TotalMass.ToString(ResourceStrings.GetString(-2118648972));
 			return;
 		}
 		
 		if (ReportBuilderField.TestType == TestKind.Leistungspruefung)
 		{
-			CaptionLabel81.Text = ResourceStrings.GetString(-2118650306);
+			ResultCaptionLabel.Text = ResourceStrings.GetString(-2118650306);
 			CaptionLabel82.Text = ResourceStrings.GetString(-2118650336);
-			CaptionLabel87.Text = ReportBuilderField.KindDDetails.VolumeLimit.ToString();
+			LimitValueLabel.Text = ReportBuilderField.KindDDetails.VolumeLimit.ToString();
 			
 			if (ReportBuilderField.SubType != (int)ScaleMode.Saugend)
 			{
-				CaptionLabel76.Text = ResourceStrings.GetString(-2118662264);
+				CalmingTimeLeftLabel.Text = ResourceStrings.GetString(-2118662264);
 				primaryButton.Text = ResourceStrings.GetString(-2118650361);
 				
 				if ((int)ReportBuilderField.KindDDetails.Mode == 0)
 				{
-					CaptionLabel81.Text = string.Empty;
+					ResultCaptionLabel.Text = string.Empty;
 				}
 			}
 		}
@@ -566,7 +566,7 @@ public sealed partial class MainForm : Form
 		ReportBuilderField.LastPressure = TrendBuffer.GetLastSample();
 		
 		//Testergebnis anzeigen
-		CaptionLabel85.Text = ReportBuilderField.LastPressure.ToString(ResourceStrings.GetString(-2118662749));
+		LastPressureLabel.Text = ReportBuilderField.LastPressure.ToString(ResourceStrings.GetString(-2118662749));
 		
 		//Max. aufgetretenen Testdruck holen
 		ReportBuilderField.PeakPressure = TrendBuffer.GetPeakSample();
@@ -579,23 +579,23 @@ public sealed partial class MainForm : Form
 			
 			statusLabel.Text = ResourceStrings.GetString(-2118650596);
 			
-			CaptionLabel86.Text = ReportBuilderField.PressureDrop.ToString(ResourceStrings.GetString(-2118649873));
+			ResultValueLabel.Text = ReportBuilderField.PressureDrop.ToString(ResourceStrings.GetString(-2118649873));
 			
 			// The test fails when the pressure drop exceeds the allowed drop; equal to the limit
 			// still passes.
 			if (ReportBuilderField.PressureDrop > ReportBuilderField.KindADetails.AllowedDrop)
 			{
-				CaptionLabel86.ForeColor = Color.Red;
+				ResultValueLabel.ForeColor = Color.Red;
 				
-				CaptionLabel68.Text = ResourceStrings.GetString(-2118650382);
+				VerdictLabel.Text = ResourceStrings.GetString(-2118650382);
 				
 				ReportBuilderField.Status = PaperSize.Nicht_Ok;
 				return;
 			}
 			
-			CaptionLabel86.ForeColor = Color.Green;
+			ResultValueLabel.ForeColor = Color.Green;
 			
-			CaptionLabel68.Text = ResourceStrings.GetString(-2118650407);
+			VerdictLabel.Text = ResourceStrings.GetString(-2118650407);
 			
 			ReportBuilderField.Status = PaperSize.Ok;
 			return;
@@ -620,7 +620,7 @@ public sealed partial class MainForm : Form
 			
 			ReportBuilderField.LossVolume = ReportBuilderField.LossVolume + ReportBuilderField.KindBDetails.AddedVolume;
 			
-			CaptionLabel86.Text = ReportBuilderField.LossVolume.ToString(ResourceStrings.GetString(-2118648972));
+			ResultValueLabel.Text = ReportBuilderField.LossVolume.ToString(ResourceStrings.GetString(-2118648972));
 			
 			// GeometryArea is the divisor; a zero value gives infinity or NaN, not an exception, because
 			// this is double division.
@@ -628,17 +628,17 @@ public sealed partial class MainForm : Form
 			
 			if (ReportBuilderField.LossVolume > ReportBuilderField.KindBDetails.Limit)
 			{
-				CaptionLabel86.ForeColor = Color.Red;
+				ResultValueLabel.ForeColor = Color.Red;
 				
-				CaptionLabel68.Text = ResourceStrings.GetString(-2118650382);
+				VerdictLabel.Text = ResourceStrings.GetString(-2118650382);
 				
 				ReportBuilderField.Status = PaperSize.Nicht_Ok;
 			}
 			else
 			{
-				CaptionLabel86.ForeColor = Color.Green;
+				ResultValueLabel.ForeColor = Color.Green;
 				
-				CaptionLabel68.Text = ResourceStrings.GetString(-2118650407);
+				VerdictLabel.Text = ResourceStrings.GetString(-2118650407);
 				
 				ReportBuilderField.Status = PaperSize.Ok;
 			}
@@ -651,35 +651,35 @@ public sealed partial class MainForm : Form
 				// Value5 0.
 				if (ReportBuilderField.LossVolume == 1)
 				{
-					CaptionLabel86.Text = ResourceStrings.GetString(-2118650770);
+					ResultValueLabel.Text = ResourceStrings.GetString(-2118650770);
 					ReportBuilderField.Value5 = 1;
 				}
 				else
 				{
-					CaptionLabel86.Text = ResourceStrings.GetString(-2118649008);
+					ResultValueLabel.Text = ResourceStrings.GetString(-2118649008);
 					ReportBuilderField.Value5 = 0;
 				}
 			}
 			else
 			{
-				CaptionLabel86.Text = ReportBuilderField.LossVolume.ToString(ResourceStrings.GetString(-2118648972));
+				ResultValueLabel.Text = ReportBuilderField.LossVolume.ToString(ResourceStrings.GetString(-2118648972));
 				
 				ReportBuilderField.Value5 = (ReportBuilderField.LossVolume / ReportBuilderField.Tank.big);
 			}
 			
 			if (ReportBuilderField.LossVolume > ReportBuilderField.Tank.TotalMass)
 			{
-				CaptionLabel86.ForeColor = Color.Red;
+				ResultValueLabel.ForeColor = Color.Red;
 				
-				CaptionLabel68.Text = ResourceStrings.GetString(-2118650382);
+				VerdictLabel.Text = ResourceStrings.GetString(-2118650382);
 
 				ReportBuilderField.Status = PaperSize.Nicht_Ok;
 			}
 			else
 			{
-				CaptionLabel86.ForeColor = Color.Green;
+				ResultValueLabel.ForeColor = Color.Green;
 				
-				CaptionLabel68.Text = ResourceStrings.GetString(-2118650407);
+				VerdictLabel.Text = ResourceStrings.GetString(-2118650407);
 
 				ReportBuilderField.Status = PaperSize.Ok;
 			}
@@ -692,32 +692,32 @@ public sealed partial class MainForm : Form
 				// StartPressure. Because StartPressure starts at -1000, the test passes unless StartPressure has been set.
 				if (ReportBuilderField.LastPressure >= ReportBuilderField.StartPressure)
 				{
-					CaptionLabel68.Text = ResourceStrings.GetString(-2118650407);
+					VerdictLabel.Text = ResourceStrings.GetString(-2118650407);
 					ReportBuilderField.Status = PaperSize.Ok;
 				}
 				else
 				{
-					CaptionLabel68.Text = ResourceStrings.GetString(-2118650382);
+					VerdictLabel.Text = ResourceStrings.GetString(-2118650382);
 					ReportBuilderField.Status = PaperSize.Nicht_Ok;
 				}
 			}
 			else
 			{
-				CaptionLabel86.Text = ReportBuilderField.LossVolume.ToString(ResourceStrings.GetString(-2118649008));
+				ResultValueLabel.Text = ReportBuilderField.LossVolume.ToString(ResourceStrings.GetString(-2118649008));
 				
 				if (ReportBuilderField.LossVolume > ReportBuilderField.KindDDetails.VolumeLimit)
 				{
-					CaptionLabel86.ForeColor = Color.Red;
+					ResultValueLabel.ForeColor = Color.Red;
 					
-					CaptionLabel68.Text = ResourceStrings.GetString(-2118650382);
+					VerdictLabel.Text = ResourceStrings.GetString(-2118650382);
 					
 					ReportBuilderField.Status = PaperSize.Nicht_Ok;
 				}
 				else
 				{
-					CaptionLabel86.ForeColor = Color.Green;
+					ResultValueLabel.ForeColor = Color.Green;
 					
-					CaptionLabel68.Text = ResourceStrings.GetString(-2118650407);
+					VerdictLabel.Text = ResourceStrings.GetString(-2118650407);
 					
 					ReportBuilderField.Status = PaperSize.Ok;
 				}
@@ -776,15 +776,15 @@ public sealed partial class MainForm : Form
 				// flips, not on every reading.
 				if (AlarmQueueField.IsFlowIndicatorOk())
 				{
-					CaptionLabel71.BackColor = Color.Red;
-					CaptionLabel71.Text = ResourceStrings.GetString(-2118650695);
+					FlowIndicatorLabel.BackColor = Color.Red;
+					FlowIndicatorLabel.Text = ResourceStrings.GetString(-2118650695);
 					AlarmQueueField.SetFlowIndicatorOk(false);
 				}
 			}
 			else if (!AlarmQueueField.IsFlowIndicatorOk())
 			{
-				CaptionLabel71.BackColor = Color.Green;
-				CaptionLabel71.Text = ResourceStrings.GetString(-2118650714);
+				FlowIndicatorLabel.BackColor = Color.Green;
+				FlowIndicatorLabel.Text = ResourceStrings.GetString(-2118650714);
 				AlarmQueueField.SetFlowIndicatorOk(true);
 			}
 			return;
@@ -794,15 +794,15 @@ public sealed partial class MainForm : Form
 		{
 			if (AlarmQueueField.IsFlowIndicatorOk())
 			{
-				CaptionLabel71.BackColor = Color.Red;
-				CaptionLabel71.Text = ResourceStrings.GetString(-2118650721);
+				FlowIndicatorLabel.BackColor = Color.Red;
+				FlowIndicatorLabel.Text = ResourceStrings.GetString(-2118650721);
 				AlarmQueueField.SetFlowIndicatorOk(false);
 			}
 		}
 		else if (!AlarmQueueField.IsFlowIndicatorOk())
 		{
-			CaptionLabel71.BackColor = Color.Green;
-			CaptionLabel71.Text = ResourceStrings.GetString(-2118650714);
+			FlowIndicatorLabel.BackColor = Color.Green;
+			FlowIndicatorLabel.Text = ResourceStrings.GetString(-2118650714);
 			AlarmQueueField.SetFlowIndicatorOk(true);
 		}
 	}
@@ -816,30 +816,30 @@ public sealed partial class MainForm : Form
 		{
 			if (wert < TrendBuffer.GetTimeSpan())
 			{
-				CaptionLabel73.ForeColor = Color.Red;
+				CurrentValueLabel.ForeColor = Color.Red;
 			}
 			else
 			{
-				CaptionLabel73.ForeColor = Color.Green;
+				CurrentValueLabel.ForeColor = Color.Green;
 			}
 		}
 		else if (TrendBuffer.GetActiveItem() == Phase.Prüfen)
 		{
 			if (wert < TrendBuffer.GetLowSample())
 			{
-				CaptionLabel73.ForeColor = Color.Red;
+				CurrentValueLabel.ForeColor = Color.Red;
 			}
 			else
 			{
-				CaptionLabel73.ForeColor = Color.Green;
+				CurrentValueLabel.ForeColor = Color.Green;
 			}
 		}
 		else
 		{
-			CaptionLabel73.ForeColor = Color.Black;
+			CurrentValueLabel.ForeColor = Color.Black;
 		}
 		
-		CaptionLabel73.Text = wert.ToString(ResourceStrings.GetString(-2118653064));
+		CurrentValueLabel.Text = wert.ToString(ResourceStrings.GetString(-2118653064));
 	}
 
 	/// <summary>
@@ -851,16 +851,16 @@ public sealed partial class MainForm : Form
 		{
 			if (wert < TrendBuffer.GetLowSample())
 			{
-				CaptionLabel73.ForeColor = Color.Red;
+				CurrentValueLabel.ForeColor = Color.Red;
 			}
 			else
 			{
-				CaptionLabel73.ForeColor = Color.Green;
+				CurrentValueLabel.ForeColor = Color.Green;
 			}
 		}
 		else
 		{
-			CaptionLabel73.ForeColor = Color.Black;
+			CurrentValueLabel.ForeColor = Color.Black;
 		}
 		
 		// double.MinValue means there is no second value, so only the first value is shown.
@@ -868,20 +868,20 @@ public sealed partial class MainForm : Form
 		{
 			if (ReportBuilderField.TestType == TestKind.Leistungspruefung)
 			{
-				CaptionLabel73.Text = wert.ToString(ResourceStrings.GetString(-2118653073)) + ResourceStrings.GetString(-2118653089) + zweiterWert.ToString(ResourceStrings.GetString(-2118653097));
+				CurrentValueLabel.Text = wert.ToString(ResourceStrings.GetString(-2118653073)) + ResourceStrings.GetString(-2118653089) + zweiterWert.ToString(ResourceStrings.GetString(-2118653097));
 				return;
 			}
 			
 			if (ReportBuilderField.TestType == TestKind.Gegenstrompruefung && ReportBuilderField.SubType == (int)ScaleMode.Normalsaugend && (int)ReportBuilderField.Tank.CoatingMaterial == 0 && zweiterWert == 1)
 			{
-				CaptionLabel73.Text = wert.ToString(ResourceStrings.GetString(-2118653073)) + ResourceStrings.GetString(-2118653110);
+				CurrentValueLabel.Text = wert.ToString(ResourceStrings.GetString(-2118653073)) + ResourceStrings.GetString(-2118653110);
 				return;
 			}
 			
-			CaptionLabel73.Text = wert.ToString(ResourceStrings.GetString(-2118653073)) + ResourceStrings.GetString(-2118653089) + zweiterWert.ToString(ResourceStrings.GetString(-2118653121));
+			CurrentValueLabel.Text = wert.ToString(ResourceStrings.GetString(-2118653073)) + ResourceStrings.GetString(-2118653089) + zweiterWert.ToString(ResourceStrings.GetString(-2118653121));
 			return;
 		}
 		
-		CaptionLabel73.Text = wert.ToString(ResourceStrings.GetString(-2118653073));
+		CurrentValueLabel.Text = wert.ToString(ResourceStrings.GetString(-2118653073));
 	}
 }

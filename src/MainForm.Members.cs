@@ -38,7 +38,7 @@ public sealed partial class MainForm : Form
 		PendingItems = ProfileRepositoryField.ListCategories();
 		foreach (CategoryItem item in PendingItems)
 		{
-			SelectorBox2.Items.Add(item.GetName());
+			ProfileSelector.Items.Add(item.GetName());
 		}
 		FillRecordList(true);
 		ActiveConfig.Tick += HandleSample;
@@ -136,12 +136,12 @@ public sealed partial class MainForm : Form
 	{
 		if (!AlarmQueueField.IsPhoneValid())
 		{
-			InputBox41.Focus();
+			PhoneInput.Focus();
 			return false;
 		}
 		if (!AlarmQueueField.IsPageCountValid())
 		{
-			InputBox47.Focus();
+			PageCountInput.Focus();
 			return false;
 		}
 		return AlarmQueueField.IsTextValid();
@@ -234,7 +234,7 @@ public sealed partial class MainForm : Form
 	private void OnPreviousPageClick(object sender, EventArgs e)
 	{
 		// As OnNextPageClick: the visible caption is kept before the page changes.
-		AlarmQueueField.GetCaptions()[AlarmQueueField.GetPageIndex() - 1] = InputBox80.Text;
+		AlarmQueueField.GetCaptions()[AlarmQueueField.GetPageIndex() - 1] = PrintPageCaptionInput.Text;
 		AlarmQueueField.SetPageIndex(AlarmQueueField.GetPageIndex() - 1);
 		ShowCurrentPage();
 	}

@@ -17,38 +17,38 @@ public sealed partial class MainForm : Form
 		// depending on whether the record is TypeD.
 		if(ReportBuilderField.Kind == TestKind.TypeA || (ReportBuilderField.Kind == TestKind.TypeD && ReportBuilderField.KindDDetails.Mode == 0))
 		{
-			CaptionLabel126.Visible = false;
-			InputBox37.Visible = false;
+			LossVolumeCaptionLabel.Visible = false;
+			LossVolumeOutput.Visible = false;
 		}
 		else
 		{
-			CaptionLabel126.Visible = true;
-			InputBox37.Visible = true;
+			LossVolumeCaptionLabel.Visible = true;
+			LossVolumeOutput.Visible = true;
 		}
 
 		// For TypeD, these fields are shown only for SubType 3.
 		if(ReportBuilderField.Kind == TestKind.TypeD && ReportBuilderField.SubType != 3)
 		{
-			CaptionLabel122.Visible = false;
-			InputBox34.Visible = false;
-			CaptionLabel125.Visible = false;
-			InputBox36.Visible = false;
+			MeasuringDurationCaptionLabel.Visible = false;
+			MeasuringDurationOutput.Visible = false;
+			Value3CaptionLabel.Visible = false;
+			Value3Output.Visible = false;
 		}
 		else
 		{
-			CaptionLabel122.Visible = true;
-			InputBox34.Visible = true;
-			CaptionLabel125.Visible = true;
-			InputBox36.Visible = true;
+			MeasuringDurationCaptionLabel.Visible = true;
+			MeasuringDurationOutput.Visible = true;
+			Value3CaptionLabel.Visible = true;
+			Value3Output.Visible = true;
 		}
 
 		if(ReportBuilderField.Kind == TestKind.TypeD)
 		{
-			CaptionLabel126.Text = ResourceStrings.GetString(-2118650306);
+			LossVolumeCaptionLabel.Text = ResourceStrings.GetString(-2118650306);
 		}
 		else
 		{
-			CaptionLabel126.Text = ResourceStrings.GetString(-2118653139);
+			LossVolumeCaptionLabel.Text = ResourceStrings.GetString(-2118653139);
 		}
 
 		if((ReportBuilderField.Status == PaperSize.Narrow || ReportBuilderField.Status == PaperSize.Wide) == false)
@@ -58,29 +58,29 @@ public sealed partial class MainForm : Form
 			// Wide; for those two sizes the values are always formatted as they are.
 			if(ReportBuilderField.Value1 > -1000)
 			{
-				InputBox32.Text = ReportBuilderField.Value1.ToString(ResourceStrings.GetString(-2118662749));
+				StartPressureOutput.Text = ReportBuilderField.Value1.ToString(ResourceStrings.GetString(-2118662749));
 			}
 			else
 			{
-				InputBox32.Text = ResourceStrings.GetString(-2118662264);
+				StartPressureOutput.Text = ResourceStrings.GetString(-2118662264);
 			}
 
 			if(ReportBuilderField.Value2 > -1000)
 			{
-				InputBox33.Text = ReportBuilderField.Value2.ToString(ResourceStrings.GetString(-2118662749));
+				LastPressureOutput.Text = ReportBuilderField.Value2.ToString(ResourceStrings.GetString(-2118662749));
 			}
 			else
 			{
-				InputBox33.Text = ResourceStrings.GetString(-2118662264);
+				LastPressureOutput.Text = ResourceStrings.GetString(-2118662264);
 			}
 
 			if(ReportBuilderField.Value3 > -1000)
 			{
-				InputBox36.Text = ReportBuilderField.Value3.ToString(ResourceStrings.GetString(-2118662749));
+				Value3Output.Text = ReportBuilderField.Value3.ToString(ResourceStrings.GetString(-2118662749));
 			}
 			else
 			{
-				InputBox36.Text = ResourceStrings.GetString(-2118662264);
+				Value3Output.Text = ResourceStrings.GetString(-2118662264);
 			}
 
 			if(ReportBuilderField.Value4 > -1000)
@@ -90,59 +90,59 @@ public sealed partial class MainForm : Form
 				// and Value5 together.
 				if(ReportBuilderField.Kind == TestKind.TypeC && ReportBuilderField.SubType == 0 && ReportBuilderField.KindCDetails.Mode == 0 && ReportBuilderField.Value4 == 1)
 				{
-					InputBox37.Text = ResourceStrings.GetString(-2118653171);
+					LossVolumeOutput.Text = ResourceStrings.GetString(-2118653171);
 				}
 				else if(ReportBuilderField.Kind == TestKind.TypeD)
 				{
-					InputBox37.Text = ReportBuilderField.Value4.ToString(ResourceStrings.GetString(-2118649008));
+					LossVolumeOutput.Text = ReportBuilderField.Value4.ToString(ResourceStrings.GetString(-2118649008));
 				}
 				else
 				{
-					InputBox37.Text = ReportBuilderField.Value4.ToString(ResourceStrings.GetString(-2118648972)) + ResourceStrings.GetString(-2118649030) + ReportBuilderField.Value5.ToString(ResourceStrings.GetString(-2118662749));
+					LossVolumeOutput.Text = ReportBuilderField.Value4.ToString(ResourceStrings.GetString(-2118648972)) + ResourceStrings.GetString(-2118649030) + ReportBuilderField.Value5.ToString(ResourceStrings.GetString(-2118662749));
 				}
 			}
 			else
 			{
-				InputBox37.Text = ResourceStrings.GetString(-2118662264);
+				LossVolumeOutput.Text = ResourceStrings.GetString(-2118662264);
 			}
 		}
 		else
 		{
-			InputBox32.Text = ReportBuilderField.Value1.ToString(ResourceStrings.GetString(-2118662749));
-			InputBox33.Text = ReportBuilderField.Value2.ToString(ResourceStrings.GetString(-2118662749));
-			InputBox36.Text = ReportBuilderField.Value3.ToString(ResourceStrings.GetString(-2118662749));
+			StartPressureOutput.Text = ReportBuilderField.Value1.ToString(ResourceStrings.GetString(-2118662749));
+			LastPressureOutput.Text = ReportBuilderField.Value2.ToString(ResourceStrings.GetString(-2118662749));
+			Value3Output.Text = ReportBuilderField.Value3.ToString(ResourceStrings.GetString(-2118662749));
 
 			if(ReportBuilderField.Kind == TestKind.TypeC && ReportBuilderField.SubType == 0 && ReportBuilderField.KindCDetails.Mode == 0 && ReportBuilderField.Value4 == 1)
 			{
-				InputBox37.Text = ResourceStrings.GetString(-2118653171);
+				LossVolumeOutput.Text = ResourceStrings.GetString(-2118653171);
 			}
 			else if(ReportBuilderField.Kind == TestKind.TypeD)
 			{
-				InputBox37.Text = ReportBuilderField.Value4.ToString(ResourceStrings.GetString(-2118649008));
+				LossVolumeOutput.Text = ReportBuilderField.Value4.ToString(ResourceStrings.GetString(-2118649008));
 			}
 			else
 			{
-				InputBox37.Text = ReportBuilderField.Value4.ToString(ResourceStrings.GetString(-2118648972)) + ResourceStrings.GetString(-2118649030) + ReportBuilderField.Value5.ToString(ResourceStrings.GetString(-2118662749));
+				LossVolumeOutput.Text = ReportBuilderField.Value4.ToString(ResourceStrings.GetString(-2118648972)) + ResourceStrings.GetString(-2118649030) + ReportBuilderField.Value5.ToString(ResourceStrings.GetString(-2118662749));
 			}
 		}
 
-		InputBox34.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.Duration1);
-		InputBox35.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.Duration2);
-		CaptionLabel127.Text = AppUtilities.GetStatusText(ReportBuilderField.Status);
+		MeasuringDurationOutput.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.Duration1);
+		Duration2Output.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.Duration2);
+		RecordStatusLabel.Text = AppUtilities.GetStatusText(ReportBuilderField.Status);
 
 		// A new record has nothing to open or export, so the button is turned off and the notes
 		// are cleared rather than taken from the previous record.
 		if(AlarmQueueField.IsNewRecord())
 		{
-			ActionButton12.Enabled = false;
-			InputBox38.Text = string.Empty;
-			InputBox39.Text = string.Empty;
+			ReportButton.Enabled = false;
+			Note1Input.Text = string.Empty;
+			Note2Input.Text = string.Empty;
 		}
 		else
 		{
-			ActionButton12.Enabled = true;
-			InputBox38.Text = ReportBuilderField.Note1;
-			InputBox39.Text = ReportBuilderField.Note2;
+			ReportButton.Enabled = true;
+			Note1Input.Text = ReportBuilderField.Note1;
+			Note2Input.Text = ReportBuilderField.Note2;
 		}
 
 		// Print Area 초기화
@@ -246,13 +246,13 @@ public sealed partial class MainForm : Form
 		ImageExportJob job = new ImageExportJob();
 		job.form = this;
 
-		ReportBuilderField.Note1 = InputBox38.Text;
-		ReportBuilderField.Note2 = InputBox39.Text;
+		ReportBuilderField.Note1 = Note1Input.Text;
+		ReportBuilderField.Note2 = Note2Input.Text;
 
 		// Page numbers run 1 to 4 while the caption slots run 0 to 3, so the caption for page 2
 		// lives in slot 1. The text box holds only the visible page's caption, so it must be
 		// copied back here or an edit made on the current page is lost on save.
-		AlarmQueueField.GetCaptions()[AlarmQueueField.GetPageIndex() - 1] = InputBox80.Text;
+		AlarmQueueField.GetCaptions()[AlarmQueueField.GetPageIndex() - 1] = PrintPageCaptionInput.Text;
 
 		if(AlarmQueueField.IsNewRecord() == false)
 		{
@@ -260,7 +260,7 @@ public sealed partial class MainForm : Form
 		}
 
 		// The job takes the selector index only after every field has been copied into the record.
-		job.index = SelectorBox2.SelectedIndex;
+		job.index = ProfileSelector.SelectedIndex;
 
 		ShowStatus(ResourceStrings.GetString(-2118652931));
 
@@ -273,36 +273,36 @@ public sealed partial class MainForm : Form
 	{
 		// DateTime.Parse throws if the masked text is not a full, valid date. Nothing saved so
 		// far is rolled back.
-		ReportBuilderField.StartDate = DateTime.Parse(MaskedInput1.Text);
-		ReportBuilderField.Detail1 = InputBox10.Text;
-		ReportBuilderField.Detail2 = InputBox11.Text;
-		ReportBuilderField.EndDate = DateTime.Parse(MaskedInput2.Text);
-		ReportBuilderField.Detail3 = InputBox5.Text;
-		ReportBuilderField.Detail4 = InputBox6.Text;
-		ReportBuilderField.Detail5 = InputBox7.Text;
-		ReportBuilderField.Detail6 = InputBox8.Text;
-		ReportBuilderField.Detail7 = InputBox1.Text;
-		ReportBuilderField.Detail8 = InputBox2.Text;
-		ReportBuilderField.Detail9 = InputBox3.Text;
-		ReportBuilderField.Detail10 = InputBox4.Text;
+		ReportBuilderField.StartDate = DateTime.Parse(MeasurementDateInput.Text);
+		ReportBuilderField.Detail1 = HeaderText1Input.Text;
+		ReportBuilderField.Detail2 = HeaderText2Input.Text;
+		ReportBuilderField.EndDate = DateTime.Parse(SecondaryDateInput.Text);
+		ReportBuilderField.Detail3 = Description1Input.Text;
+		ReportBuilderField.Detail4 = Description2Input.Text;
+		ReportBuilderField.Detail5 = Description3Input.Text;
+		ReportBuilderField.Detail6 = Description4Input.Text;
+		ReportBuilderField.Detail7 = Remark1Input.Text;
+		ReportBuilderField.Detail8 = Remark2Input.Text;
+		ReportBuilderField.Detail9 = Remark3Input.Text;
+		ReportBuilderField.Detail10 = Remark4Input.Text;
 
 		// SelectedIndex must be 0 or more here. A value of -1 would make the indexer throw.
-		ReportBuilderField.Profile = PendingItems[SelectorBox2.SelectedIndex].GetValue();
+		ReportBuilderField.Profile = PendingItems[ProfileSelector.SelectedIndex].GetValue();
 
 		if(ReportBuilderField.Kind == TestKind.TypeA || ReportBuilderField.Kind == TestKind.TypeB)
 		{
 			if(ReportBuilderField.Kind == TestKind.TypeA)
 			{
-				ReportBuilderField.Name = InputBox51.Text;
+				ReportBuilderField.Name = PressureTestNameInput.Text;
 
-				ReportBuilderField.GeneralDetails.Text1 = InputBox52.Text;
-				ReportBuilderField.GeneralDetails.Text2 = InputBox53.Text;
-				ReportBuilderField.GeneralDetails.Text3 = InputBox54.Text;
-				ReportBuilderField.GeneralDetails.Text4 = InputBox50.Text;
-				ReportBuilderField.GeneralDetails.Scope = (ScopeKind)SelectorBox12.SelectedIndex;
-				ReportBuilderField.GeneralDetails.Category = (CategoryKind)SelectorBox11.SelectedIndex;
+				ReportBuilderField.GeneralDetails.Text1 = PressureTestText1Input.Text;
+				ReportBuilderField.GeneralDetails.Text2 = PressureTestText2Input.Text;
+				ReportBuilderField.GeneralDetails.Text3 = PressureTestText3Input.Text;
+				ReportBuilderField.GeneralDetails.Text4 = PressureTestText4Input.Text;
+				ReportBuilderField.GeneralDetails.Scope = (ScopeKind)PressureTestScopeSelector.SelectedIndex;
+				ReportBuilderField.GeneralDetails.Category = (CategoryKind)PressureTestCategorySelector.SelectedIndex;
 
-				if(String.IsNullOrEmpty(InputBox49.Text))
+				if(String.IsNullOrEmpty(PressureTestUserNumberInput.Text))
 				{
 					ReportBuilderField.Count = 0;
 				}
@@ -311,85 +311,85 @@ public sealed partial class MainForm : Form
 					// NumberStyles.None accepts digits only, with no sign, spaces or group
 					// separators. Anything else throws a FormatException. An empty box is
 					// saved as 0 instead of being parsed.
-					ReportBuilderField.Count = Int32.Parse(InputBox49.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+					ReportBuilderField.Count = Int32.Parse(PressureTestUserNumberInput.Text, NumberStyles.None, CultureInfo.CurrentCulture);
 				}
 
-				if(String.IsNullOrEmpty(InputBox55.Text))
+				if(String.IsNullOrEmpty(PressureTestNumber1Input.Text))
 				{
 					ReportBuilderField.GeneralDetails.Number1 = 0;
 				}
 				else
 				{
-					ReportBuilderField.GeneralDetails.Number1 = Int32.Parse(InputBox55.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+					ReportBuilderField.GeneralDetails.Number1 = Int32.Parse(PressureTestNumber1Input.Text, NumberStyles.None, CultureInfo.CurrentCulture);
 				}
 
-				if(String.IsNullOrEmpty(InputBox56.Text))
+				if(String.IsNullOrEmpty(PressureTestNumber2Input.Text))
 				{
 					ReportBuilderField.GeneralDetails.Number2 = 0;
 				}
 				else
 				{
-					ReportBuilderField.GeneralDetails.Number2 = Int32.Parse(InputBox56.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+					ReportBuilderField.GeneralDetails.Number2 = Int32.Parse(PressureTestNumber2Input.Text, NumberStyles.None, CultureInfo.CurrentCulture);
 				}
 
-				ReportBuilderField.Remarks = InputBox57.Text;
+				ReportBuilderField.Remarks = PressureTestRemarksInput.Text;
 				// Unlike the counts above, this has no empty check. An empty box throws, and a
 				// minus sign is also rejected.
-				ReportBuilderField.KindADetails.Ratio = Double.Parse(InputBox59.Text, NumberStyles.AllowDecimalPoint, CultureInfo.CurrentCulture);
+				ReportBuilderField.KindADetails.Ratio = Double.Parse(PressureTestRatioInput.Text, NumberStyles.AllowDecimalPoint, CultureInfo.CurrentCulture);
 			}
 			else if(ReportBuilderField.Kind == TestKind.TypeB)
 			{
-				ReportBuilderField.Name = InputBox83.Text;
+				ReportBuilderField.Name = FlowTestNameInput.Text;
 
-				ReportBuilderField.GeneralDetails.Text1 = InputBox84.Text;
-				ReportBuilderField.GeneralDetails.Text2 = InputBox85.Text;
-				ReportBuilderField.GeneralDetails.Text3 = InputBox86.Text;
-				ReportBuilderField.GeneralDetails.Text4 = InputBox82.Text;
-				ReportBuilderField.GeneralDetails.Scope = (ScopeKind)SelectorBox17.SelectedIndex;
-				ReportBuilderField.GeneralDetails.Category = (CategoryKind)SelectorBox16.SelectedIndex;
+				ReportBuilderField.GeneralDetails.Text1 = FlowTestText1Input.Text;
+				ReportBuilderField.GeneralDetails.Text2 = FlowTestText2Input.Text;
+				ReportBuilderField.GeneralDetails.Text3 = FlowTestText3Input.Text;
+				ReportBuilderField.GeneralDetails.Text4 = FlowTestText4Input.Text;
+				ReportBuilderField.GeneralDetails.Scope = (ScopeKind)FlowTestScopeSelector.SelectedIndex;
+				ReportBuilderField.GeneralDetails.Category = (CategoryKind)FlowTestCategorySelector.SelectedIndex;
 
 				// The component and channel are only written when these flags say they are
 				// editable. Otherwise the stored values stay unchanged.
 				if(AlarmQueueField.IsComponentEditable())
 				{
-					ReportBuilderField.KindBDetails.Component = (ComponentType)SelectorBox21.SelectedIndex;
+					ReportBuilderField.KindBDetails.Component = (ComponentType)FlowTestComponentSelector.SelectedIndex;
 				}
 
 				if(AlarmQueueField.IsChannelEditable())
 				{
-					ReportBuilderField.KindBDetails.Channel = (ChannelKind)SelectorBox22.SelectedIndex;
+					ReportBuilderField.KindBDetails.Channel = (ChannelKind)FlowTestChannelSelector.SelectedIndex;
 				}
 
-				if(String.IsNullOrEmpty(InputBox81.Text))
+				if(String.IsNullOrEmpty(FlowTestUserNumberInput.Text))
 				{
 					ReportBuilderField.Count = 0;
 				}
 				else
 				{
-					ReportBuilderField.Count = Int32.Parse(InputBox81.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+					ReportBuilderField.Count = Int32.Parse(FlowTestUserNumberInput.Text, NumberStyles.None, CultureInfo.CurrentCulture);
 				}
 
-				if(String.IsNullOrEmpty(InputBox87.Text))
+				if(String.IsNullOrEmpty(FlowTestNumber1Input.Text))
 				{
 					ReportBuilderField.GeneralDetails.Number1 = 0;
 				}
 				else
 				{
-					ReportBuilderField.GeneralDetails.Number1 = Int32.Parse(InputBox87.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+					ReportBuilderField.GeneralDetails.Number1 = Int32.Parse(FlowTestNumber1Input.Text, NumberStyles.None, CultureInfo.CurrentCulture);
 				}
 
-				if(String.IsNullOrEmpty(InputBox88.Text))
+				if(String.IsNullOrEmpty(FlowTestNumber2Input.Text))
 				{
 					ReportBuilderField.GeneralDetails.Number2 = 0;
 				}
 				else
 				{
-					ReportBuilderField.GeneralDetails.Number2 = Int32.Parse(InputBox88.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+					ReportBuilderField.GeneralDetails.Number2 = Int32.Parse(FlowTestNumber2Input.Text, NumberStyles.None, CultureInfo.CurrentCulture);
 				}
 
-				ReportBuilderField.Remarks = InputBox89.Text;
+				ReportBuilderField.Remarks = FlowTestRemarksInput.Text;
 
-				if(SelectorBox23.SelectedIndex == 0)
+				if(FlowTestToggleSelector.SelectedIndex == 0)
 				{
 					ReportBuilderField.Toggle = ToggleState.Ja;
 				}
@@ -401,23 +401,23 @@ public sealed partial class MainForm : Form
 		}
 		else if(ReportBuilderField.Kind == TestKind.TypeC)
 		{
-			ReportBuilderField.Name = InputBox12.Text;
+			ReportBuilderField.Name = TankNameInput.Text;
 
-			ReportBuilderField.KindCDetails.Text1 = InputBox13.Text;
-			ReportBuilderField.KindCDetails.Text2 = InputBox14.Text;
+			ReportBuilderField.KindCDetails.Text1 = TankText1Input.Text;
+			ReportBuilderField.KindCDetails.Text2 = TankText2Input.Text;
 
-			if(String.IsNullOrEmpty(InputBox15.Text))
+			if(String.IsNullOrEmpty(TankUserNumberInput.Text))
 			{
 				ReportBuilderField.Count = 0;
 			}
 			else
 			{
-				ReportBuilderField.Count = Int32.Parse(InputBox15.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+				ReportBuilderField.Count = Int32.Parse(TankUserNumberInput.Text, NumberStyles.None, CultureInfo.CurrentCulture);
 			}
 
-			ReportBuilderField.Remarks = InputBox16.Text;
+			ReportBuilderField.Remarks = TankRemarksInput.Text;
 
-			if(SelectorBox7.SelectedIndex == 0)
+			if(TankToggleSelector.SelectedIndex == 0)
 			{
 				ReportBuilderField.Toggle = ToggleState.Ja;
 			}
@@ -428,27 +428,27 @@ public sealed partial class MainForm : Form
 		}
 		else if(ReportBuilderField.Kind == TestKind.TypeD)
 		{
-			ReportBuilderField.Name = InputBox68.Text;
+			ReportBuilderField.Name = PitNameInput.Text;
 
-			ReportBuilderField.KindDDetails.Text1 = InputBox69.Text;
-			ReportBuilderField.KindDDetails.Text2 = InputBox70.Text;
-			ReportBuilderField.KindDDetails.Text3 = InputBox75.Text;
-			ReportBuilderField.KindDDetails.Text4 = InputBox71.Text;
-			ReportBuilderField.KindDDetails.Text5 = InputBox76.Text;
-			ReportBuilderField.KindDDetails.Text6 = InputBox78.Text;
+			ReportBuilderField.KindDDetails.Text1 = PitText1Input.Text;
+			ReportBuilderField.KindDDetails.Text2 = PitText2Input.Text;
+			ReportBuilderField.KindDDetails.Text3 = PitText3Input.Text;
+			ReportBuilderField.KindDDetails.Text4 = PitText4Input.Text;
+			ReportBuilderField.KindDDetails.Text5 = PitText5Input.Text;
+			ReportBuilderField.KindDDetails.Text6 = PitText6Input.Text;
 
-			if(String.IsNullOrEmpty(InputBox72.Text))
+			if(String.IsNullOrEmpty(PitUserNumberInput.Text))
 			{
 				ReportBuilderField.Count = 0;
 			}
 			else
 			{
-				ReportBuilderField.Count = Int32.Parse(InputBox72.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+				ReportBuilderField.Count = Int32.Parse(PitUserNumberInput.Text, NumberStyles.None, CultureInfo.CurrentCulture);
 			}
 
-			ReportBuilderField.Remarks = InputBox77.Text;
+			ReportBuilderField.Remarks = PitRemarksInput.Text;
 
-			if(SelectorBox15.SelectedIndex == 0)
+			if(PitToggleSelector.SelectedIndex == 0)
 			{
 				ReportBuilderField.Toggle = ToggleState.Ja;
 			}
@@ -482,7 +482,7 @@ public sealed partial class MainForm : Form
 	{
 		// Store the visible caption before moving on, because ShowCurrentPage overwrites the text
 		// box with the next page's caption.
-		AlarmQueueField.GetCaptions()[AlarmQueueField.GetPageIndex() - 1] = InputBox80.Text;
+		AlarmQueueField.GetCaptions()[AlarmQueueField.GetPageIndex() - 1] = PrintPageCaptionInput.Text;
 		AlarmQueueField.SetPageIndex(AlarmQueueField.GetPageIndex() + 1);
 
 		ShowCurrentPage();
@@ -495,39 +495,39 @@ public sealed partial class MainForm : Form
 		Int32 slotIndex = AlarmQueueField.GetPageIndex() - 1;
 		String imagePath = AlarmQueueField.GetImagePaths()[slotIndex];
 
-		CaptionLabel197.Text = ResourceStrings.GetString(-2118653396) + AlarmQueueField.GetPageIndex().ToString() + ResourceStrings.GetString(-2118653408);
+		PrintPageIndexLabel.Text = ResourceStrings.GetString(-2118653396) + AlarmQueueField.GetPageIndex().ToString() + ResourceStrings.GetString(-2118653408);
 		if(String.IsNullOrEmpty(imagePath) == false)
 		{
 			try
 			{
-				ImageBox3.Image = AppUtilities.LoadBitmap(imagePath);
+				PrintPageImageBox.Image = AppUtilities.LoadBitmap(imagePath);
 			}
-			catch(Exception) { ImageBox3.Image = null; }
+			catch(Exception) { PrintPageImageBox.Image = null; }
 		}
 		else
 		{
-			ImageBox3.Image = null;
+			PrintPageImageBox.Image = null;
 		}
 
-		InputBox80.Text = AlarmQueueField.GetCaptions()[slotIndex];
+		PrintPageCaptionInput.Text = AlarmQueueField.GetCaptions()[slotIndex];
 
 		if(AlarmQueueField.GetPageIndex() > 1)
 		{
-			ActionButton28.Enabled = true;
+			PreviousPageButton.Enabled = true;
 		}
 		else
 		{
-			ActionButton28.Enabled = false;
+			PreviousPageButton.Enabled = false;
 		}
 
 		// The arrays hold four pages, so going forward is turned off on page 4.
 		if(AlarmQueueField.GetPageIndex() < 4)
 		{
-			ActionButton27.Enabled = true;
+			NextPageButton.Enabled = true;
 		}
 		else
 		{
-			ActionButton27.Enabled = false;
+			NextPageButton.Enabled = false;
 		}
 	}
 
@@ -614,7 +614,7 @@ public sealed partial class MainForm : Form
 	private void OnNewRecordClick(Object Sender, EventArgs e)
 	{
 		ReportBuilderField = null;
-		CaptionLabel133.Text = string.Empty;
+		LivePressureLabel.Text = string.Empty;
 		TrendBuffer.SetEditing(false);
 		ActiveConfig.Reset();
 		TrendBuffer.SetProfile(ScanProfile.Main);
@@ -649,33 +649,33 @@ public sealed partial class MainForm : Form
 		AlarmQueueField.SetLogoPath(string.Empty);
 		AlarmQueueField.SetDataPath(string.Empty);
 
-		InputBox42.Text = SettingsStoreField.GetLine1();
-		InputBox43.Text = SettingsStoreField.GetLine2();
-		InputBox41.Text = SettingsStoreField.GetPhone();
-		InputBox44.Text = SettingsStoreField.GetLine3();
-		InputBox45.Text = SettingsStoreField.GetLine4();
-		SelectorBox13.SelectedIndex = (Int32)SettingsStoreField.GetHeaderKind();
+		Line1Input.Text = SettingsStoreField.GetLine1();
+		Line2Input.Text = SettingsStoreField.GetLine2();
+		PhoneInput.Text = SettingsStoreField.GetPhone();
+		Line3Input.Text = SettingsStoreField.GetLine3();
+		Line4Input.Text = SettingsStoreField.GetLine4();
+		HeaderKindSelector.SelectedIndex = (Int32)SettingsStoreField.GetHeaderKind();
 
 		if(SettingsStoreField.GetHeaderKind() == Header.Image)
 		{
 			try
 			{
-				ImageBox2.Image = AppUtilities.LoadBitmap(AppUtilities.AppDirectory + ResourceStrings.GetString(-2118663304) + SettingsStoreField.GetLogoFile());
+				LogoImageBox.Image = AppUtilities.LoadBitmap(AppUtilities.AppDirectory + ResourceStrings.GetString(-2118663304) + SettingsStoreField.GetLogoFile());
 			}
 			catch(Exception) { }
 		}
 
-		InputBox47.Text = SettingsStoreField.GetPageCount().ToString(CultureInfo.InvariantCulture);
-		InputBox46.Text = SettingsStoreField.GetFooterText();
-		SelectorBox14.SelectedIndex = (Int32)SettingsStoreField.GetFooterKind();
+		PageCountInput.Text = SettingsStoreField.GetPageCount().ToString(CultureInfo.InvariantCulture);
+		FooterTextInput.Text = SettingsStoreField.GetFooterText();
+		FooterKindSelector.SelectedIndex = (Int32)SettingsStoreField.GetFooterKind();
 
 		if(SettingsStoreField.GetExtraOption())
 		{
-			SelectorBox29.SelectedIndex = 1;
+			ExtraOptionSelector.SelectedIndex = 1;
 		}
 		else
 		{
-			SelectorBox29.SelectedIndex = 0;
+			ExtraOptionSelector.SelectedIndex = 0;
 		}
 
 		// Starts with no entry selected in this selector.
@@ -689,18 +689,18 @@ public sealed partial class MainForm : Form
 			return;
 		}
 
-		SettingsStoreField.SetLine1(InputBox42.Text);
-		SettingsStoreField.SetLine2(InputBox43.Text);
-		SettingsStoreField.SetPhone(InputBox41.Text);
-		SettingsStoreField.SetLine3(InputBox44.Text);
-		SettingsStoreField.SetLine4(InputBox45.Text);
+		SettingsStoreField.SetLine1(Line1Input.Text);
+		SettingsStoreField.SetLine2(Line2Input.Text);
+		SettingsStoreField.SetPhone(PhoneInput.Text);
+		SettingsStoreField.SetLine3(Line3Input.Text);
+		SettingsStoreField.SetLine4(Line4Input.Text);
 
 		// The header kind and the logo file are updated only when the logo-changed flag is set.
 		// OnHeaderKindChanged sets this flag when the selected kind no longer matches whether a
 		// logo file is stored, and OnBrowseLogoClick when a new logo is chosen.
 		if(AlarmQueueField.IsLogoChanged())
 		{
-			SettingsStoreField.SetHeaderKind((Header)SelectorBox13.SelectedIndex);
+			SettingsStoreField.SetHeaderKind((Header)HeaderKindSelector.SelectedIndex);
 
 			if(SettingsStoreField.GetHeaderKind() == Header.Image)
 			{
@@ -718,18 +718,18 @@ public sealed partial class MainForm : Form
 				SettingsStoreField.SetLogoFile(Path.GetFileName(AlarmQueueField.GetLogoPath()));
 
 				Image logo = AppUtilities.LoadBitmap(AppUtilities.AppDirectory + ResourceStrings.GetString(-2118663304) + SettingsStoreField.GetLogoFile());
-				ImageBox2.Image = logo;
+				LogoImageBox.Image = logo;
 				// The size is stored from the image as it was loaded. OnBrowseLogoClick limits
 				// this to 230 by 70 pixels.
-				SettingsStoreField.SetLogoWidth(ImageBox2.Image.Width);
-				SettingsStoreField.SetLogoHeight(ImageBox2.Image.Height);
+				SettingsStoreField.SetLogoWidth(LogoImageBox.Image.Width);
+				SettingsStoreField.SetLogoHeight(LogoImageBox.Image.Height);
 			}
 			else
 			{
 				// Switching away from an image header deletes the stored logo and sets its size to
 				// 0 by 0.
 				String logoPath = AppUtilities.AppDirectory + ResourceStrings.GetString(-2118663304) + SettingsStoreField.GetLogoFile();
-				ImageBox2.Image = null;
+				LogoImageBox.Image = null;
 				if(File.Exists(logoPath))
 				{
 					File.Delete(logoPath);
@@ -743,11 +743,11 @@ public sealed partial class MainForm : Form
 
 		// The page count is parsed with the current culture by default. OnPageCountTextChanged
 		// marks 0 and non-digit text as invalid.
-		SettingsStoreField.SetPageCount(Int32.Parse(InputBox47.Text));
-		SettingsStoreField.SetFooterText(InputBox46.Text);
-		SettingsStoreField.SetFooterKind((Footer)SelectorBox14.SelectedIndex);
+		SettingsStoreField.SetPageCount(Int32.Parse(PageCountInput.Text));
+		SettingsStoreField.SetFooterText(FooterTextInput.Text);
+		SettingsStoreField.SetFooterKind((Footer)FooterKindSelector.SelectedIndex);
 
-		if(SelectorBox29.SelectedIndex == 0)
+		if(ExtraOptionSelector.SelectedIndex == 0)
 		{
 			SettingsStoreField.SetExtraOption(false);
 		}
@@ -822,7 +822,7 @@ public sealed partial class MainForm : Form
 				AlarmQueueField.SetLogoPath(fileName);
 				// A new logo is a change even when one is already stored.
 				AlarmQueueField.SetLogoChanged(true);
-				ImageBox2.Image = logo;
+				LogoImageBox.Image = logo;
 			}
 		}
 	}
@@ -933,7 +933,7 @@ public sealed partial class MainForm : Form
 	{
 		// Index 0 is the choice that uses a logo. When no logo file is stored it counts as a
 		// change, and when one is stored it does not. The reverse applies to the other choices.
-		if(SelectorBox13.SelectedIndex == 0)
+		if(HeaderKindSelector.SelectedIndex == 0)
 		{
 			if(String.IsNullOrEmpty(SettingsStoreField.GetLogoFile()))
 			{
@@ -944,8 +944,8 @@ public sealed partial class MainForm : Form
 				AlarmQueueField.SetLogoChanged(false);
 			}
 
-			ImageBox2.Enabled = true;
-			ActionButton20.Enabled = true;
+			LogoImageBox.Enabled = true;
+			BrowseLogoButton.Enabled = true;
 		}
 		else
 		{
@@ -958,8 +958,8 @@ public sealed partial class MainForm : Form
 				AlarmQueueField.SetLogoChanged(true);
 			}
 
-			ImageBox2.Enabled = false;
-			ActionButton20.Enabled = false;
+			LogoImageBox.Enabled = false;
+			BrowseLogoButton.Enabled = false;
 		}
 	}
 
@@ -968,24 +968,24 @@ public sealed partial class MainForm : Form
 	{
 		// The configured text is removed on every edit. Setting Text raises this event again, but
 		// the second pass finds nothing to remove.
-		InputBox41.Text = InputBox41.Text.Replace(AppUtilities.ConfigValue, string.Empty);
+		PhoneInput.Text = PhoneInput.Text.Replace(AppUtilities.ConfigValue, string.Empty);
 
 		// An empty phone number is allowed. Anything else must be all digits.
-		if(String.IsNullOrEmpty(InputBox41.Text))
+		if(String.IsNullOrEmpty(PhoneInput.Text))
 		{
-			InputBox41.ForeColor = SystemColors.ControlText;
+			PhoneInput.ForeColor = SystemColors.ControlText;
 			AlarmQueueField.SetPhoneValid(true);
 		}
 		else
 		{
-			if(AppUtilities.IsAllDigits(InputBox41.Text))
+			if(AppUtilities.IsAllDigits(PhoneInput.Text))
 			{
-				InputBox41.ForeColor = SystemColors.ControlText;
+				PhoneInput.ForeColor = SystemColors.ControlText;
 				AlarmQueueField.SetPhoneValid(true);
 			}
 			else
 			{
-				InputBox41.ForeColor = Color.Red;
+				PhoneInput.ForeColor = Color.Red;
 				AlarmQueueField.SetPhoneValid(false);
 			};
 		};
@@ -996,24 +996,24 @@ public sealed partial class MainForm : Form
 	{
 		Int32 pageCount = 0;
 
-		if(Int32.TryParse(InputBox47.Text, NumberStyles.None, CultureInfo.CurrentCulture, out pageCount))
+		if(Int32.TryParse(PageCountInput.Text, NumberStyles.None, CultureInfo.CurrentCulture, out pageCount))
 		{
 			// A page count of 0 is rejected. So is any text that is not plain digits, such as a
 			// sign or spaces.
 			if(pageCount != 0)
 			{
-				InputBox47.ForeColor = SystemColors.ControlText;
+				PageCountInput.ForeColor = SystemColors.ControlText;
 				AlarmQueueField.SetPageCountValid(true);
 			}
 			else
 			{
-				InputBox47.ForeColor = Color.Red;
+				PageCountInput.ForeColor = Color.Red;
 				AlarmQueueField.SetPageCountValid(false);
 			};
 		}
 		else
 		{
-			InputBox47.ForeColor = Color.Red;
+			PageCountInput.ForeColor = Color.Red;
 			AlarmQueueField.SetPageCountValid(false);
 		};
 	}

@@ -64,27 +64,27 @@ public sealed partial class MainForm : Form
 	// picture and caption.
 	private void WireInputs()
 	{
-		InputBox15.TextChanged += Input(InputBox15, delegate { AlarmQueueField.SetHasTankName(InputBox15.Text.Length != 0); });
-		Choice(SelectorBox7, i => { }, AlarmQueueField.SetHasTankType, UpdateResults);
-		Choice(SelectorBox4, i => ReportBuilderField.Tank.CoatingMaterial = (ChannelKind)i, AlarmQueueField.SetHasCoatingMaterial, UpdateResults);
-		Choice(SelectorBox3, i => ReportBuilderField.Tank.Shape = (ShapeKind)i, AlarmQueueField.SetHasShape, UpdateResults);
+		TankUserNumberInput.TextChanged += Input(TankUserNumberInput, delegate { AlarmQueueField.SetHasTankName(TankUserNumberInput.Text.Length != 0); });
+		Choice(TankToggleSelector, i => { }, AlarmQueueField.SetHasTankType, UpdateResults);
+		Choice(TankCoatingMaterialSelector, i => ReportBuilderField.Tank.CoatingMaterial = (ChannelKind)i, AlarmQueueField.SetHasCoatingMaterial, UpdateResults);
+		Choice(TankShapeSelector, i => ReportBuilderField.Tank.Shape = (ShapeKind)i, AlarmQueueField.SetHasShape, UpdateResults);
 		// One box holds the round tank's diameter and the rectangular tank's length.
-		Number(InputBox18, v => ReportBuilderField.Tank.Diameter = ReportBuilderField.Tank.Length = v, p => { AlarmQueueField.SetHasDiameter(p); AlarmQueueField.SetHasLength(p); }, UpdateResults);
-		Number(InputBox19, v => ReportBuilderField.Tank.Width = v, AlarmQueueField.SetHasWidth, UpdateResults);
-		Number(InputBox79, v => ReportBuilderField.Tank.Height = v, AlarmQueueField.SetHasHeight, UpdateResults);
-		Number(InputBox40, v => ReportBuilderField.Tank.FillHeight = v, AlarmQueueField.SetHasFillHeight, UpdateResults);
-		Choice(SelectorBox6, i => ReportBuilderField.Tank.BottomKind = (StateKind)i, AlarmQueueField.SetHasBottomKind, UpdateResults);
-		Number(InputBox20, v => ReportBuilderField.Tank.BottomDiameter = v, AlarmQueueField.SetHasBottomDiameter, UpdateResults);
-		Number(InputBox21, v => ReportBuilderField.Tank.BottomLowerDiameter = v, AlarmQueueField.SetHasBottomLowerDiameter, UpdateResults);
-		Number(InputBox22, v => ReportBuilderField.Tank.BottomDepth = v, AlarmQueueField.SetHasBottomDepth, UpdateResults);
-		Choice(SelectorBox5, i => ReportBuilderField.Tank.PipeMaterial = (ComponentType)i, AlarmQueueField.SetHasPipeMaterial, UpdateResults);
+		Number(TankDiameterOrLengthInput, v => ReportBuilderField.Tank.Diameter = ReportBuilderField.Tank.Length = v, p => { AlarmQueueField.SetHasDiameter(p); AlarmQueueField.SetHasLength(p); }, UpdateResults);
+		Number(TankWidthInput, v => ReportBuilderField.Tank.Width = v, AlarmQueueField.SetHasWidth, UpdateResults);
+		Number(TankHeightInput, v => ReportBuilderField.Tank.Height = v, AlarmQueueField.SetHasHeight, UpdateResults);
+		Number(TankFillHeightInput, v => ReportBuilderField.Tank.FillHeight = v, AlarmQueueField.SetHasFillHeight, UpdateResults);
+		Choice(TankBottomKindSelector, i => ReportBuilderField.Tank.BottomKind = (StateKind)i, AlarmQueueField.SetHasBottomKind, UpdateResults);
+		Number(TankBottomDiameterInput, v => ReportBuilderField.Tank.BottomDiameter = v, AlarmQueueField.SetHasBottomDiameter, UpdateResults);
+		Number(TankBottomLowerDiameterInput, v => ReportBuilderField.Tank.BottomLowerDiameter = v, AlarmQueueField.SetHasBottomLowerDiameter, UpdateResults);
+		Number(TankBottomDepthInput, v => ReportBuilderField.Tank.BottomDepth = v, AlarmQueueField.SetHasBottomDepth, UpdateResults);
+		Choice(TankPipeMaterialSelector, i => ReportBuilderField.Tank.PipeMaterial = (ComponentType)i, AlarmQueueField.SetHasPipeMaterial, UpdateResults);
 		// The pipe diameter is stored in whole millimetres.
-		Number(InputBox23, v => ReportBuilderField.Tank.PipeDiameter = (int)v, AlarmQueueField.SetHasPipeDiameter, UpdateResults);
-		Number(InputBox17, v => ReportBuilderField.Tank.PipeLength = v, AlarmQueueField.SetHasPipeLength, UpdateResults);
+		Number(TankPipeDiameterInput, v => ReportBuilderField.Tank.PipeDiameter = (int)v, AlarmQueueField.SetHasPipeDiameter, UpdateResults);
+		Number(TankPipeLengthInput, v => ReportBuilderField.Tank.PipeLength = v, AlarmQueueField.SetHasPipeLength, UpdateResults);
 		primaryButton.Click += OnPrimaryButtonClick;
-		ImageBox3.Click += OnImageClick;
+		PrintPageImageBox.Click += OnImageClick;
 		// Only the user's edit marks the caption changed, not ShowCurrentPage's own write.
-		InputBox80.TextChanged += delegate { if (InputBox80.Modified) { AlarmQueueField.GetChangedFlags()[AlarmQueueField.GetPageIndex() - 1] = true; } };
+		PrintPageCaptionInput.TextChanged += delegate { if (PrintPageCaptionInput.Modified) { AlarmQueueField.GetChangedFlags()[AlarmQueueField.GetPageIndex() - 1] = true; } };
 	}
 
 	// Pages 1-4: on to the common record data; page 3 only with its tank data complete.
@@ -183,7 +183,7 @@ public sealed partial class MainForm : Form
 
 	private void SetImage(string path)
 	{
-		AlarmQueueField.GetCaptions()[AlarmQueueField.GetPageIndex() - 1] = InputBox80.Text;
+		AlarmQueueField.GetCaptions()[AlarmQueueField.GetPageIndex() - 1] = PrintPageCaptionInput.Text;
 		AlarmQueueField.GetImagePaths()[AlarmQueueField.GetPageIndex() - 1] = path;
 		AlarmQueueField.GetChangedFlags()[AlarmQueueField.GetPageIndex() - 1] = true;
 		ShowCurrentPage();

@@ -427,35 +427,35 @@ public sealed partial class MainForm : Form
     /// </summary>
     void EnsureActiveTabVisible()
     {
-        if (ContentPanel1.VerticalScroll.Enabled && Validator.SelectedIndex == 1)
+        if (PressureTestPanel.VerticalScroll.Enabled && Validator.SelectedIndex == 1)
         {
-            ContentPanel1.ScrollControlIntoView(this.ActiveControl);
+            PressureTestPanel.ScrollControlIntoView(this.ActiveControl);
         }
         else
         {
-            if (Validator.SelectedIndex == 2 && ContentPanel5.VerticalScroll.Enabled)
+            if (Validator.SelectedIndex == 2 && FlowTestPanel.VerticalScroll.Enabled)
             {
-                ContentPanel5.ScrollControlIntoView(this.ActiveControl);
+                FlowTestPanel.ScrollControlIntoView(this.ActiveControl);
             }
-            else if (Validator.SelectedIndex == 3 && ContentPanel2.VerticalScroll.Enabled)
+            else if (Validator.SelectedIndex == 3 && TankPanel.VerticalScroll.Enabled)
             {
-                ContentPanel2.ScrollControlIntoView(this.ActiveControl);
+                TankPanel.ScrollControlIntoView(this.ActiveControl);
             }
-            else if (Validator.SelectedIndex == 4 && ContentPanel3.VerticalScroll.Enabled)
+            else if (Validator.SelectedIndex == 4 && PitPanel.VerticalScroll.Enabled)
             {
-                ContentPanel3.ScrollControlIntoView(this.ActiveControl);
+                PitPanel.ScrollControlIntoView(this.ActiveControl);
             }
-            else if (Validator.SelectedIndex == 5 && ContentPanel7.VerticalScroll.Enabled)
+            else if (Validator.SelectedIndex == 5 && RecordDataPanel.VerticalScroll.Enabled)
             {
-                ContentPanel7.ScrollControlIntoView(this.ActiveControl);
+                RecordDataPanel.ScrollControlIntoView(this.ActiveControl);
             }
-            else if (Validator.SelectedIndex == 7 && ContentPanel4.VerticalScroll.Enabled)
+            else if (Validator.SelectedIndex == 7 && DetailsPanel.VerticalScroll.Enabled)
             {
-                ContentPanel4.ScrollControlIntoView(this.ActiveControl);
+                DetailsPanel.ScrollControlIntoView(this.ActiveControl);
             }
-            else if (Validator.SelectedIndex == 9 && ContentPanel6.VerticalScroll.Enabled)
+            else if (Validator.SelectedIndex == 9 && SettingsPanel.VerticalScroll.Enabled)
             {
-                ContentPanel6.ScrollControlIntoView(this.ActiveControl);
+                SettingsPanel.ScrollControlIntoView(this.ActiveControl);
             }
         }
 
@@ -556,8 +556,8 @@ public sealed partial class MainForm : Form
                     if (StatusMonitorField.GetCurrentStatus() == FolderTarget.PressureSensor || StatusMonitorField.GetCurrentStatus() == FolderTarget.PressureSensorExtended)     //Pressure only for devices with pressure sensor
                     {
                         double pressure = StatusMonitorField.ReadMeasurement(true).GetLow();
-                        if (double.IsNaN(pressure)) CaptionLabel133.Text = ResourceStrings.GetString(-2118676339);
-                        else CaptionLabel133.Text = pressure.ToString(ResourceStrings.GetString(-2118653073));
+                        if (double.IsNaN(pressure)) LivePressureLabel.Text = ResourceStrings.GetString(-2118676339);
+                        else LivePressureLabel.Text = pressure.ToString(ResourceStrings.GetString(-2118653073));
                     }
                 }
                 else
@@ -657,7 +657,7 @@ public sealed partial class MainForm : Form
                 // The sample count serves as the remaining seconds of the settling phase. There is
                 // one decrement per refresh, which happens about once a second.
                 TrendBuffer.SetSampleCount(TrendBuffer.GetSampleCount() - 1);
-                CaptionLabel76.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetSampleCount());
+                CalmingTimeLeftLabel.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetSampleCount());
                 ReportBuilderField.CalmingElapsed = ReportBuilderField.CalmingDuration - TrendBuffer.GetSampleCount();
                 // At zero the form switches to the test phase in the paused state. The next sample
                 // then records the start value.
@@ -699,7 +699,7 @@ public sealed partial class MainForm : Form
                 // The phase counter serves as the remaining seconds of the test. Reaching zero
                 // ends the measurement step.
                 TrendBuffer.SetPhase(TrendBuffer.GetPhase() - 1);
-                CaptionLabel77.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetPhase());
+                TestTimeLeftLabel.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetPhase());
                 ReportBuilderField.TestElapsed = ReportBuilderField.TestDuration - TrendBuffer.GetPhase();
                 if (TrendBuffer.GetPhase() == 0)
                 {
@@ -844,7 +844,7 @@ public sealed partial class MainForm : Form
                 chart.ChartGroups.Group0.ChartData.SeriesList[0].Y.Add(reading.GetLow());
 
                 TrendBuffer.SetSampleCount(TrendBuffer.GetSampleCount() - 1);
-                CaptionLabel76.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetSampleCount());
+                CalmingTimeLeftLabel.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetSampleCount());
                 ReportBuilderField.CalmingElapsed = ReportBuilderField.CalmingDuration - TrendBuffer.GetSampleCount();
                 if (TrendBuffer.GetSampleCount() == 0)
                 {
@@ -950,7 +950,7 @@ public sealed partial class MainForm : Form
                 chart.ChartGroups.Group0.ChartData.SeriesList[0].Y.Add(reading.GetLow());
 
                 TrendBuffer.SetPhase(TrendBuffer.GetPhase() - 1);
-                CaptionLabel77.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetPhase());
+                TestTimeLeftLabel.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetPhase());
                 ReportBuilderField.TestElapsed = ReportBuilderField.TestDuration - TrendBuffer.GetPhase();
                 if (TrendBuffer.GetPhase() == 0)
                 {

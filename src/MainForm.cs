@@ -12,7 +12,7 @@ public sealed partial class MainForm : Form
 		if (!this.AlarmQueueField.HasTankName())
 		{
 			MessageBox.Show(this, "Название резервуара обязательно для ввода.", "АКВА-ДП 1.4", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-			this.InputBox15.Focus();
+			this.TankUserNumberInput.Focus();
 			return false;
 		}
 		// When no tank data is required, only the name is enforced.
@@ -23,13 +23,13 @@ public sealed partial class MainForm : Form
 		if (!this.AlarmQueueField.HasTankType())
 		{
 			MessageBox.Show(this, ResourceStrings.GetString(-2118649044), "АКВА-ДП 1.4", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-			this.SelectorBox7.Focus();
+			this.TankToggleSelector.Focus();
 			return false;
 		}
 		if (!this.AlarmQueueField.HasCoatingMaterial())
 		{
 			MessageBox.Show(this, ResourceStrings.GetString(-2118648369), "АКВА-ДП 1.4", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-			this.SelectorBox4.Focus();
+			this.TankCoatingMaterialSelector.Focus();
 			return false;
 		}
 		// In mode 0 an Ungiessen coating needs no geometry, so validation ends here. UpdateResults
@@ -41,7 +41,7 @@ public sealed partial class MainForm : Form
 		if (!this.AlarmQueueField.HasShape())
 		{
 			MessageBox.Show(this, ResourceStrings.GetString(-2118649610), "АКВА-ДП 1.4", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-			this.SelectorBox3.Focus();
+			this.TankShapeSelector.Focus();
 			return false;
 		}
 		if (this.ReportBuilderField.Tank.Shape == ShapeKind.Quader)
@@ -49,26 +49,26 @@ public sealed partial class MainForm : Form
 			if (!this.AlarmQueueField.HasLength())
 			{
 				MessageBox.Show(this, ResourceStrings.GetString(-2118648405), "АКВА-ДП 1.4", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-				this.InputBox18.Focus();
+				this.TankDiameterOrLengthInput.Focus();
 				return false;
 			}
 			if (!this.AlarmQueueField.HasWidth())
 			{
 				MessageBox.Show(this, ResourceStrings.GetString(-2118648711), "АКВА-ДП 1.4", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-				this.InputBox19.Focus();
+				this.TankWidthInput.Focus();
 				return false;
 			}
 		}
 		else if (!this.AlarmQueueField.HasDiameter())
 		{
 			MessageBox.Show(this, ResourceStrings.GetString(-2118648760), "АКВА-ДП 1.4", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-			this.InputBox18.Focus();
+			this.TankDiameterOrLengthInput.Focus();
 			return false;
 		}
 		if (!this.AlarmQueueField.HasHeight())
 		{
 			MessageBox.Show(this, ResourceStrings.GetString(-2118648812), "АКВА-ДП 1.4", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-			this.InputBox79.Focus();
+			this.TankHeightInput.Focus();
 			return false;
 		}
 		// Fill height is checked only outside modes 0 and 3, and it may equal but not exceed the
@@ -78,13 +78,13 @@ public sealed partial class MainForm : Form
 			if (!this.AlarmQueueField.HasFillHeight())
 			{
 				MessageBox.Show(this, ResourceStrings.GetString(-2118648039), "АКВА-ДП 1.4", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-				this.InputBox40.Focus();
+				this.TankFillHeightInput.Focus();
 				return false;
 			}
 			if (this.ReportBuilderField.Tank.FillHeight > this.ReportBuilderField.Tank.Height)
 			{
 				MessageBox.Show(this, ResourceStrings.GetString(-2118648599), "АКВА-ДП 1.4", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-				this.InputBox40.Focus();
+				this.TankFillHeightInput.Focus();
 				return false;
 			}
 		}
@@ -95,7 +95,7 @@ public sealed partial class MainForm : Form
 			if (!this.AlarmQueueField.HasBottomKind())
 			{
 				MessageBox.Show(this, ResourceStrings.GetString(-2118648198), "АКВА-ДП 1.4", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-				this.SelectorBox6.Focus();
+				this.TankBottomKindSelector.Focus();
 				return false;
 			}
 		}
@@ -106,19 +106,19 @@ public sealed partial class MainForm : Form
 			if (!this.AlarmQueueField.HasBottomDiameter())
 			{
 				MessageBox.Show(this, ResourceStrings.GetString(-2118648240), "АКВА-ДП 1.4", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-				this.InputBox20.Focus();
+				this.TankBottomDiameterInput.Focus();
 				return false;
 			}
 			if (!this.AlarmQueueField.HasBottomLowerDiameter())
 			{
 				MessageBox.Show(this, ResourceStrings.GetString(-2118648296), "АКВА-ДП 1.4", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-				this.InputBox21.Focus();
+				this.TankBottomLowerDiameterInput.Focus();
 				return false;
 			}
 			if (!this.AlarmQueueField.HasBottomDepth())
 			{
 				MessageBox.Show(this, ResourceStrings.GetString(-2118648095), "АКВА-ДП 1.4", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-				this.InputBox22.Focus();
+				this.TankBottomDepthInput.Focus();
 				return false;
 			}
 		}
@@ -127,19 +127,19 @@ public sealed partial class MainForm : Form
 			if (!this.AlarmQueueField.HasPipeMaterial())
 			{
 				MessageBox.Show(this, ResourceStrings.GetString(-2118648660), "АКВА-ДП 1.4", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-				this.SelectorBox5.Focus();
+				this.TankPipeMaterialSelector.Focus();
 				return false;
 			}
 			if (!this.AlarmQueueField.HasPipeDiameter())
 			{
 				MessageBox.Show(this, ResourceStrings.GetString(-2118651009), "АКВА-ДП 1.4", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-				this.InputBox23.Focus();
+				this.TankPipeDiameterInput.Focus();
 				return false;
 			}
 			if (!this.AlarmQueueField.HasPipeLength())
 			{
 				MessageBox.Show(this, ResourceStrings.GetString(-2118651057), "АКВА-ДП 1.4", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-				this.InputBox17.Focus();
+				this.TankPipeLengthInput.Focus();
 				return false;
 			}
 		}
@@ -164,12 +164,12 @@ public sealed partial class MainForm : Form
 				}
 				// Index 0 is computed from Diameter and index 1 from Length and Width. Any other
 				// index leaves the areas and fields unchanged.
-				if (this.SelectorBox3.SelectedIndex == 0)
+				if (this.TankShapeSelector.SelectedIndex == 0)
 				{
 					this.ReportBuilderField.Tank.FloorArea = AppUtilities.GetCircleArea(this.ReportBuilderField.Tank.Diameter);
 					this.ReportBuilderField.Tank.WallArea = AppUtilities.GetLateralArea(this.ReportBuilderField.Tank.Diameter, this.ReportBuilderField.Tank.Height);
-					this.InputBox28.Text = this.ReportBuilderField.Tank.FloorArea.ToString("N3");
-					this.InputBox29.Text = this.ReportBuilderField.Tank.WallArea.ToString("N3");
+					this.TankFloorAreaOutput.Text = this.ReportBuilderField.Tank.FloorArea.ToString("N3");
+					this.TankWallAreaOutput.Text = this.ReportBuilderField.Tank.WallArea.ToString("N3");
 					// Without a bottom kind the floor and wall areas are still shown, but no
 					// totals or offset are computed.
 					if (this.AlarmQueueField.HasBottomKind())
@@ -184,11 +184,11 @@ public sealed partial class MainForm : Form
 							this.ReportBuilderField.Tank.CoatingMass = this.ReportBuilderField.Tank.TotalArea * this.ReportBuilderField.Tank.CoatingFactor;
 							this.ReportBuilderField.Tank.TotalMass = this.ReportBuilderField.Tank.CoatingMass;
 							this.ReportBuilderField.Tank.TotalFactor = this.ReportBuilderField.Tank.CoatingFactor;
-							this.InputBox30.Text = this.ReportBuilderField.Tank.BottomArea.ToString("N3");
-							this.InputBox31.Text = this.ReportBuilderField.Tank.TotalArea.ToString("N3");
-							this.InputBox27.Text = this.ReportBuilderField.WaterSurfaceArea.ToString("N3");
-							this.InputBox24.Text = this.ReportBuilderField.Tank.CoatingMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.CoatingFactor.ToString("N3");
-							this.InputBox26.Text = this.ReportBuilderField.Tank.TotalMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.TotalFactor.ToString("N3");
+							this.TankBottomAreaOutput.Text = this.ReportBuilderField.Tank.BottomArea.ToString("N3");
+							this.TankTotalAreaOutput.Text = this.ReportBuilderField.Tank.TotalArea.ToString("N3");
+							this.TankWaterSurfaceAreaOutput.Text = this.ReportBuilderField.WaterSurfaceArea.ToString("N3");
+							this.TankCoatingMassOutput.Text = this.ReportBuilderField.Tank.CoatingMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.CoatingFactor.ToString("N3");
+							this.TankTotalMassOutput.Text = this.ReportBuilderField.Tank.TotalMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.TotalFactor.ToString("N3");
 							// The cone volume is scaled by 1000 so it can be compared directly
 							// with TotalMass in kilograms. It acts as the mass the bottom can hold
 							// before water rises into the main section.
@@ -265,7 +265,7 @@ public sealed partial class MainForm : Form
 						}
 						else if (this.ReportBuilderField.Tank.BottomKind == StateKind.ohne)
 						{
-							this.InputBox30.Text = string.Empty;
+							this.TankBottomAreaOutput.Text = string.Empty;
 							this.ReportBuilderField.Tank.BottomArea = 0.0;
 							this.TrendBuffer.SetLossRatio(0.0);
 							this.ReportBuilderField.WaterSurfaceArea = this.ReportBuilderField.Tank.FloorArea;
@@ -273,10 +273,10 @@ public sealed partial class MainForm : Form
 							this.ReportBuilderField.Tank.CoatingMass = this.ReportBuilderField.Tank.TotalArea * this.ReportBuilderField.Tank.CoatingFactor;
 							this.ReportBuilderField.Tank.TotalMass = this.ReportBuilderField.Tank.CoatingMass;
 							this.ReportBuilderField.Tank.TotalFactor = this.ReportBuilderField.Tank.CoatingFactor;
-							this.InputBox31.Text = this.ReportBuilderField.Tank.TotalArea.ToString("N3");
-							this.InputBox27.Text = this.ReportBuilderField.WaterSurfaceArea.ToString("N3");
-							this.InputBox24.Text = this.ReportBuilderField.Tank.CoatingMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.CoatingFactor.ToString("N3");
-							this.InputBox26.Text = this.ReportBuilderField.Tank.TotalMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.TotalFactor.ToString("N3");
+							this.TankTotalAreaOutput.Text = this.ReportBuilderField.Tank.TotalArea.ToString("N3");
+							this.TankWaterSurfaceAreaOutput.Text = this.ReportBuilderField.WaterSurfaceArea.ToString("N3");
+							this.TankCoatingMassOutput.Text = this.ReportBuilderField.Tank.CoatingMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.CoatingFactor.ToString("N3");
+							this.TankTotalMassOutput.Text = this.ReportBuilderField.Tank.TotalMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.TotalFactor.ToString("N3");
 							if (this.ReportBuilderField.Tank.TotalMass > 0.0)
 							{
 								// Example: mass 2, floor 4 gives 0.0005 × 1000 = 0.5, × 0.0980665
@@ -286,19 +286,19 @@ public sealed partial class MainForm : Form
 						}
 						else
 						{
-							this.InputBox30.Text = string.Empty;
-							this.InputBox31.Text = string.Empty;
-							this.InputBox24.Text = string.Empty;
-							this.InputBox26.Text = string.Empty;
-							this.InputBox27.Text = string.Empty;
+							this.TankBottomAreaOutput.Text = string.Empty;
+							this.TankTotalAreaOutput.Text = string.Empty;
+							this.TankCoatingMassOutput.Text = string.Empty;
+							this.TankTotalMassOutput.Text = string.Empty;
+							this.TankWaterSurfaceAreaOutput.Text = string.Empty;
 						}
 					}
 				}
-				else if (this.SelectorBox3.SelectedIndex == 1)
+				else if (this.TankShapeSelector.SelectedIndex == 1)
 				{
 					this.ReportBuilderField.Tank.FloorArea = AppUtilities.GetRectangleArea(this.ReportBuilderField.Tank.Length, this.ReportBuilderField.Tank.Width);
 					this.ReportBuilderField.Tank.WallArea = AppUtilities.GetPerimeterCost(this.ReportBuilderField.Tank.Length, this.ReportBuilderField.Tank.Width, this.ReportBuilderField.Tank.Height);
-					this.InputBox30.Text = string.Empty;
+					this.TankBottomAreaOutput.Text = string.Empty;
 					this.ReportBuilderField.Tank.BottomArea = 0.0;
 					this.TrendBuffer.SetLossRatio(0.0);
 					this.ReportBuilderField.WaterSurfaceArea = this.ReportBuilderField.Tank.FloorArea;
@@ -306,12 +306,12 @@ public sealed partial class MainForm : Form
 					this.ReportBuilderField.Tank.CoatingMass = this.ReportBuilderField.Tank.TotalArea * this.ReportBuilderField.Tank.CoatingFactor;
 					this.ReportBuilderField.Tank.TotalMass = this.ReportBuilderField.Tank.CoatingMass;
 					this.ReportBuilderField.Tank.TotalFactor = this.ReportBuilderField.Tank.CoatingFactor;
-					this.InputBox28.Text = this.ReportBuilderField.Tank.FloorArea.ToString("N3");
-					this.InputBox29.Text = this.ReportBuilderField.Tank.WallArea.ToString("N3");
-					this.InputBox31.Text = this.ReportBuilderField.Tank.TotalArea.ToString("N3");
-					this.InputBox27.Text = this.ReportBuilderField.WaterSurfaceArea.ToString("N3");
-					this.InputBox24.Text = this.ReportBuilderField.Tank.CoatingMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.CoatingFactor.ToString("N3");
-					this.InputBox26.Text = this.ReportBuilderField.Tank.TotalMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.TotalFactor.ToString("N3");
+					this.TankFloorAreaOutput.Text = this.ReportBuilderField.Tank.FloorArea.ToString("N3");
+					this.TankWallAreaOutput.Text = this.ReportBuilderField.Tank.WallArea.ToString("N3");
+					this.TankTotalAreaOutput.Text = this.ReportBuilderField.Tank.TotalArea.ToString("N3");
+					this.TankWaterSurfaceAreaOutput.Text = this.ReportBuilderField.WaterSurfaceArea.ToString("N3");
+					this.TankCoatingMassOutput.Text = this.ReportBuilderField.Tank.CoatingMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.CoatingFactor.ToString("N3");
+					this.TankTotalMassOutput.Text = this.ReportBuilderField.Tank.TotalMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.TotalFactor.ToString("N3");
 					if (this.ReportBuilderField.Tank.TotalMass > 0.0)
 					{
 						this.TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(this.ReportBuilderField.Tank.TotalMass / 1000.0 / this.ReportBuilderField.Tank.FloorArea * 1000.0 * 0.0980665 * 100.0)) / 100.0);
@@ -325,23 +325,23 @@ public sealed partial class MainForm : Form
 				// no cone dimensions.
 				if (!this.AlarmQueueField.HasCoatingMaterial() || this.ReportBuilderField.Tank.CoatingMaterial != ChannelKind.Ungiessen)
 				{
-					this.InputBox28.Text = string.Empty;
-					this.InputBox29.Text = string.Empty;
-					this.InputBox30.Text = string.Empty;
-					this.InputBox31.Text = string.Empty;
-					this.InputBox24.Text = string.Empty;
-					this.InputBox26.Text = string.Empty;
-					this.InputBox27.Text = string.Empty;
+					this.TankFloorAreaOutput.Text = string.Empty;
+					this.TankWallAreaOutput.Text = string.Empty;
+					this.TankBottomAreaOutput.Text = string.Empty;
+					this.TankTotalAreaOutput.Text = string.Empty;
+					this.TankCoatingMassOutput.Text = string.Empty;
+					this.TankTotalMassOutput.Text = string.Empty;
+					this.TankWaterSurfaceAreaOutput.Text = string.Empty;
 				}
 				else
 				{
-					this.InputBox24.Text = "отсутствует | не учтено";
-					this.InputBox26.Text = "отсутствует | не учтено";
-					this.InputBox28.Text = "-";
-					this.InputBox29.Text = "-";
-					this.InputBox30.Text = "-";
-					this.InputBox31.Text = "-";
-					this.InputBox27.Text = "-";
+					this.TankCoatingMassOutput.Text = "отсутствует | не учтено";
+					this.TankTotalMassOutput.Text = "отсутствует | не учтено";
+					this.TankFloorAreaOutput.Text = "-";
+					this.TankWallAreaOutput.Text = "-";
+					this.TankBottomAreaOutput.Text = "-";
+					this.TankTotalAreaOutput.Text = "-";
+					this.TankWaterSurfaceAreaOutput.Text = "-";
 					this.ReportBuilderField.WaterSurfaceArea = 0.0;
 					this.ReportBuilderField.Tank.TotalArea = 0.0;
 					this.ReportBuilderField.Tank.FloorArea = 0.0;
@@ -364,7 +364,7 @@ public sealed partial class MainForm : Form
 			if (this.AlarmQueueField.HasShape())
 			{
 				bool tankIncomplete = false;
-				if (this.SelectorBox3.SelectedIndex == 0)
+				if (this.TankShapeSelector.SelectedIndex == 0)
 				{
 					if (this.AlarmQueueField.HasDiameter() && this.AlarmQueueField.HasFillHeight() && this.AlarmQueueField.HasCoatingMaterial())
 					{
@@ -378,7 +378,7 @@ public sealed partial class MainForm : Form
 						tankIncomplete = true;
 					}
 				}
-				else if (this.SelectorBox3.SelectedIndex == 1)
+				else if (this.TankShapeSelector.SelectedIndex == 1)
 				{
 					if (this.AlarmQueueField.HasLength() && this.AlarmQueueField.HasWidth() && this.AlarmQueueField.HasFillHeight() && this.AlarmQueueField.HasCoatingMaterial())
 					{
@@ -394,12 +394,12 @@ public sealed partial class MainForm : Form
 				// in place.
 				if (tankIncomplete)
 				{
-					this.InputBox28.Text = string.Empty;
-					this.InputBox29.Text = string.Empty;
-					this.InputBox31.Text = string.Empty;
-					this.InputBox24.Text = string.Empty;
-					this.InputBox26.Text = string.Empty;
-					this.InputBox27.Text = string.Empty;
+					this.TankFloorAreaOutput.Text = string.Empty;
+					this.TankWallAreaOutput.Text = string.Empty;
+					this.TankTotalAreaOutput.Text = string.Empty;
+					this.TankCoatingMassOutput.Text = string.Empty;
+					this.TankTotalMassOutput.Text = string.Empty;
+					this.TankWaterSurfaceAreaOutput.Text = string.Empty;
 				}
 				else
 				{
@@ -413,12 +413,12 @@ public sealed partial class MainForm : Form
 					this.ReportBuilderField.Tank.CoatingMass = this.ReportBuilderField.Tank.TotalArea * this.ReportBuilderField.Tank.CoatingFactor;
 					this.ReportBuilderField.Tank.TotalMass = this.ReportBuilderField.Tank.CoatingMass;
 					this.ReportBuilderField.Tank.TotalFactor = this.ReportBuilderField.Tank.CoatingFactor;
-					this.InputBox28.Text = this.ReportBuilderField.Tank.FloorArea.ToString("N3");
-					this.InputBox29.Text = this.ReportBuilderField.Tank.WallArea.ToString("N3");
-					this.InputBox31.Text = this.ReportBuilderField.Tank.TotalArea.ToString("N3");
-					this.InputBox27.Text = this.ReportBuilderField.WaterSurfaceArea.ToString("N3");
-					this.InputBox24.Text = this.ReportBuilderField.Tank.CoatingMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.CoatingFactor.ToString("N3");
-					this.InputBox26.Text = this.ReportBuilderField.Tank.TotalMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.TotalFactor.ToString("N3");
+					this.TankFloorAreaOutput.Text = this.ReportBuilderField.Tank.FloorArea.ToString("N3");
+					this.TankWallAreaOutput.Text = this.ReportBuilderField.Tank.WallArea.ToString("N3");
+					this.TankTotalAreaOutput.Text = this.ReportBuilderField.Tank.TotalArea.ToString("N3");
+					this.TankWaterSurfaceAreaOutput.Text = this.ReportBuilderField.WaterSurfaceArea.ToString("N3");
+					this.TankCoatingMassOutput.Text = this.ReportBuilderField.Tank.CoatingMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.CoatingFactor.ToString("N3");
+					this.TankTotalMassOutput.Text = this.ReportBuilderField.Tank.TotalMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.TotalFactor.ToString("N3");
 					if (this.ReportBuilderField.Tank.TotalMass > 0.0)
 					{
 						this.TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(this.ReportBuilderField.Tank.TotalMass / 1000.0 / this.ReportBuilderField.Tank.FloorArea * 1000.0 * 0.0980665 * 100.0)) / 100.0);
@@ -433,7 +433,7 @@ public sealed partial class MainForm : Form
 			bool pipeIncomplete = false;
 			if (this.AlarmQueueField.HasShape())
 			{
-				if (this.SelectorBox3.SelectedIndex == 0)
+				if (this.TankShapeSelector.SelectedIndex == 0)
 				{
 					if (this.AlarmQueueField.HasDiameter() && this.AlarmQueueField.HasFillHeight() && this.AlarmQueueField.HasCoatingMaterial())
 					{
@@ -445,7 +445,7 @@ public sealed partial class MainForm : Form
 						tankIncomplete = true;
 					}
 				}
-				else if (this.SelectorBox3.SelectedIndex == 1)
+				else if (this.TankShapeSelector.SelectedIndex == 1)
 				{
 					if (this.AlarmQueueField.HasLength() && this.AlarmQueueField.HasWidth() && this.AlarmQueueField.HasFillHeight() && this.AlarmQueueField.HasCoatingMaterial())
 					{
@@ -470,28 +470,28 @@ public sealed partial class MainForm : Form
 			}
 			if (tankIncomplete)
 			{
-				this.InputBox28.Text = string.Empty;
-				this.InputBox29.Text = string.Empty;
-				this.InputBox31.Text = string.Empty;
-				this.InputBox24.Text = string.Empty;
-				this.InputBox26.Text = string.Empty;
-				this.InputBox27.Text = string.Empty;
+				this.TankFloorAreaOutput.Text = string.Empty;
+				this.TankWallAreaOutput.Text = string.Empty;
+				this.TankTotalAreaOutput.Text = string.Empty;
+				this.TankCoatingMassOutput.Text = string.Empty;
+				this.TankTotalMassOutput.Text = string.Empty;
+				this.TankWaterSurfaceAreaOutput.Text = string.Empty;
 				// With neither tank nor pipe complete, all outputs are blanked. The offset stays
 				// at 0.
 				if (pipeIncomplete)
 				{
-					this.InputBox31.Text = string.Empty;
-					this.InputBox30.Text = string.Empty;
-					this.InputBox25.Text = string.Empty;
-					this.InputBox26.Text = string.Empty;
+					this.TankTotalAreaOutput.Text = string.Empty;
+					this.TankBottomAreaOutput.Text = string.Empty;
+					this.TankPipeMassOutput.Text = string.Empty;
+					this.TankTotalMassOutput.Text = string.Empty;
 					return;
 				}
 				// With only the pipe complete, just the pipe area and pipe mass are shown. Totals
 				// and the offset are not computed.
 				this.ReportBuilderField.Tank.PipeFactor = 0.1;
 				this.ReportBuilderField.Tank.PipeMass = this.ReportBuilderField.Tank.PipeArea * this.ReportBuilderField.Tank.PipeFactor;
-				this.InputBox30.Text = this.ReportBuilderField.Tank.PipeArea.ToString("N3");
-				this.InputBox25.Text = this.ReportBuilderField.Tank.PipeMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.PipeFactor.ToString("N3");
+				this.TankBottomAreaOutput.Text = this.ReportBuilderField.Tank.PipeArea.ToString("N3");
+				this.TankPipeMassOutput.Text = this.ReportBuilderField.Tank.PipeMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.PipeFactor.ToString("N3");
 			}
 			else
 			{
@@ -504,14 +504,14 @@ public sealed partial class MainForm : Form
 				// The coating mass is computed before the pipe check, so it is stored even when
 				// the pipe is incomplete.
 				this.ReportBuilderField.Tank.CoatingMass = (this.ReportBuilderField.Tank.FloorArea + this.ReportBuilderField.Tank.WallArea) * this.ReportBuilderField.Tank.CoatingFactor;
-				this.InputBox28.Text = this.ReportBuilderField.Tank.FloorArea.ToString("N3");
-				this.InputBox29.Text = this.ReportBuilderField.Tank.WallArea.ToString("N3");
+				this.TankFloorAreaOutput.Text = this.ReportBuilderField.Tank.FloorArea.ToString("N3");
+				this.TankWallAreaOutput.Text = this.ReportBuilderField.Tank.WallArea.ToString("N3");
 				if (pipeIncomplete)
 				{
-					this.InputBox31.Text = string.Empty;
-					this.InputBox30.Text = string.Empty;
-					this.InputBox25.Text = string.Empty;
-					this.InputBox26.Text = string.Empty;
+					this.TankTotalAreaOutput.Text = string.Empty;
+					this.TankBottomAreaOutput.Text = string.Empty;
+					this.TankPipeMassOutput.Text = string.Empty;
+					this.TankTotalMassOutput.Text = string.Empty;
 					return;
 				}
 				this.ReportBuilderField.Tank.TotalArea = this.ReportBuilderField.Tank.FloorArea + this.ReportBuilderField.Tank.WallArea + this.ReportBuilderField.Tank.PipeArea;
@@ -522,12 +522,12 @@ public sealed partial class MainForm : Form
 				// Example: 15 m² of coated surface at 0.1 plus 5 m² of pipe at 0.1 gives 2.0 kg
 				// over 20 m², which is 0.1.
 				this.ReportBuilderField.Tank.TotalFactor = this.ReportBuilderField.Tank.TotalMass / this.ReportBuilderField.Tank.TotalArea;
-				this.InputBox30.Text = this.ReportBuilderField.Tank.PipeArea.ToString("N3");
-				this.InputBox31.Text = this.ReportBuilderField.Tank.TotalArea.ToString("N3");
-				this.InputBox27.Text = this.ReportBuilderField.WaterSurfaceArea.ToString("N3");
-				this.InputBox24.Text = this.ReportBuilderField.Tank.CoatingMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.CoatingFactor.ToString("N3");
-				this.InputBox25.Text = this.ReportBuilderField.Tank.PipeMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.PipeFactor.ToString("N3");
-				this.InputBox26.Text = this.ReportBuilderField.Tank.TotalMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.TotalFactor.ToString("N3");
+				this.TankBottomAreaOutput.Text = this.ReportBuilderField.Tank.PipeArea.ToString("N3");
+				this.TankTotalAreaOutput.Text = this.ReportBuilderField.Tank.TotalArea.ToString("N3");
+				this.TankWaterSurfaceAreaOutput.Text = this.ReportBuilderField.WaterSurfaceArea.ToString("N3");
+				this.TankCoatingMassOutput.Text = this.ReportBuilderField.Tank.CoatingMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.CoatingFactor.ToString("N3");
+				this.TankPipeMassOutput.Text = this.ReportBuilderField.Tank.PipeMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.PipeFactor.ToString("N3");
+				this.TankTotalMassOutput.Text = this.ReportBuilderField.Tank.TotalMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.TotalFactor.ToString("N3");
 				if (this.ReportBuilderField.Tank.TotalMass > 0.0)
 				{
 					// The pipe mass raises the offset, but it is still spread over the tank floor

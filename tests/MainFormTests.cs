@@ -95,16 +95,17 @@ public sealed class MainFormTests
             Click(form, "SaveSettingsButton");
             Assert.Equal(0, Page(form));
             // A new record opens its kind's page; cancelling asks first and returns to the main page.
+            string[] cancelButtons = { "PressureTestCancelButton", "FlowTestCancelButton", "TankCancelButton", "PitCancelButton" };
             for (int kind = 0; kind < 4; kind++)
             {
                 Find<ComboBox>(form, "KindSelector").SelectedIndex = kind;
                 Click(form, "CreateButton");
                 Assert.Equal(1 + kind, Page(form));
                 Answer("No");
-                Click(form, "CancelButton" + (1 + kind));
+                Click(form, cancelButtons[kind]);
                 Assert.Equal(1 + kind, Page(form));
                 Answer("Yes");
-                Click(form, "CancelButton" + (1 + kind));
+                Click(form, cancelButtons[kind]);
                 Assert.Equal(0, Page(form));
             }
         }
@@ -121,9 +122,9 @@ public sealed class MainFormTests
             using (MainForm form = Open())
             {
                 Click(form, "SettingsButton");
-                TextBox phoneBox = Find<TextBox>(form, "InputBox41"), countBox = Find<TextBox>(form, "InputBox47");
+                TextBox phoneBox = Find<TextBox>(form, "PhoneInput"), countBox = Find<TextBox>(form, "PageCountInput");
                 Assert.Equal(count.ToString(), countBox.Text);
-                Find<TextBox>(form, "InputBox42").Text = "Line one";
+                Find<TextBox>(form, "Line1Input").Text = "Line one";
                 phoneBox.Text = "12a";
                 Assert.Equal(Color.Red, phoneBox.ForeColor);
                 Click(form, "SaveSettingsButton");
@@ -139,19 +140,19 @@ public sealed class MainFormTests
                 Assert.Equal(9, Page(form));
                 countBox.Text = "17";
                 // The logo header with no logo stored counts as a change and opens the logo choice.
-                Find<ComboBox>(form, "SelectorBox13").SelectedIndex = 0;
-                Assert.True(Find<PictureBox>(form, "ImageBox2").Enabled && Find<Button>(form, "ActionButton20").Enabled);
-                Find<ComboBox>(form, "SelectorBox13").SelectedIndex = 1;
-                Assert.False(Find<PictureBox>(form, "ImageBox2").Enabled || Find<Button>(form, "ActionButton20").Enabled);
+                Find<ComboBox>(form, "HeaderKindSelector").SelectedIndex = 0;
+                Assert.True(Find<PictureBox>(form, "LogoImageBox").Enabled && Find<Button>(form, "BrowseLogoButton").Enabled);
+                Find<ComboBox>(form, "HeaderKindSelector").SelectedIndex = 1;
+                Assert.False(Find<PictureBox>(form, "LogoImageBox").Enabled || Find<Button>(form, "BrowseLogoButton").Enabled);
                 Click(form, "SaveSettingsButton");
                 Assert.Equal(0, Page(form));
                 // Cancel puts the saved values back.
                 Click(form, "SettingsButton");
-                Find<TextBox>(form, "InputBox42").Text = "changed";
+                Find<TextBox>(form, "Line1Input").Text = "changed";
                 Answer("Yes");
                 Click(form, "CancelSettingsButton");
                 Assert.Equal(0, Page(form));
-                Assert.Equal("Line one", Find<TextBox>(form, "InputBox42").Text);
+                Assert.Equal("Line one", Find<TextBox>(form, "Line1Input").Text);
             }
             SettingsStore restarted = new SettingsStore(AppUtilities.AppDirectory + "settings.txt");
             Assert.Equal(new object[] { "Line one", "0301234", 17L }, new object[] { restarted.GetLine1(), restarted.GetPhone(), restarted.GetPageCount() });
@@ -165,9 +166,9 @@ public sealed class MainFormTests
                         image.Save(Path.Combine(Path.GetTempPath(), logo));
                     }
                     Click(form, "SettingsButton");
-                    Find<ComboBox>(form, "SelectorBox13").SelectedIndex = 0;
+                    Find<ComboBox>(form, "HeaderKindSelector").SelectedIndex = 0;
                     Choose(Path.Combine(Path.GetTempPath(), logo));
-                    Click(form, "ActionButton20");
+                    Click(form, "BrowseLogoButton");
                     Click(form, "SaveSettingsButton");
                     Assert.Equal(logo, settings.GetLogoFile());
                 }
@@ -216,16 +217,16 @@ public sealed class MainFormTests
             // A new record reaches its details at the end of a run; here they are shown directly.
             typeof(MainForm).GetMethod("ShowRecordDetails", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
             Find<TabControl>(form, "Validator").SelectedIndex = 7;
-            Button previous = Find<Button>(form, "ActionButton28"), next = Find<Button>(form, "ActionButton27");
-            TextBox caption = Find<TextBox>(form, "InputBox80");
-            Assert.False(Find<Button>(form, "ActionButton12").Enabled);
-            Assert.Equal("1", Find<Label>(form, "CaptionLabel197").Text);
+            Button previous = Find<Button>(form, "PreviousPageButton"), next = Find<Button>(form, "NextPageButton");
+            TextBox caption = Find<TextBox>(form, "PrintPageCaptionInput");
+            Assert.False(Find<Button>(form, "ReportButton").Enabled);
+            Assert.Equal("1", Find<Label>(form, "PrintPageIndexLabel").Text);
             Assert.False(previous.Enabled);
             caption.Text = "first";
             for (int page = 2; page <= 4; page++)
             {
                 next.PerformClick();
-                Assert.Equal(page.ToString(), Find<Label>(form, "CaptionLabel197").Text);
+                Assert.Equal(page.ToString(), Find<Label>(form, "PrintPageIndexLabel").Text);
                 Assert.Equal(string.Empty, caption.Text);
             }
             Assert.False(next.Enabled);
@@ -291,7 +292,7 @@ public sealed class MainFormDeviceTests
         using (MainForm form = MainFormTests.Open())
         {
             Assert.Equal(0, MainFormTests.Page(form));
-            Label pressure = MainFormTests.Find<Label>(form, "CaptionLabel133");
+            Label pressure = MainFormTests.Find<Label>(form, "LivePressureLabel");
             Label status = MainFormTests.Find<Label>(form, "PrimaryStatusLabel"), state = MainFormTests.Find<Label>(form, "SecondaryStatusLabel");
             MainFormTests.Pump(() => pressure.Text == "1234");
             Assert.Equal("1234 " + DeviceState.Connected, pressure.Text + " " + state.Text);

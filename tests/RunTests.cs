@@ -63,26 +63,26 @@ public sealed class RunTests
 		// MainForm.cs's example: floor 4 and mass 2 give the offset 0.05 (round tank, no bottom).
 		using (MainForm form = Create(2, 0))
 		{
-			Enter(form, "SelectorBox4=1", "SelectorBox3=0", "InputBox18=2.2567583", "InputBox79=2.2567583", "SelectorBox6=1");
-			Assert.Equal(new[] { "4.000", "16.000", "20.000", "4.000", "2.000 кг | 0.100" }, Texts(form, "InputBox28", "InputBox29", "InputBox31", "InputBox27", "InputBox26"));
+			Enter(form, "TankCoatingMaterialSelector=1", "TankShapeSelector=0", "TankDiameterOrLengthInput=2.2567583", "TankHeightInput=2.2567583", "TankBottomKindSelector=1");
+			Assert.Equal(new[] { "4.000", "16.000", "20.000", "4.000", "2.000 кг | 0.100" }, Texts(form, "TankFloorAreaOutput", "TankWallAreaOutput", "TankTotalAreaOutput", "TankWaterSurfaceAreaOutput", "TankTotalMassOutput"));
 			Assert.Equal(0.05, Member<ProcessingState>(form, "TrendBuffer").GetStartOffset());
 			// Without a shape an Ungiessen coating counts nothing and drops the bottom.
-			Enter(form, "SelectorBox3=-1", "SelectorBox4=0");
-			Assert.Equal(new[] { "-", "отсутствует | не учтено" }, Texts(form, "InputBox31", "InputBox26"));
+			Enter(form, "TankShapeSelector=-1", "TankCoatingMaterialSelector=0");
+			Assert.Equal(new[] { "-", "отсутствует | не учтено" }, Texts(form, "TankTotalAreaOutput", "TankTotalMassOutput"));
 			Assert.Equal(StateKind.ohne, Member<CacheEntry>(form, "ReportBuilderField").Tank.BottomKind);
 		}
 		// Mode 2's example: 15 m² of tank and 5 m² of pipe at 0.1 give 2.0 kg over 20 m², factor 0.1;
 		// an uncoated tank leaves the pipe's 0.5 kg over the same area.
 		using (MainForm form = Create(2, 2))
 		{
-			Enter(form, "SelectorBox3=1", "InputBox18=1.5", "InputBox19=1.5", "InputBox40=2.125", "SelectorBox4=1", "SelectorBox5=1", "InputBox23=100", "InputBox17=15.9154943");
-			Assert.Equal(new[] { "2.250", "12.750", "5.000", "20.000", "0.500 кг | 0.100", "2.000 кг | 0.100" }, Texts(form, "InputBox28", "InputBox29", "InputBox30", "InputBox31", "InputBox25", "InputBox26"));
+			Enter(form, "TankShapeSelector=1", "TankDiameterOrLengthInput=1.5", "TankWidthInput=1.5", "TankFillHeightInput=2.125", "TankCoatingMaterialSelector=1", "TankPipeMaterialSelector=1", "TankPipeDiameterInput=100", "TankPipeLengthInput=15.9154943");
+			Assert.Equal(new[] { "2.250", "12.750", "5.000", "20.000", "0.500 кг | 0.100", "2.000 кг | 0.100" }, Texts(form, "TankFloorAreaOutput", "TankWallAreaOutput", "TankBottomAreaOutput", "TankTotalAreaOutput", "TankPipeMassOutput", "TankTotalMassOutput"));
 			Assert.Equal(0.09, Member<ProcessingState>(form, "TrendBuffer").GetStartOffset());
-			Enter(form, "SelectorBox4=0");
-			Assert.Equal("0.500 кг | 0.025", Texts(form, "InputBox26")[0]);
+			Enter(form, "TankCoatingMaterialSelector=0");
+			Assert.Equal("0.500 кг | 0.025", Texts(form, "TankTotalMassOutput")[0]);
 			// A new record takes what the page shows.
 			MainFormTests.Answer("Yes");
-			MainFormTests.Click(form, "CancelButton3");
+			MainFormTests.Click(form, "TankCancelButton");
 			MainFormTests.Click(form, "CreateButton");
 			Assert.Equal(15.9154943, Member<CacheEntry>(form, "ReportBuilderField").Tank.PipeLength);
 		}
@@ -98,11 +98,11 @@ public sealed class RunTests
 			{
 				// A rectangle counts its sides only: a diameter alone gives no section.
 				Enter(form, "Shape1=1", "Diameter1=2");
-				Assert.Equal(new[] { "", "", "" }, Texts(form, "InputBox65", "InputBox66", "InputBox67"));
+				Assert.Equal(new[] { "", "", "" }, Texts(form, "PitVolumeLimitOutput", "PitWaterSurfaceAreaOutput", "PitTestDurationOutput"));
 				Assert.Equal(0, Member<ProcessingState>(form, "TrendBuffer").GetStartOffset());
 				Enter(form, "Length1=2", "Width1=2");
 				int seconds = 240 * (subType + 1);
-				Assert.Equal(new[] { seconds.ToString(), "4", AppUtilities.FormatMinutesSeconds(seconds) }, Texts(form, "InputBox65", "InputBox66", "InputBox67"));
+				Assert.Equal(new[] { seconds.ToString(), "4", AppUtilities.FormatMinutesSeconds(seconds) }, Texts(form, "PitVolumeLimitOutput", "PitWaterSurfaceAreaOutput", "PitTestDurationOutput"));
 				Assert.Equal(seconds, Member<ProcessingState>(form, "TrendBuffer").GetPhase());
 			}
 		}
@@ -111,14 +111,14 @@ public sealed class RunTests
 		using (MainForm form = Create(3, 2))
 		{
 			Enter(form, "HoseDiameter=2");
-			Assert.Equal(Math.PI.ToString(), Texts(form, "InputBox66")[0]);
+			Assert.Equal(Math.PI.ToString(), Texts(form, "PitWaterSurfaceAreaOutput")[0]);
 		}
 		using (MainForm form = Create(3, 3))
 		{
 			Enter(form, "HoseDiameter=0.5", "HoseLength=2", "UpperDiameter=0.4", "UpperHeight=0.3", "MiddleHeight=0.2", "LowerDiameter=0.1", "ConeHeight=0.1");
-			Assert.Equal(string.Empty, Texts(form, "InputBox65")[0]);
+			Assert.Equal(string.Empty, Texts(form, "PitVolumeLimitOutput")[0]);
 			Enter(form, "BaseOffset=50");
-			string[] shown = Texts(form, "InputBox121", "InputBox65");
+			string[] shown = Texts(form, "PitSurfaceAreaOutput", "PitVolumeLimitOutput");
 			Assert.Equal(Math.Floor(double.Parse(shown[0]) * 400).ToString(), shown[1]);
 			// The check's loss for a drop of 39.2 (0.3997 m of water), within the upper parts: their
 			// circle above the cone's 0.15 m, plus the cone's and base's volumes.
@@ -144,20 +144,20 @@ public sealed class RunTests
 			Action<string> stopsAt = name =>
 			{
 				MainFormTests.Answer("OK");
-				MainFormTests.Click(form, "NextButton3");
+				MainFormTests.Click(form, "TankNextButton");
 				Assert.Equal(3, MainFormTests.Page(form));
 				Assert.Equal(name, form.ActiveControl.Name);
 			};
-			stopsAt("InputBox15");
-			Enter(form, "InputBox15=7");
-			stopsAt("SelectorBox7");
-			Enter(form, "SelectorBox7=0", "SelectorBox4=1", "SelectorBox3=0", "InputBox18=2", "InputBox79=3", "InputBox40=4");
-			stopsAt("InputBox40");
+			stopsAt("TankUserNumberInput");
+			Enter(form, "TankUserNumberInput=7");
+			stopsAt("TankToggleSelector");
+			Enter(form, "TankToggleSelector=0", "TankCoatingMaterialSelector=1", "TankShapeSelector=0", "TankDiameterOrLengthInput=2", "TankHeightInput=3", "TankFillHeightInput=4");
+			stopsAt("TankFillHeightInput");
 			// The stored bottom kind of a new record is Kegel (0), so its dimensions are asked for.
-			Enter(form, "InputBox40=3");
-			stopsAt("InputBox20");
-			Enter(form, "SelectorBox6=1");
-			MainFormTests.Click(form, "NextButton3");
+			Enter(form, "TankFillHeightInput=3");
+			stopsAt("TankBottomDiameterInput");
+			Enter(form, "TankBottomKindSelector=1");
+			MainFormTests.Click(form, "TankNextButton");
 			Assert.Equal(5, MainFormTests.Page(form));
 		}
 	}
@@ -252,36 +252,36 @@ public sealed class RunTests
 				CategoryItem category = new CategoryItem();
 				category.SetName("Tanks");
 				Member<List<CategoryItem>>(form, "PendingItems").Add(category);
-				MainFormTests.Find<ComboBox>(form, "SelectorBox2").Items.Add(category.GetName());
-				Enter(form, "InputBox59=1.5", "TestPressure=10", "AllowedDrop=0.5");
-				MainFormTests.Click(form, "NextButton1");
-				Enter(form, "MaskedInput1=12/13/2026", "MaskedInput2=12/13/2026", "SelectorBox2=0", "CalmingInput=1", "TestInput=2");
+				MainFormTests.Find<ComboBox>(form, "ProfileSelector").Items.Add(category.GetName());
+				Enter(form, "PressureTestRatioInput=1.5", "TestPressure=10", "AllowedDrop=0.5");
+				MainFormTests.Click(form, "PressureTestNextButton");
+				Enter(form, "MeasurementDateInput=12/13/2026", "SecondaryDateInput=12/13/2026", "ProfileSelector=0", "CalmingInput=1", "TestInput=2");
 				MainFormTests.Click(form, "StartButton");
 				ProcessingState state = Member<ProcessingState>(form, "TrendBuffer");
 				Button primary = MainFormTests.Find<Button>(form, "primaryButton");
 				Func<string, Color> colour = n => MainFormTests.Find<Control>(form, n).ForeColor;
 				// Filling: the phase button waits for the target, 1.1 x the entered test pressure.
-				Assert.True(MainFormTests.Pump(() => Texts(form, "CaptionLabel73")[0] == "-1"));
+				Assert.True(MainFormTests.Pump(() => Texts(form, "CurrentValueLabel")[0] == "-1"));
 				Assert.Equal(6, MainFormTests.Page(form));
 				Assert.False(primary.Enabled);
 				devices.Write("secondary=10.9");
-				Assert.True(MainFormTests.Pump(() => Texts(form, "CaptionLabel73")[0] == "10.9"));
+				Assert.True(MainFormTests.Pump(() => Texts(form, "CurrentValueLabel")[0] == "10.9"));
 				Assert.False(primary.Enabled);
 				devices.Write("secondary=12.3");
 				Assert.True(MainFormTests.Pump(() => primary.Enabled));
 				primary.PerformClick();
 				// 1 s settling, then 2 s of test from the start value; the steady reading is within the entered drop.
 				Assert.True(MainFormTests.Pump(() => state.GetActiveItem() == Phase.Ablassen));
-				Assert.Equal(new[] { "12.3", "00:00", "00:00", "12.3", "0", "0.5" }, Texts(form, "valueLabel", "CaptionLabel76", "CaptionLabel77", "CaptionLabel85", "CaptionLabel86", "CaptionLabel87"));
-				Assert.Equal(new[] { Color.Green, Color.Green }, new[] { colour("CaptionLabel73"), colour("CaptionLabel86") });
+				Assert.Equal(new[] { "12.3", "00:00", "00:00", "12.3", "0", "0.5" }, Texts(form, "valueLabel", "CalmingTimeLeftLabel", "TestTimeLeftLabel", "LastPressureLabel", "ResultValueLabel", "LimitValueLabel"));
+				Assert.Equal(new[] { Color.Green, Color.Green }, new[] { colour("CurrentValueLabel"), colour("ResultValueLabel") });
 				Assert.Equal(PaperSize.Ok, Member<CacheEntry>(form, "ReportBuilderField").Status);
 				// Drained to 0 the run ends, and the phase button opens its details.
 				devices.Write("secondary=0");
 				Assert.True(MainFormTests.Pump(() => state.GetActiveItem() == Phase.Ende && primary.Enabled));
 				primary.PerformClick();
-				Assert.Equal(new[] { "7", "Ok" }, new[] { MainFormTests.Page(form).ToString(), Texts(form, "CaptionLabel127")[0] });
+				Assert.Equal(new[] { "7", "Ok" }, new[] { MainFormTests.Page(form).ToString(), Texts(form, "RecordStatusLabel")[0] });
 				MainFormTests.Answer("Yes");
-				MainFormTests.Click(form, "CancelButton7");
+				MainFormTests.Click(form, "DetailsCancelButton");
 				Assert.True(MainFormTests.Pump(() => MainFormTests.Page(form) == 0));
 			}
 		}
