@@ -78,18 +78,18 @@ public sealed partial class MainForm : Form
 
         public void CreateArchive()
         {
-            ulong AvailMemory; ulong TotalMemory; ulong LoadMemory;
+            ulong freeBytes; ulong totalBytes; ulong totalFreeBytes;
             bool Successful;
-            NativeMethods.GetDiskFreeSpace(this.folder, out AvailMemory, out TotalMemory, out LoadMemory);
+            NativeMethods.GetDiskFreeSpaceEx(this.folder, out freeBytes, out totalBytes, out totalFreeBytes);
 
-            string ReportName = Path.Combine(this.folder, ResourceStrings.GetString(-2118660902) + DateTime.Now.ToString(ResourceStrings.GetString(-2118660926)) + ResourceStrings.GetString(-2118660956));
+            string archivePath = Path.Combine(this.folder, ResourceStrings.GetString(-2118660902) + DateTime.Now.ToString(ResourceStrings.GetString(-2118660926)) + ResourceStrings.GetString(-2118660956));
 
             // Both sides of this comparison are in bytes. A size equal to the free space is
             // refused.
-            if ((ulong)(this.request.size) < AvailMemory)
+            if ((ulong)(this.request.size) < freeBytes)
             {
                 C1ZipFile zip = new C1ZipFile();
-                zip.Create(ReportName);
+                zip.Create(archivePath);
 
                 // Any failure while collecting files abandons the whole archive. The partial file
                 // is deleted further down.
@@ -162,7 +162,7 @@ public sealed partial class MainForm : Form
 
             if (Successful)
             {
-                this.request.form.ShowStatus(ResourceStrings.GetString(-2118663633) + ReportName + ResourceStrings.GetString(-2118663451));
+                this.request.form.ShowStatus(ResourceStrings.GetString(-2118663633) + archivePath + ResourceStrings.GetString(-2118663451));
                 Application.DoEvents();
                 Thread.Sleep(4 * 1000);
             }
@@ -170,9 +170,9 @@ public sealed partial class MainForm : Form
             {
                 // An archive is never left behind after a failure, whether the failure came from
                 // low space or an exception.
-                if (File.Exists(ReportName))
+                if (File.Exists(archivePath))
                 {
-                    File.Delete(ReportName);
+                    File.Delete(archivePath);
                 }
             }
         }

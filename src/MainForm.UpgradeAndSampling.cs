@@ -521,7 +521,7 @@ public sealed partial class MainForm : Form
         if (TrendBuffer.GetIsComplete())
         {
             ActiveConfig.Stop();
-            NativeMethods.SetThreadExecutionState(NativeMethods.TraceLevel.Continuous);
+            NativeMethods.SetThreadExecutionState(NativeMethods.ExecutionState.Continuous);
             return;
         }
 
@@ -537,7 +537,7 @@ public sealed partial class MainForm : Form
             if (TrendBuffer.GetIsComplete())
             {
                 ActiveConfig.Stop();
-                NativeMethods.SetThreadExecutionState(NativeMethods.TraceLevel.Continuous);
+                NativeMethods.SetThreadExecutionState(NativeMethods.ExecutionState.Continuous);
                 return;
             }
 
@@ -550,7 +550,7 @@ public sealed partial class MainForm : Form
                 LastRefreshTime = e.GetTimestamp();
                 // The system and display are kept awake while a test is running. The flag is
                 // returned to continuous only when the test is complete.
-                NativeMethods.SetThreadExecutionState(NativeMethods.TraceLevel.SystemRequired | NativeMethods.TraceLevel.DisplayRequired);
+                NativeMethods.SetThreadExecutionState(NativeMethods.ExecutionState.SystemRequired | NativeMethods.ExecutionState.DisplayRequired);
                 if (ReportBuilderField == null)
                 {
                     if (StatusMonitorField.GetCurrentStatus() == FolderTarget.PressureSensor || StatusMonitorField.GetCurrentStatus() == FolderTarget.PressureSensorExtended)     //Pressure only for devices with pressure sensor

@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 internal static class NativeMethods
 {
     [Flags]
-    internal enum TraceLevel : uint
+    internal enum ExecutionState : uint
     {
         SystemRequired = 0x1,
         DisplayRequired = 0x2,
@@ -16,10 +16,10 @@ internal static class NativeMethods
     }
 
     [DllImport("kernel32.dll")]
-    internal static extern TraceLevel SetThreadExecutionState(TraceLevel flags);
+    internal static extern ExecutionState SetThreadExecutionState(ExecutionState flags);
 
     // Auto: the wide function on Windows, a UTF-8 path for the stand-in elsewhere.
-    [DllImport("kernel32.dll", EntryPoint = "GetDiskFreeSpaceEx", CharSet = CharSet.Auto, SetLastError = true)]
+    [DllImport("kernel32.dll", CharSet = CharSet.Auto, SetLastError = true)]
     [return: MarshalAs(UnmanagedType.Bool)]
-    internal static extern bool GetDiskFreeSpace(string directory, out ulong freeBytesAvailable, out ulong totalBytes, out ulong totalFreeBytes);
+    internal static extern bool GetDiskFreeSpaceEx(string directory, out ulong freeBytesAvailable, out ulong totalBytes, out ulong totalFreeBytes);
 }
