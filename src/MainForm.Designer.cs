@@ -83,8 +83,8 @@ public sealed partial class MainForm
 		PressureTestRatioInput = Row(PressureTestPanel, "Ratio", new TextBox(), "PressureTestRatioInput");
 		// The pressure test's own values: its test pressure (the fill target is 1.1 times it) and
 		// the allowed drop.
-		Number(Row(PressureTestPanel, "TestPressure", new TextBox(), "TestPressure"), v => ReportBuilderField.KindADetails.TestPressure = v, null, null);
-		Number(Row(PressureTestPanel, "AllowedDrop", new TextBox(), "AllowedDrop"), v => ReportBuilderField.KindADetails.AllowedDrop = v, null, null);
+		Number(Row(PressureTestPanel, "TestPressure", new TextBox(), "TestPressure"), v => RecordField.KindADetails.TestPressure = v, null, null);
+		Number(Row(PressureTestPanel, "AllowedDrop", new TextBox(), "AllowedDrop"), v => RecordField.KindADetails.AllowedDrop = v, null, null);
 		Action(PressureTestPanel, "PressureTestCancelButton", "Cancel", 0, OnCancelEditClick);
 		Action(PressureTestPanel, "PressureTestNextButton", "Next", 1, OnTypePageNextClick);
 
@@ -157,27 +157,27 @@ public sealed partial class MainForm
 		// The test parameters: the mode, three sections (shape, length, width, diameter), then the
 		// eight values of the Saugend subtype, each with its flag.
 		object[] shapes = { nameof(ShapeKind.Runde), nameof(ShapeKind.Quader), nameof(ShapeKind.Gemischt) };
-		Choice(Row(PitPanel, "Mode", Combo(Values(typeof(Direction), 2)), "Mode"), i => ReportBuilderField.KindDDetails.Mode = (Direction)i, null, CalculateAndShowResult);
-		Choice(Row(PitPanel, "Shape1", Combo(shapes), "Shape1"), i => ReportBuilderField.KindDDetails.Shape1 = (ShapeKind)i, null, CalculateAndShowResult);
-		Number(Row(PitPanel, "Length1", new TextBox(), "Length1"), v => ReportBuilderField.KindDDetails.Length1 = v, null, CalculateAndShowResult);
-		Number(Row(PitPanel, "Width1", new TextBox(), "Width1"), v => ReportBuilderField.KindDDetails.Width1 = v, null, CalculateAndShowResult);
-		Number(Row(PitPanel, "Diameter1", new TextBox(), "Diameter1"), v => ReportBuilderField.KindDDetails.Diameter1 = v, null, CalculateAndShowResult);
-		Choice(Row(PitPanel, "Shape2", Combo(shapes), "Shape2"), i => ReportBuilderField.KindDDetails.Shape2 = (ShapeKind)i, null, CalculateAndShowResult);
-		Number(Row(PitPanel, "Length2", new TextBox(), "Length2"), v => ReportBuilderField.KindDDetails.Length2 = v, null, CalculateAndShowResult);
-		Number(Row(PitPanel, "Width2", new TextBox(), "Width2"), v => ReportBuilderField.KindDDetails.Width2 = v, null, CalculateAndShowResult);
-		Number(Row(PitPanel, "Diameter2", new TextBox(), "Diameter2"), v => ReportBuilderField.KindDDetails.Diameter2 = v, null, CalculateAndShowResult);
-		Choice(Row(PitPanel, "Shape3", Combo(shapes), "Shape3"), i => ReportBuilderField.KindDDetails.Shape3 = (ShapeKind)i, null, CalculateAndShowResult);
-		Number(Row(PitPanel, "Length3", new TextBox(), "Length3"), v => ReportBuilderField.KindDDetails.Length3 = v, null, CalculateAndShowResult);
-		Number(Row(PitPanel, "Width3", new TextBox(), "Width3"), v => ReportBuilderField.KindDDetails.Width3 = v, null, CalculateAndShowResult);
-		Number(Row(PitPanel, "Diameter3", new TextBox(), "Diameter3"), v => ReportBuilderField.KindDDetails.Diameter3 = v, null, CalculateAndShowResult);
-		Number(Row(PitPanel, "HoseDiameter", new TextBox(), "HoseDiameter"), v => ReportBuilderField.KindDDetails.HoseDiameter = v, AlarmQueueField.SetHasHoseDiameter, CalculateAndShowResult);
-		Number(Row(PitPanel, "HoseLength", new TextBox(), "HoseLength"), v => ReportBuilderField.KindDDetails.HoseLength = v, AlarmQueueField.SetHasHoseLength, CalculateAndShowResult);
-		Number(Row(PitPanel, "UpperDiameter", new TextBox(), "UpperDiameter"), v => ReportBuilderField.KindDDetails.UpperDiameter = v, AlarmQueueField.SetHasUpperDiameter, CalculateAndShowResult);
-		Number(Row(PitPanel, "UpperHeight", new TextBox(), "UpperHeight"), v => ReportBuilderField.KindDDetails.UpperHeight = v, AlarmQueueField.SetHasUpperHeight, CalculateAndShowResult);
-		Number(Row(PitPanel, "MiddleHeight", new TextBox(), "MiddleHeight"), v => ReportBuilderField.KindDDetails.MiddleHeight = v, AlarmQueueField.SetHasMiddleHeight, CalculateAndShowResult);
-		Number(Row(PitPanel, "LowerDiameter", new TextBox(), "LowerDiameter"), v => ReportBuilderField.KindDDetails.LowerDiameter = v, AlarmQueueField.SetHasLowerDiameter, CalculateAndShowResult);
-		Number(Row(PitPanel, "ConeHeight", new TextBox(), "ConeHeight"), v => ReportBuilderField.KindDDetails.ConeHeight = v, AlarmQueueField.SetHasConeHeight, CalculateAndShowResult);
-		Number(Row(PitPanel, "BaseOffset", new TextBox(), "BaseOffset"), v => ReportBuilderField.KindDDetails.BaseOffset = (int)v, AlarmQueueField.SetHasBaseOffset, CalculateAndShowResult);
+		Choice(Row(PitPanel, "Mode", Combo(Values(typeof(Direction), 2)), "Mode"), i => RecordField.KindDDetails.Mode = (Direction)i, null, CalculateAndShowResult);
+		Choice(Row(PitPanel, "Shape1", Combo(shapes), "Shape1"), i => RecordField.KindDDetails.Shape1 = (ShapeKind)i, null, CalculateAndShowResult);
+		Number(Row(PitPanel, "Length1", new TextBox(), "Length1"), v => RecordField.KindDDetails.Length1 = v, null, CalculateAndShowResult);
+		Number(Row(PitPanel, "Width1", new TextBox(), "Width1"), v => RecordField.KindDDetails.Width1 = v, null, CalculateAndShowResult);
+		Number(Row(PitPanel, "Diameter1", new TextBox(), "Diameter1"), v => RecordField.KindDDetails.Diameter1 = v, null, CalculateAndShowResult);
+		Choice(Row(PitPanel, "Shape2", Combo(shapes), "Shape2"), i => RecordField.KindDDetails.Shape2 = (ShapeKind)i, null, CalculateAndShowResult);
+		Number(Row(PitPanel, "Length2", new TextBox(), "Length2"), v => RecordField.KindDDetails.Length2 = v, null, CalculateAndShowResult);
+		Number(Row(PitPanel, "Width2", new TextBox(), "Width2"), v => RecordField.KindDDetails.Width2 = v, null, CalculateAndShowResult);
+		Number(Row(PitPanel, "Diameter2", new TextBox(), "Diameter2"), v => RecordField.KindDDetails.Diameter2 = v, null, CalculateAndShowResult);
+		Choice(Row(PitPanel, "Shape3", Combo(shapes), "Shape3"), i => RecordField.KindDDetails.Shape3 = (ShapeKind)i, null, CalculateAndShowResult);
+		Number(Row(PitPanel, "Length3", new TextBox(), "Length3"), v => RecordField.KindDDetails.Length3 = v, null, CalculateAndShowResult);
+		Number(Row(PitPanel, "Width3", new TextBox(), "Width3"), v => RecordField.KindDDetails.Width3 = v, null, CalculateAndShowResult);
+		Number(Row(PitPanel, "Diameter3", new TextBox(), "Diameter3"), v => RecordField.KindDDetails.Diameter3 = v, null, CalculateAndShowResult);
+		Number(Row(PitPanel, "HoseDiameter", new TextBox(), "HoseDiameter"), v => RecordField.KindDDetails.HoseDiameter = v, AlarmQueueField.SetHasHoseDiameter, CalculateAndShowResult);
+		Number(Row(PitPanel, "HoseLength", new TextBox(), "HoseLength"), v => RecordField.KindDDetails.HoseLength = v, AlarmQueueField.SetHasHoseLength, CalculateAndShowResult);
+		Number(Row(PitPanel, "UpperDiameter", new TextBox(), "UpperDiameter"), v => RecordField.KindDDetails.UpperDiameter = v, AlarmQueueField.SetHasUpperDiameter, CalculateAndShowResult);
+		Number(Row(PitPanel, "UpperHeight", new TextBox(), "UpperHeight"), v => RecordField.KindDDetails.UpperHeight = v, AlarmQueueField.SetHasUpperHeight, CalculateAndShowResult);
+		Number(Row(PitPanel, "MiddleHeight", new TextBox(), "MiddleHeight"), v => RecordField.KindDDetails.MiddleHeight = v, AlarmQueueField.SetHasMiddleHeight, CalculateAndShowResult);
+		Number(Row(PitPanel, "LowerDiameter", new TextBox(), "LowerDiameter"), v => RecordField.KindDDetails.LowerDiameter = v, AlarmQueueField.SetHasLowerDiameter, CalculateAndShowResult);
+		Number(Row(PitPanel, "ConeHeight", new TextBox(), "ConeHeight"), v => RecordField.KindDDetails.ConeHeight = v, AlarmQueueField.SetHasConeHeight, CalculateAndShowResult);
+		Number(Row(PitPanel, "BaseOffset", new TextBox(), "BaseOffset"), v => RecordField.KindDDetails.BaseOffset = (int)v, AlarmQueueField.SetHasBaseOffset, CalculateAndShowResult);
 		PitVolumeLimitOutput = Row(PitPanel, "VolumeLimit", Output(), "PitVolumeLimitOutput");
 		PitWaterSurfaceAreaOutput = Row(PitPanel, "WaterSurfaceArea", Output(), "PitWaterSurfaceAreaOutput");
 		PitTestDurationOutput = Row(PitPanel, "TestDuration", Output(), "PitTestDurationOutput");

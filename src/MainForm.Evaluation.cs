@@ -18,7 +18,7 @@ public sealed partial class MainForm : Form
 	private void ApplyMeasurement()
 	{
 		//Aktuelles Datenframe zur Iteration holen.
-		TimingRecord record = StatusMonitorField.ReadMeasurement(TrendBuffer.GetIsVerbose());
+		TimingRecord record = DeviceMonitorField.ReadMeasurement(TrendBuffer.GetIsVerbose());
 
 		//Prüfen, ob Iteration möglich.
 		if (!PlotReading(record)) {
@@ -59,7 +59,7 @@ public sealed partial class MainForm : Form
 				//Iterationszähler herabsetzen.
 				TrendBuffer.SetSampleCount(TrendBuffer.GetSampleCount() - 1);
 				CalmingTimeLeftLabel.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetSampleCount());
-				ReportBuilderField.SettleElapsed = ReportBuilderField.SettleSeconds - TrendBuffer.GetSampleCount();
+				RecordField.SettleElapsed = RecordField.SettleSeconds - TrendBuffer.GetSampleCount();
 
 				//Prüfen, ob Iterationen abgeschlossen.
 				if (TrendBuffer.GetSampleCount() == 0) {
@@ -77,53 +77,53 @@ public sealed partial class MainForm : Form
 					// The first reading of the check phase fixes the reference pressure. Every
 					// later drop and volume is measured against it, so this must run only while
 					// the pause flag is still set.
-					ReportBuilderField.StartPressure = record.GetLow();
-					ReportBuilderField.StartMidReading = record.GetMid();
+					RecordField.StartPressure = record.GetLow();
+					RecordField.StartMidReading = record.GetMid();
 					// The low sample is kept at the start pressure minus the start offset.
-					TrendBuffer.SetLowSample(ReportBuilderField.StartPressure - TrendBuffer.GetStartOffset());
-					valueLabel.Text = ReportBuilderField.StartPressure.ToString(ResourceStrings.GetString(-2118662749));
+					TrendBuffer.SetLowSample(RecordField.StartPressure - TrendBuffer.GetStartOffset());
+					valueLabel.Text = RecordField.StartPressure.ToString(ResourceStrings.GetString(-2118662749));
 					statusLabel.Text = ResourceStrings.GetString(-2118674480);
 					AddPointLabel(record.GetTimestamp(), record.GetLow(), LabelCompassEnum.North, 20, ResourceStrings.GetString(-2118674504), ResourceStrings.GetString(-2118674513));
 					TrendBuffer.SetIsPaused(false);
 					secondaryButton.Enabled = true;
 				}
 
-				ReportBuilderField.PressureDrop = ReportBuilderField.StartPressure - record.GetLow();
+				RecordField.PressureDrop = RecordField.StartPressure - record.GetLow();
 
 				// A rising or steady pressure gives no loss. Negative drops never produce a
 				// negative volume.
-				if (ReportBuilderField.PressureDrop > 0) {
+				if (RecordField.PressureDrop > 0) {
 					// The factor turns the pressure drop into a height of water column. A drop of
 					// 98.0665 gives 98.0665 × 10.197162… / 1000 = 1.0.
-					double height = ReportBuilderField.PressureDrop * 10.197162129779283 / 1000.0;
+					double height = RecordField.PressureDrop * 10.197162129779283 / 1000.0;
 
-					if (ReportBuilderField.TankGeometry.Shape == ShapeKind.Gemischt) {
-						if (height > ReportBuilderField.TankGeometry.TransitionHeight) {
+					if (RecordField.TankGeometry.Shape == ShapeKind.Gemischt) {
+						if (height > RecordField.TankGeometry.TransitionHeight) {
 							// Above the transition only the upper part with its constant area is
 							// counted. The loss ratio value is added as the volume below the
 							// transition.
-							ReportBuilderField.LossVolume = (height - ReportBuilderField.TankGeometry.TransitionHeight) * ReportBuilderField.TankGeometry.UpperArea * 1000.0 + TrendBuffer.GetLossRatio();
+							RecordField.LossVolume = (height - RecordField.TankGeometry.TransitionHeight) * RecordField.TankGeometry.UpperArea * 1000.0 + TrendBuffer.GetLossRatio();
 						} else {
-							double volume = AppUtilities.GetCylinderVolume(ReportBuilderField.TankGeometry.BottomDiameter, height);
+							double volume = AppUtilities.GetCylinderVolume(RecordField.TankGeometry.BottomDiameter, height);
 							// The lost volume is the mean of two cylinders of height h: one with
 							// the bottom radius, and one with the radius reached at h on the
 							// straight cone wall. With bottom 1.0, top 2.0, transition 2.0 and h
 							// 1.0, the radii are 0.5 and 0.75. That gives (0.785 + 1.767) / 2 ≈
 							// 1.276 before the ×1000.
-							ReportBuilderField.LossVolume = (volume + 0.5 * (Math.Pow(ReportBuilderField.TankGeometry.BottomDiameter / 2.0 + (ReportBuilderField.TankGeometry.TopDiameter / 2.0 - ReportBuilderField.TankGeometry.BottomDiameter / 2.0) * height / ReportBuilderField.TankGeometry.TransitionHeight, 2.0) * Math.PI * height - volume)) * 1000.0;
+							RecordField.LossVolume = (volume + 0.5 * (Math.Pow(RecordField.TankGeometry.BottomDiameter / 2.0 + (RecordField.TankGeometry.TopDiameter / 2.0 - RecordField.TankGeometry.BottomDiameter / 2.0) * height / RecordField.TankGeometry.TransitionHeight, 2.0) * Math.PI * height - volume)) * 1000.0;
 						}
-					} else if (ReportBuilderField.MeasurementMode == 0 && ReportBuilderField.TankGeometry.ChamberType == ChamberKind.Zwei) {
+					} else if (RecordField.MeasurementMode == 0 && RecordField.TankGeometry.ChamberType == ChamberKind.Zwei) {
 						// Mode 0 with two chambers stores a fixed volume instead of a geometric
 						// one.
-						ReportBuilderField.LossVolume = 1.0;
+						RecordField.LossVolume = 1.0;
 					} else {
-						ReportBuilderField.LossVolume = height * ReportBuilderField.TankGeometry.UpperArea * 1000.0;
+						RecordField.LossVolume = height * RecordField.TankGeometry.UpperArea * 1000.0;
 					}
 				} else {
-					ReportBuilderField.LossVolume = 0.0;
+					RecordField.LossVolume = 0.0;
 				}
 
-				UpdateValueDisplay(record.GetLow(), ReportBuilderField.LossVolume);
+				UpdateValueDisplay(record.GetLow(), RecordField.LossVolume);
 
 				chart.ChartGroups.Group0.ChartData.SeriesList[0].X.Add(record.GetTimestamp());
 				chart.ChartGroups.Group0.ChartData.SeriesList[0].Y.Add(record.GetLow());
@@ -131,7 +131,7 @@ public sealed partial class MainForm : Form
 				//Iterationszähler herabsetzen.
 				TrendBuffer.SetPhase(TrendBuffer.GetPhase() - 1);
 				TestTimeLeftLabel.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetPhase());
-				ReportBuilderField.CheckElapsed = ReportBuilderField.CheckSeconds - TrendBuffer.GetPhase();
+				RecordField.CheckElapsed = RecordField.CheckSeconds - TrendBuffer.GetPhase();
 
 				//Prüfen, ob Iterationen abgeschlossen.
 				if (TrendBuffer.GetPhase() == 0) {
@@ -158,7 +158,7 @@ public sealed partial class MainForm : Form
 		System.Threading.ThreadStart showVersion = null;
 
 		//Aktuelles Datenframe zur Iteration holen.
-		record = StatusMonitorField.ReadMeasurement(TrendBuffer.GetIsVerbose());
+		record = DeviceMonitorField.ReadMeasurement(TrendBuffer.GetIsVerbose());
 
 		//Prüfen, ob Iteration möglich.
 		if (!PlotReading(record)) {
@@ -169,7 +169,7 @@ public sealed partial class MainForm : Form
 			case Phase.Vorbereitung:
 				if (TrendBuffer.GetIsPaused()) {
 					// Outside mode 3 the preparation phase is neither labelled nor plotted.
-					if (ReportBuilderField.MeasurementMode == 3) {
+					if (RecordField.MeasurementMode == 3) {
 						AddPointLabel(record.GetTimestamp(), record.GetLow(), LabelCompassEnum.North, 70, ResourceStrings.GetString(-2118674537), ResourceStrings.GetString(-2118674817));
 					}
 
@@ -179,7 +179,7 @@ public sealed partial class MainForm : Form
 				}
 
 				UpdateValueDisplay(record.GetLow(), double.MinValue);
-				if (ReportBuilderField.MeasurementMode == 3) {
+				if (RecordField.MeasurementMode == 3) {
 					chart.ChartGroups.Group0.ChartData.SeriesList[0].X.Add(record.GetTimestamp());
 					chart.ChartGroups.Group0.ChartData.SeriesList[0].Y.Add(record.GetLow());
 				}
@@ -201,7 +201,7 @@ public sealed partial class MainForm : Form
 				//Iterationszähler herabsetzen.
 				TrendBuffer.SetSampleCount(TrendBuffer.GetSampleCount() - 1);
 				CalmingTimeLeftLabel.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetSampleCount());
-				ReportBuilderField.SettleElapsed = ReportBuilderField.SettleSeconds - TrendBuffer.GetSampleCount();
+				RecordField.SettleElapsed = RecordField.SettleSeconds - TrendBuffer.GetSampleCount();
 
 				//Prüfen, ob Iterationen abgeschlossen.
 				if (TrendBuffer.GetSampleCount() == 0) {
@@ -216,61 +216,61 @@ public sealed partial class MainForm : Form
 			case Phase.Prüfen:
 				//Bei Beginn Überprüfung starten.
 				if (TrendBuffer.GetIsPaused()) {
-					if (ReportBuilderField.MeasurementMode != 3) {
+					if (RecordField.MeasurementMode != 3) {
 						AddPointLabel(record.GetTimestamp(), record.GetLow(), LabelCompassEnum.North, 20, ResourceStrings.GetString(-2118674872), ResourceStrings.GetString(-2118674513));
 					} else {
 						AddPointLabel(record.GetTimestamp(), record.GetLow(), LabelCompassEnum.North, 20, ResourceStrings.GetString(-2118674504), ResourceStrings.GetString(-2118674513));
 					}
 
-					ReportBuilderField.StartPressure = record.GetLow();
-					ReportBuilderField.StartMidReading = record.GetMid();
+					RecordField.StartPressure = record.GetLow();
+					RecordField.StartMidReading = record.GetMid();
 					// The end offset and gain ratio come from the start pressure minus fixed
 					// amounts. They are set once, at the start of the check.
-					TrendBuffer.SetEndOffset(ReportBuilderField.StartPressure - 7.3549875);
-					TrendBuffer.SetGainRatio(ReportBuilderField.StartPressure - 9.80665);
-					TrendBuffer.SetLowSample(ReportBuilderField.StartPressure - TrendBuffer.GetStartOffset());
-					valueLabel.Text = ReportBuilderField.StartPressure.ToString(ResourceStrings.GetString(-2118662749));
+					TrendBuffer.SetEndOffset(RecordField.StartPressure - 7.3549875);
+					TrendBuffer.SetGainRatio(RecordField.StartPressure - 9.80665);
+					TrendBuffer.SetLowSample(RecordField.StartPressure - TrendBuffer.GetStartOffset());
+					valueLabel.Text = RecordField.StartPressure.ToString(ResourceStrings.GetString(-2118662749));
 					statusLabel.Text = ResourceStrings.GetString(-2118674480);
 					TrendBuffer.SetIsPaused(false);
 					secondaryButton.Enabled = true;
 				}
 
 				//Datenframe im Puffer sichern.
-				if (ReportBuilderField.MeasurementMode != 3) {
+				if (RecordField.MeasurementMode != 3) {
 					TrendBuffer.AddRecord(record);
 				}
 
-				ReportBuilderField.PressureDrop = ReportBuilderField.StartPressure - record.GetLow();
+				RecordField.PressureDrop = RecordField.StartPressure - record.GetLow();
 
-				if (ReportBuilderField.PressureDrop > 0) {
-					height = ReportBuilderField.PressureDrop * 10.197162129779283 / 1000.0;
+				if (RecordField.PressureDrop > 0) {
+					height = RecordField.PressureDrop * 10.197162129779283 / 1000.0;
 
-					if (ReportBuilderField.MeasurementMode != 3) {
+					if (RecordField.MeasurementMode != 3) {
 						// Outside mode 3 the pit geometry is ignored. The loss is a plain column
 						// of cross-section × height, rounded down to whole units.
-						ReportBuilderField.LossVolume = Math.Floor(height * ReportBuilderField.CrossSection * 1000.0 * 1000.0);
-					} else if (height > ReportBuilderField.PitGeometry.UpperHeight + ReportBuilderField.PitGeometry.MiddleHeight + ReportBuilderField.PitGeometry.ConeHeight + ReportBuilderField.PitGeometry.BaseOffset / 1000.0) {
+						RecordField.LossVolume = Math.Floor(height * RecordField.CrossSection * 1000.0 * 1000.0);
+					} else if (height > RecordField.PitGeometry.UpperHeight + RecordField.PitGeometry.MiddleHeight + RecordField.PitGeometry.ConeHeight + RecordField.PitGeometry.BaseOffset / 1000.0) {
 						// Above all the pit parts, only the straight cross-section is counted. The
 						// stored loss ratio, weight and bias values are added for the parts below.
-						ReportBuilderField.LossVolume = Math.Floor((height - ReportBuilderField.PitGeometry.UpperHeight - ReportBuilderField.PitGeometry.MiddleHeight - ReportBuilderField.PitGeometry.ConeHeight - ReportBuilderField.PitGeometry.BaseOffset / 1000.0) * ReportBuilderField.CrossSection * 1000.0 * 1000.0 + TrendBuffer.GetLossRatio() + TrendBuffer.GetWeight() + TrendBuffer.GetBias());
-					} else if (height > ReportBuilderField.PitGeometry.ConeHeight + ReportBuilderField.PitGeometry.BaseOffset / 1000.0) {
+						RecordField.LossVolume = Math.Floor((height - RecordField.PitGeometry.UpperHeight - RecordField.PitGeometry.MiddleHeight - RecordField.PitGeometry.ConeHeight - RecordField.PitGeometry.BaseOffset / 1000.0) * RecordField.CrossSection * 1000.0 * 1000.0 + TrendBuffer.GetLossRatio() + TrendBuffer.GetWeight() + TrendBuffer.GetBias());
+					} else if (height > RecordField.PitGeometry.ConeHeight + RecordField.PitGeometry.BaseOffset / 1000.0) {
 						// Within the upper parts: their circle over the height above the cone, plus
 						// the cone and base volumes below, as the start offset counts it.
-						ReportBuilderField.LossVolume = Math.Floor((height - ReportBuilderField.PitGeometry.ConeHeight - ReportBuilderField.PitGeometry.BaseOffset / 1000.0) * AppUtilities.GetCircleArea(ReportBuilderField.PitGeometry.UpperDiameter) * 1000.0 * 1000.0 + TrendBuffer.GetLossRatio() + TrendBuffer.GetBias());
-					} else if (height > ReportBuilderField.PitGeometry.BaseOffset / 1000.0) {
-						volume = AppUtilities.GetCylinderVolume(ReportBuilderField.PitGeometry.LowerDiameter, height - ReportBuilderField.PitGeometry.BaseOffset / 1000.0);
+						RecordField.LossVolume = Math.Floor((height - RecordField.PitGeometry.ConeHeight - RecordField.PitGeometry.BaseOffset / 1000.0) * AppUtilities.GetCircleArea(RecordField.PitGeometry.UpperDiameter) * 1000.0 * 1000.0 + TrendBuffer.GetLossRatio() + TrendBuffer.GetBias());
+					} else if (height > RecordField.PitGeometry.BaseOffset / 1000.0) {
+						volume = AppUtilities.GetCylinderVolume(RecordField.PitGeometry.LowerDiameter, height - RecordField.PitGeometry.BaseOffset / 1000.0);
 						// This is the same mean-of-two-cylinders cone rule as for a mixed tank. It
 						// is measured from the base offset, and the bias value is added for the
 						// part below. A cone height of zero would divide by zero here.
-						ReportBuilderField.LossVolume = Math.Floor((volume + 0.5 * (Math.Pow(ReportBuilderField.PitGeometry.LowerDiameter / 2.0 + (ReportBuilderField.PitGeometry.UpperDiameter / 2.0 - ReportBuilderField.PitGeometry.LowerDiameter / 2.0) * (height - ReportBuilderField.PitGeometry.BaseOffset / 1000.0) / ReportBuilderField.PitGeometry.ConeHeight, 2.0) * Math.PI * (height - ReportBuilderField.PitGeometry.BaseOffset / 1000.0) - volume)) * 1000.0 * 1000.0 + TrendBuffer.GetBias());
+						RecordField.LossVolume = Math.Floor((volume + 0.5 * (Math.Pow(RecordField.PitGeometry.LowerDiameter / 2.0 + (RecordField.PitGeometry.UpperDiameter / 2.0 - RecordField.PitGeometry.LowerDiameter / 2.0) * (height - RecordField.PitGeometry.BaseOffset / 1000.0) / RecordField.PitGeometry.ConeHeight, 2.0) * Math.PI * (height - RecordField.PitGeometry.BaseOffset / 1000.0) - volume)) * 1000.0 * 1000.0 + TrendBuffer.GetBias());
 					} else {
-						ReportBuilderField.LossVolume = Math.Floor(height * ReportBuilderField.CrossSection * 1000.0 * 1000.0);
+						RecordField.LossVolume = Math.Floor(height * RecordField.CrossSection * 1000.0 * 1000.0);
 					}
 				} else {
-					ReportBuilderField.LossVolume = 0.0;
+					RecordField.LossVolume = 0.0;
 				}
 
-				UpdateValueDisplay(record.GetLow(), ReportBuilderField.LossVolume);
+				UpdateValueDisplay(record.GetLow(), RecordField.LossVolume);
 
 				chart.ChartGroups.Group0.ChartData.SeriesList[0].X.Add(record.GetTimestamp());
 				chart.ChartGroups.Group0.ChartData.SeriesList[0].Y.Add(record.GetLow());
@@ -278,19 +278,19 @@ public sealed partial class MainForm : Form
 				//Iterationszähler herabsetzen.
 				TrendBuffer.SetPhase(TrendBuffer.GetPhase() - 1);
 				TestTimeLeftLabel.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetPhase());
-				ReportBuilderField.CheckElapsed = ReportBuilderField.CheckSeconds - TrendBuffer.GetPhase();
+				RecordField.CheckElapsed = RecordField.CheckSeconds - TrendBuffer.GetPhase();
 
 				//Prüfen, ob Iterationen abgeschlossen.
 				if (TrendBuffer.GetPhase() == 0) {
 					// With refilling, the run moves on to the refill phase instead of finishing.
 					// The message runs on its own thread so this handler is not blocked.
-					if (ReportBuilderField.PitGeometry.Refill == JaNein.Ja) {
+					if (RecordField.PitGeometry.Refill == JaNein.Ja) {
 						primaryButton.Enabled = false;
 						secondaryButton.Enabled = false;
 						AddPointLabel(record.GetTimestamp(), record.GetLow(), LabelCompassEnum.South, 70, ResourceStrings.GetString(-2118650175), ResourceStrings.GetString(-2118650162));
 						TrendBuffer.SetActiveItem(Phase.Auffüllen);
 						TrendBuffer.SetIsPaused(true);
-						statusLabel.Text = ResourceStrings.GetString(-2118650195) + ReportBuilderField.PitGeometry.RefillVolume.ToString() + ResourceStrings.GetString(-2118650228);
+						statusLabel.Text = ResourceStrings.GetString(-2118650195) + RecordField.PitGeometry.RefillVolume.ToString() + ResourceStrings.GetString(-2118650228);
 
 						// A fresh delegate is made on each call, because the local starts as null
 						// every time.
@@ -304,7 +304,7 @@ public sealed partial class MainForm : Form
 						primaryButton.Enabled = false;
 						secondaryButton.Enabled = false;
 						HandleMeasurementStep(false);
-						if (ReportBuilderField.MeasurementMode != 3) {
+						if (RecordField.MeasurementMode != 3) {
 							AddPointLabel(record.GetTimestamp(), record.GetLow(), LabelCompassEnum.South, 70, ResourceStrings.GetString(-2118650175), ResourceStrings.GetString(-2118650162));
 						} else {
 							AddPointLabel(record.GetTimestamp(), record.GetLow(), LabelCompassEnum.South, 70, ResourceStrings.GetString(-2118650149), ResourceStrings.GetString(-2118650162));
@@ -344,7 +344,7 @@ public sealed partial class MainForm : Form
 			// component container exists.
 			Components.Dispose();
 			//Region entladen.
-			ActiveConfig.Dispose();
+			SampleTimerField.Dispose();
 
 			//Brushes entladen.
 			OverlayBrush.Dispose();

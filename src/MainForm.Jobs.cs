@@ -38,11 +38,11 @@ public sealed partial class MainForm : Form
     /// </summary>
     private void SelectCurrentEntry()
     {
-        int PlanCount = this.PendingItems.Count;
+        int PlanCount = this.Categories.Count;
         int PlanIndex = -1;
         for (int i = 0; i < PlanCount; i++)
         {
-            if (this.PendingItems[i].GetId() == this.ReportBuilderField.CategoryId) { PlanIndex = i; }
+            if (this.Categories[i].GetId() == this.RecordField.CategoryId) { PlanIndex = i; }
         }
         this.ExportReport(PlanIndex, false);
     }
@@ -55,14 +55,14 @@ public sealed partial class MainForm : Form
         {
             EventHandler del = delegate
             {
-                DialogResult TaskResult = MessageBox.Show(this, ResourceStrings.GetString(-2118691628) + this.ReportBuilderField.Info.Version.ToString() + ResourceStrings.GetString(-2118691653), ResourceStrings.GetString(-2118662622), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                DialogResult TaskResult = MessageBox.Show(this, ResourceStrings.GetString(-2118691628) + this.RecordField.Info.Version.ToString() + ResourceStrings.GetString(-2118691653), ResourceStrings.GetString(-2118662622), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             };
 
             this.Invoke(del);
         }
         else
         {
-            DialogResult TaskResult = MessageBox.Show(this, ResourceStrings.GetString(-2118691628) + this.ReportBuilderField.Info.Version.ToString() + ResourceStrings.GetString(-2118691653), ResourceStrings.GetString(-2118662622), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            DialogResult TaskResult = MessageBox.Show(this, ResourceStrings.GetString(-2118691628) + this.RecordField.Info.Version.ToString() + ResourceStrings.GetString(-2118691653), ResourceStrings.GetString(-2118662622), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
     }
 
@@ -207,7 +207,7 @@ public sealed partial class MainForm : Form
                 // Slots without a change flag keep their stored file and metadata untouched.
                 if (this.form.AlarmQueueField.GetChangedFlags()[i])
                 {
-                    string DelFile = AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660670) + this.form.ReportBuilderField.Images[i].Prefix + ResourceStrings.GetString(-2118660468) + this.form.ReportBuilderField.Images[i].Suffix + ResourceStrings.GetString(-2118660412);
+                    string DelFile = AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660670) + this.form.RecordField.Images[i].Prefix + ResourceStrings.GetString(-2118660468) + this.form.RecordField.Images[i].Suffix + ResourceStrings.GetString(-2118660412);
 
                     // An empty path means the image was removed. The stored file is deleted and
                     // the slot is reset to no image with zero size.
@@ -218,17 +218,17 @@ public sealed partial class MainForm : Form
                             File.Delete(DelFile);
                         }
 
-                        this.form.ReportBuilderField.Images[i].HasImage = false;
-                        this.form.ReportBuilderField.Images[i].Caption = string.Empty;
-                        this.form.ReportBuilderField.Images[i].Width = 0;
-                        this.form.ReportBuilderField.Images[i].Height = 0;
+                        this.form.RecordField.Images[i].HasImage = false;
+                        this.form.RecordField.Images[i].Caption = string.Empty;
+                        this.form.RecordField.Images[i].Width = 0;
+                        this.form.RecordField.Images[i].Height = 0;
 
                         continue;
                     }
 
                     // When the queued path differs from the stored file, it is a new picture. The
                     // old file is removed and the new one is resized and saved in its place.
-                    if (!this.form.AlarmQueueField.GetImagePaths()[i].Equals(AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660670) + this.form.ReportBuilderField.Images[i].Prefix + ResourceStrings.GetString(-2118660468) + this.form.ReportBuilderField.Images[i].Suffix + ResourceStrings.GetString(-2118660412)))
+                    if (!this.form.AlarmQueueField.GetImagePaths()[i].Equals(AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660670) + this.form.RecordField.Images[i].Prefix + ResourceStrings.GetString(-2118660468) + this.form.RecordField.Images[i].Suffix + ResourceStrings.GetString(-2118660412)))
                     {
                         // If the new source file is missing, the old file and the slot stay as
                         // they were.
@@ -243,33 +243,33 @@ public sealed partial class MainForm : Form
                             {
                                 // ResizeImage writes the resulting width and height straight into
                                 // the slot.
-                                using (Image buffer = AppUtilities.ResizeImage(Img, this.form.ReportBuilderField.MaxWidth, this.form.ReportBuilderField.MaxHeight, out this.form.ReportBuilderField.Images[i].Width, out this.form.ReportBuilderField.Images[i].Height))
+                                using (Image buffer = AppUtilities.ResizeImage(Img, this.form.RecordField.MaxWidth, this.form.RecordField.MaxHeight, out this.form.RecordField.Images[i].Width, out this.form.RecordField.Images[i].Height))
                                 {
-                                    AppUtilities.SaveImageWithSuffix(buffer, this.form.ReportBuilderField.RecordId, i + 1);
+                                    AppUtilities.SaveImageWithSuffix(buffer, this.form.RecordField.RecordId, i + 1);
                                 }
                             }
 
-                            this.form.ReportBuilderField.Images[i].HasImage = true;
-                            this.form.ReportBuilderField.Images[i].Caption = this.form.AlarmQueueField.GetCaptions()[i];
+                            this.form.RecordField.Images[i].HasImage = true;
+                            this.form.RecordField.Images[i].Caption = this.form.AlarmQueueField.GetCaptions()[i];
                         }
                     }
                     else
                     {
                         // If the path is unchanged, only the caption may differ, so only the
                         // caption is updated.
-                        if (this.form.ReportBuilderField.Images[i].HasImage && (this.form.AlarmQueueField.GetCaptions()[i] != this.form.ReportBuilderField.Images[i].Caption))
+                        if (this.form.RecordField.Images[i].HasImage && (this.form.AlarmQueueField.GetCaptions()[i] != this.form.RecordField.Images[i].Caption))
                         {
-                            this.form.ReportBuilderField.Images[i].Caption = this.form.AlarmQueueField.GetCaptions()[i];
+                            this.form.RecordField.Images[i].Caption = this.form.AlarmQueueField.GetCaptions()[i];
                         }
                     }
                 }
             }
 
-            this.form.ReportBuilderField.LastModified = DateTime.Now;
+            this.form.RecordField.LastModified = DateTime.Now;
 
             if (!this.form.AlarmQueueField.HasChart())
             {
-                if (!this.form.ChartDataSourceField.SaveRecord(this.form.ReportBuilderField))
+                if (!this.form.RecordCacheField.SaveRecord(this.form.RecordField))
                 {
                     this.form.ShowStatus(ResourceStrings.GetString(-2118660692));
                     Application.DoEvents();
@@ -286,7 +286,7 @@ public sealed partial class MainForm : Form
                 // The chart snapshot is always taken at a fixed 720x376 bitmap size.
                 using (Image img = this.form.chart.GetImage(System.Drawing.Imaging.ImageFormat.Bmp, new Size(720, 376)))
                 {
-                    if (!this.form.ChartDataSourceField.SaveRecordWithChart(this.form.ReportBuilderField, this.form.TrendBuffer, img))
+                    if (!this.form.RecordCacheField.SaveRecordWithChart(this.form.RecordField, this.form.TrendBuffer, img))
                     {
                         this.form.ShowStatus(ResourceStrings.GetString(-2118661070));
                         Application.DoEvents();

@@ -13,12 +13,12 @@ public sealed partial class MainForm : Form
 	{
 		double zwischenwert;
 		
-		if (ReportBuilderField.SubType == (int)ScaleMode.Normalsaugend || ReportBuilderField.SubType == (int)ScaleMode.Tauchdruckend)
+		if (RecordField.SubType == (int)ScaleMode.Normalsaugend || RecordField.SubType == (int)ScaleMode.Tauchdruckend)
 		{
 			// The calculation starts only when at least one section is given in its shape's
 			// values: both sides of a rectangle, else the diameter. Otherwise the fields are
 			// cleared and WaterSurfaceArea becomes 0.
-			if ((ReportBuilderField.KindDDetails.Shape1 == ShapeKind.Quader ? ReportBuilderField.KindDDetails.Length1 != 0 && ReportBuilderField.KindDDetails.Width1 != 0 : ReportBuilderField.KindDDetails.Diameter1 != 0) || (ReportBuilderField.KindDDetails.Shape2 == ShapeKind.Quader ? ReportBuilderField.KindDDetails.Length2 != 0 && ReportBuilderField.KindDDetails.Width2 != 0 : ReportBuilderField.KindDDetails.Diameter2 != 0) || (ReportBuilderField.KindDDetails.Shape3 == ShapeKind.Quader ? ReportBuilderField.KindDDetails.Length3 != 0 && ReportBuilderField.KindDDetails.Width3 != 0 : ReportBuilderField.KindDDetails.Diameter3 != 0))
+			if ((RecordField.KindDDetails.Shape1 == ShapeKind.Quader ? RecordField.KindDDetails.Length1 != 0 && RecordField.KindDDetails.Width1 != 0 : RecordField.KindDDetails.Diameter1 != 0) || (RecordField.KindDDetails.Shape2 == ShapeKind.Quader ? RecordField.KindDDetails.Length2 != 0 && RecordField.KindDDetails.Width2 != 0 : RecordField.KindDDetails.Diameter2 != 0) || (RecordField.KindDDetails.Shape3 == ShapeKind.Quader ? RecordField.KindDDetails.Length3 != 0 && RecordField.KindDDetails.Width3 != 0 : RecordField.KindDDetails.Diameter3 != 0))
 			{
 				double hr1 = 0;
 				double hr2 = 0;
@@ -27,77 +27,77 @@ public sealed partial class MainForm : Form
 				//////////////////////////////// WdP Prüfung /////////////////////////////////
 				
 				//Schluckseite/Schlucksäule
-				if (ReportBuilderField.KindDDetails.Diameter1 != 0 || (ReportBuilderField.KindDDetails.Length1 != 0 && ReportBuilderField.KindDDetails.Width1 != 0))
+				if (RecordField.KindDDetails.Diameter1 != 0 || (RecordField.KindDDetails.Length1 != 0 && RecordField.KindDDetails.Width1 != 0))
 				{
 					// A rectangle uses the two side values; any other shape uses the diameter. A
 					// section that is not given keeps area 0 and adds nothing to the sum.
-					if (ReportBuilderField.KindDDetails.Shape1 == ShapeKind.Quader)
+					if (RecordField.KindDDetails.Shape1 == ShapeKind.Quader)
 					{
-						hr1 = AppUtilities.GetRectangleArea(ReportBuilderField.KindDDetails.Length1, ReportBuilderField.KindDDetails.Width1);
+						hr1 = AppUtilities.GetRectangleArea(RecordField.KindDDetails.Length1, RecordField.KindDDetails.Width1);
 					}
 					else
 					{
-						hr1 = AppUtilities.GetCircleArea(ReportBuilderField.KindDDetails.Diameter1);
+						hr1 = AppUtilities.GetCircleArea(RecordField.KindDDetails.Diameter1);
 					}
 				}
 				
 				//Förderseite Variante 1 / Schlucksäule Prüfgefäß
-				if (ReportBuilderField.KindDDetails.Diameter2 != 0 || (ReportBuilderField.KindDDetails.Length2 != 0 && ReportBuilderField.KindDDetails.Width2 != 0))
+				if (RecordField.KindDDetails.Diameter2 != 0 || (RecordField.KindDDetails.Length2 != 0 && RecordField.KindDDetails.Width2 != 0))
 				{
-					if (ReportBuilderField.KindDDetails.Shape2 == ShapeKind.Quader)
+					if (RecordField.KindDDetails.Shape2 == ShapeKind.Quader)
 					{
-						hr2 = AppUtilities.GetRectangleArea(ReportBuilderField.KindDDetails.Length2, ReportBuilderField.KindDDetails.Width2);
+						hr2 = AppUtilities.GetRectangleArea(RecordField.KindDDetails.Length2, RecordField.KindDDetails.Width2);
 					}
 					else
 					{
-						hr2 = AppUtilities.GetCircleArea(ReportBuilderField.KindDDetails.Diameter2);
+						hr2 = AppUtilities.GetCircleArea(RecordField.KindDDetails.Diameter2);
 					}
 				}
 				
 				//Förderseite Variante 2 / Höhe im Boden
-				if (ReportBuilderField.KindDDetails.Diameter3 != 0 || (ReportBuilderField.KindDDetails.Length3 != 0 && ReportBuilderField.KindDDetails.Width3 != 0))
+				if (RecordField.KindDDetails.Diameter3 != 0 || (RecordField.KindDDetails.Length3 != 0 && RecordField.KindDDetails.Width3 != 0))
 				{
-					if (ReportBuilderField.KindDDetails.Shape3 == ShapeKind.Quader)
+					if (RecordField.KindDDetails.Shape3 == ShapeKind.Quader)
 					{
-						hr3 = AppUtilities.GetRectangleArea(ReportBuilderField.KindDDetails.Length3, ReportBuilderField.KindDDetails.Width3);
+						hr3 = AppUtilities.GetRectangleArea(RecordField.KindDDetails.Length3, RecordField.KindDDetails.Width3);
 					}
 					else
 					{
-						hr3 = AppUtilities.GetCircleArea(ReportBuilderField.KindDDetails.Diameter3);
+						hr3 = AppUtilities.GetCircleArea(RecordField.KindDDetails.Diameter3);
 					}
 				}
 				
 				//Prüfungsparameter 1: Summe Wasserdruckprüfung
-				ReportBuilderField.WaterSurfaceArea = hr1 + hr2 + hr3;
+				RecordField.WaterSurfaceArea = hr1 + hr2 + hr3;
 				
 				//Prüfungsparameter 2: Berechneter Wert Q-min bzw. Volumenstrom                 
-				if (ReportBuilderField.SubType == (int)ScaleMode.Normalsaugend)
+				if (RecordField.SubType == (int)ScaleMode.Normalsaugend)
 				{
-					ReportBuilderField.TestDuration = AppUtilities.GetPeriodBufferSize(ReportBuilderField.WaterSurfaceArea);
+					RecordField.TestDuration = AppUtilities.GetPeriodBufferSize(RecordField.WaterSurfaceArea);
 				}
-				else if(ReportBuilderField.SubType == (int)ScaleMode.Tauchdruckend)
+				else if(RecordField.SubType == (int)ScaleMode.Tauchdruckend)
 				{
-					ReportBuilderField.TestDuration = AppUtilities.GetDoubleBufferSize(ReportBuilderField.WaterSurfaceArea);
+					RecordField.TestDuration = AppUtilities.GetDoubleBufferSize(RecordField.WaterSurfaceArea);
 				}
 				
 				// The phase is set from TestDuration before the rounded limit VolumeLimit is derived from it, so
 				// the phase uses the unrounded value.
-				TrendBuffer.SetPhase(ReportBuilderField.TestDuration);
+				TrendBuffer.SetPhase(RecordField.TestDuration);
 				
 				//Prüfungsparameter 3: Umrechnung in maximaler Förderstrom
-				ReportBuilderField.KindDDetails.VolumeLimit = AppUtilities.RoundToStep(ReportBuilderField.TestDuration);
+				RecordField.KindDDetails.VolumeLimit = AppUtilities.RoundToStep(RecordField.TestDuration);
 				
 				// Converts the flow limit to a start offset: VolumeLimit is divided by 1000 twice and by
 				// WaterSurfaceArea, then multiplied by 1000 and by 0.0980665, then by 100. Round then Truncate
 				// keeps two decimals. Example: VolumeLimit 2000 with WaterSurfaceArea 0.5 gives 0.004 × 1000 ×
 				// 0.0980665 ≈ 0.39. A zero WaterSurfaceArea cannot reach this line, because the enclosing
 				// condition only lets sections through that are given in their shape's values.
-				TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(ReportBuilderField.KindDDetails.VolumeLimit / 1000d / 1000d / ReportBuilderField.WaterSurfaceArea * 1000d * 0.0980665 * 100d)) / 100d);
+				TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(RecordField.KindDDetails.VolumeLimit / 1000d / 1000d / RecordField.WaterSurfaceArea * 1000d * 0.0980665 * 100d)) / 100d);
 				
 				//Textboxen zuweisen 
-				PitVolumeLimitOutput.Text = ReportBuilderField.KindDDetails.VolumeLimit.ToString();
-				PitWaterSurfaceAreaOutput.Text = ReportBuilderField.WaterSurfaceArea.ToString(ResourceStrings.GetString(-2118648972));
-				PitTestDurationOutput.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.TestDuration);
+				PitVolumeLimitOutput.Text = RecordField.KindDDetails.VolumeLimit.ToString();
+				PitWaterSurfaceAreaOutput.Text = RecordField.WaterSurfaceArea.ToString(ResourceStrings.GetString(-2118648972));
+				PitTestDurationOutput.Text = AppUtilities.FormatMinutesSeconds(RecordField.TestDuration);
 			}
 			else
 			{
@@ -110,32 +110,32 @@ public sealed partial class MainForm : Form
 				TrendBuffer.SetStartOffset(0);
 				
 				//Prüfungsparameter 1: Summe Wasserdruckprüfung
-				ReportBuilderField.WaterSurfaceArea = 0;                
+				RecordField.WaterSurfaceArea = 0;                
 			}                            
 		}
-		else if (ReportBuilderField.SubType == (int)ScaleMode.Druckend)
+		else if (RecordField.SubType == (int)ScaleMode.Druckend)
 		{
 			if (AlarmQueueField.HasHoseDiameter())
 			{
-				zwischenwert = AppUtilities.GetCircleArea(ReportBuilderField.KindDDetails.HoseDiameter);
+				zwischenwert = AppUtilities.GetCircleArea(RecordField.KindDDetails.HoseDiameter);
 				if (zwischenwert != 0)
 				{
 					//Prüfungsparameter: Summe Wasserdruckprüfung
-					ReportBuilderField.WaterSurfaceArea = zwischenwert;
+					RecordField.WaterSurfaceArea = zwischenwert;
 					
 					//Prüfungsparameter: Berechneter Wert Q-min bzw. Volumenstrom
-					ReportBuilderField.TestDuration = AppUtilities.GetPeriodBufferSize(ReportBuilderField.WaterSurfaceArea);
+					RecordField.TestDuration = AppUtilities.GetPeriodBufferSize(RecordField.WaterSurfaceArea);
 					
-					TrendBuffer.SetPhase(ReportBuilderField.TestDuration);
+					TrendBuffer.SetPhase(RecordField.TestDuration);
 					
 					//Prüfungsparameter: Umrechnung in maximaler Förderstrom
-					ReportBuilderField.KindDDetails.VolumeLimit = AppUtilities.RoundToStep(ReportBuilderField.TestDuration);
+					RecordField.KindDDetails.VolumeLimit = AppUtilities.RoundToStep(RecordField.TestDuration);
 
-					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(ReportBuilderField.KindDDetails.VolumeLimit / 1000d / 1000d / ReportBuilderField.WaterSurfaceArea * 1000d * 0.0980665 * 100d)) / 100d);
+					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(RecordField.KindDDetails.VolumeLimit / 1000d / 1000d / RecordField.WaterSurfaceArea * 1000d * 0.0980665 * 100d)) / 100d);
 
-					PitVolumeLimitOutput.Text = ReportBuilderField.KindDDetails.VolumeLimit.ToString();
-					PitWaterSurfaceAreaOutput.Text = ReportBuilderField.WaterSurfaceArea.ToString(ResourceStrings.GetString(-2118648972));
-					PitTestDurationOutput.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.TestDuration);
+					PitVolumeLimitOutput.Text = RecordField.KindDDetails.VolumeLimit.ToString();
+					PitWaterSurfaceAreaOutput.Text = RecordField.WaterSurfaceArea.ToString(ResourceStrings.GetString(-2118648972));
+					PitTestDurationOutput.Text = AppUtilities.FormatMinutesSeconds(RecordField.TestDuration);
 				}
 				else
 				{
@@ -148,7 +148,7 @@ public sealed partial class MainForm : Form
 					TrendBuffer.SetStartOffset(0);
 					
 					//Prüfungsparameter: Summe Wasserdruckprüfung
-					ReportBuilderField.WaterSurfaceArea = 0;                
+					RecordField.WaterSurfaceArea = 0;                
 				}
 			}
 			else
@@ -162,10 +162,10 @@ public sealed partial class MainForm : Form
 				TrendBuffer.SetStartOffset(0);
 				
 				//Prüfungsparameter: Summe Wasserdruckprüfung
-				ReportBuilderField.WaterSurfaceArea = 0;                
+				RecordField.WaterSurfaceArea = 0;                
 			}
 		}
-		else if (ReportBuilderField.SubType == (int)ScaleMode.Saugend)
+		else if (RecordField.SubType == (int)ScaleMode.Saugend)
 		{
 			double zwischenwert3 = 0;
 			double zwischenwert4 = 0;
@@ -178,68 +178,68 @@ public sealed partial class MainForm : Form
 			if (AlarmQueueField.HasHoseDiameter() && AlarmQueueField.HasHoseLength() && AlarmQueueField.HasUpperDiameter() && AlarmQueueField.HasUpperHeight() && AlarmQueueField.HasMiddleHeight() && AlarmQueueField.HasLowerDiameter() && AlarmQueueField.HasConeHeight() && AlarmQueueField.HasBaseOffset())
 			{                
 				//Schlauch
-				zwischenwert = AppUtilities.GetLateralArea(ReportBuilderField.KindDDetails.HoseDiameter, ReportBuilderField.KindDDetails.HoseLength);
+				zwischenwert = AppUtilities.GetLateralArea(RecordField.KindDDetails.HoseDiameter, RecordField.KindDDetails.HoseLength);
 				
 				//Prüfgefäß und Schöpfhöhe 
-				double zwischenwert11 = AppUtilities.GetCircleArea(ReportBuilderField.KindDDetails.HoseDiameter);
+				double zwischenwert11 = AppUtilities.GetCircleArea(RecordField.KindDDetails.HoseDiameter);
 				
-				double zwischenwert2 = AppUtilities.GetCircleArea(ReportBuilderField.KindDDetails.UpperDiameter);
+				double zwischenwert2 = AppUtilities.GetCircleArea(RecordField.KindDDetails.UpperDiameter);
 				
 				// The lateral area of UpperDiameter over height UpperHeight, plus the ring of the HoseDiameter circle that
 				// the UpperDiameter circle does not cover.
-				zwischenwert3 = AppUtilities.GetLateralArea(ReportBuilderField.KindDDetails.UpperDiameter, ReportBuilderField.KindDDetails.UpperHeight) + (AppUtilities.GetCircleArea(ReportBuilderField.KindDDetails.HoseDiameter) - zwischenwert2);
+				zwischenwert3 = AppUtilities.GetLateralArea(RecordField.KindDDetails.UpperDiameter, RecordField.KindDDetails.UpperHeight) + (AppUtilities.GetCircleArea(RecordField.KindDDetails.HoseDiameter) - zwischenwert2);
 				
-				zwischenwert4 = AppUtilities.GetLateralArea(ReportBuilderField.KindDDetails.UpperDiameter, ReportBuilderField.KindDDetails.MiddleHeight);
+				zwischenwert4 = AppUtilities.GetLateralArea(RecordField.KindDDetails.UpperDiameter, RecordField.KindDDetails.MiddleHeight);
 				
 				//Saugleitung
-				zwischenwert5 = AppUtilities.GetArcLength(ReportBuilderField.KindDDetails.LowerDiameter, ReportBuilderField.KindDDetails.UpperDiameter, ReportBuilderField.KindDDetails.ConeHeight);
+				zwischenwert5 = AppUtilities.GetArcLength(RecordField.KindDDetails.LowerDiameter, RecordField.KindDDetails.UpperDiameter, RecordField.KindDDetails.ConeHeight);
 
 				// BaseOffset is divided by 1000 here and in every later use, so it is a thousandth-scaled
 				// length compared with the other dimensions.
-				zwischenwert6 = AppUtilities.GetLateralArea(ReportBuilderField.KindDDetails.LowerDiameter, (ReportBuilderField.KindDDetails.BaseOffset / 1000d));
+				zwischenwert6 = AppUtilities.GetLateralArea(RecordField.KindDDetails.LowerDiameter, (RecordField.KindDDetails.BaseOffset / 1000d));
 				
-				zwischenwert7 = AppUtilities.GetCircleArea(ReportBuilderField.KindDDetails.LowerDiameter);
+				zwischenwert7 = AppUtilities.GetCircleArea(RecordField.KindDDetails.LowerDiameter);
 				
 				// Volumes are multiplied by 1000 twice so they share the scale of VolumeLimit. The order
 				// of weight, loss ratio and bias matters, because the start offset branches below
 				// compare VolumeLimit against their cumulative sums.
-				TrendBuffer.SetWeight(AppUtilities.GetCylinderVolume(ReportBuilderField.KindDDetails.UpperDiameter, ReportBuilderField.KindDDetails.UpperHeight + ReportBuilderField.KindDDetails.MiddleHeight) * 1000d * 1000d);
+				TrendBuffer.SetWeight(AppUtilities.GetCylinderVolume(RecordField.KindDDetails.UpperDiameter, RecordField.KindDDetails.UpperHeight + RecordField.KindDDetails.MiddleHeight) * 1000d * 1000d);
 				
-				TrendBuffer.SetLossRatio(AppUtilities.GetConeVolume(ReportBuilderField.KindDDetails.LowerDiameter, ReportBuilderField.KindDDetails.UpperDiameter, ReportBuilderField.KindDDetails.ConeHeight) * 1000d * 1000d);
+				TrendBuffer.SetLossRatio(AppUtilities.GetConeVolume(RecordField.KindDDetails.LowerDiameter, RecordField.KindDDetails.UpperDiameter, RecordField.KindDDetails.ConeHeight) * 1000d * 1000d);
 				
-				TrendBuffer.SetBias(AppUtilities.GetCylinderVolume(ReportBuilderField.KindDDetails.LowerDiameter, (ReportBuilderField.KindDDetails.BaseOffset / 1000d)) * 1000d * 1000d);
+				TrendBuffer.SetBias(AppUtilities.GetCylinderVolume(RecordField.KindDDetails.LowerDiameter, (RecordField.KindDDetails.BaseOffset / 1000d)) * 1000d * 1000d);
 				
-				ReportBuilderField.KindDDetails.SurfaceArea = zwischenwert + zwischenwert3 + zwischenwert4 + zwischenwert5 + zwischenwert6;
+				RecordField.KindDDetails.SurfaceArea = zwischenwert + zwischenwert3 + zwischenwert4 + zwischenwert5 + zwischenwert6;
 				
-				PitSurfaceAreaOutput.Text = ReportBuilderField.KindDDetails.SurfaceArea.ToString(ResourceStrings.GetString(-2118648972));
+				PitSurfaceAreaOutput.Text = RecordField.KindDDetails.SurfaceArea.ToString(ResourceStrings.GetString(-2118648972));
 				
 				// The limit is the summed surface multiplied by 400 and floored to an integer. For
 				// example, SurfaceArea 1.234 gives 493.
-				ReportBuilderField.KindDDetails.VolumeLimit = (int)Math.Floor(ReportBuilderField.KindDDetails.SurfaceArea * 400d);
+				RecordField.KindDDetails.VolumeLimit = (int)Math.Floor(RecordField.KindDDetails.SurfaceArea * 400d);
 				
-				PitVolumeLimitOutput.Text = ReportBuilderField.KindDDetails.VolumeLimit.ToString(ResourceStrings.GetString(-2118649008));
+				PitVolumeLimitOutput.Text = RecordField.KindDDetails.VolumeLimit.ToString(ResourceStrings.GetString(-2118649008));
 				
-				ReportBuilderField.WaterSurfaceArea = zwischenwert7;
+				RecordField.WaterSurfaceArea = zwischenwert7;
 				
-				PitWaterSurfaceAreaOutput.Text = ReportBuilderField.WaterSurfaceArea.ToString(ResourceStrings.GetString(-2118648972));
+				PitWaterSurfaceAreaOutput.Text = RecordField.WaterSurfaceArea.ToString(ResourceStrings.GetString(-2118648972));
 				
-				if (ReportBuilderField.KindDDetails.VolumeLimit > (TrendBuffer.GetWeight() + TrendBuffer.GetLossRatio() + TrendBuffer.GetBias()))
+				if (RecordField.KindDDetails.VolumeLimit > (TrendBuffer.GetWeight() + TrendBuffer.GetLossRatio() + TrendBuffer.GetBias()))
 				{
 					// This branch applies when the flow limit exceeds all three stored volumes
 					// together. The excess volume is spread over the circle area zwischenwert11,
 					// and the heights UpperHeight, MiddleHeight, ConeHeight and BaseOffset/1000 are added before converting to
 					// the offset.
-					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(((ReportBuilderField.KindDDetails.VolumeLimit - TrendBuffer.GetWeight() - TrendBuffer.GetLossRatio() - TrendBuffer.GetBias()) / 1000d / 1000d / zwischenwert11 + ReportBuilderField.KindDDetails.UpperHeight + ReportBuilderField.KindDDetails.MiddleHeight + ReportBuilderField.KindDDetails.ConeHeight + (ReportBuilderField.KindDDetails.BaseOffset / 1000d)) * 1000d * 0.0980665 * 100d)) / 100d);                    
+					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(((RecordField.KindDDetails.VolumeLimit - TrendBuffer.GetWeight() - TrendBuffer.GetLossRatio() - TrendBuffer.GetBias()) / 1000d / 1000d / zwischenwert11 + RecordField.KindDDetails.UpperHeight + RecordField.KindDDetails.MiddleHeight + RecordField.KindDDetails.ConeHeight + (RecordField.KindDDetails.BaseOffset / 1000d)) * 1000d * 0.0980665 * 100d)) / 100d);                    
 				}
-				else if (ReportBuilderField.KindDDetails.VolumeLimit > (TrendBuffer.GetBias() + TrendBuffer.GetLossRatio()))
+				else if (RecordField.KindDDetails.VolumeLimit > (TrendBuffer.GetBias() + TrendBuffer.GetLossRatio()))
 				{
 					// This branch applies when the volume fills the cone and the cylinder (bias
 					// plus loss ratio) but not the weight volume. The excess is spread over
 					// zwischenwert2, the circle area of UpperDiameter, and heights ConeHeight and BaseOffset/1000 are
 					// added.
-					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(((ReportBuilderField.KindDDetails.VolumeLimit - TrendBuffer.GetLossRatio() - TrendBuffer.GetBias()) / 1000d / 1000d / zwischenwert2 + ReportBuilderField.KindDDetails.ConeHeight + (ReportBuilderField.KindDDetails.BaseOffset / 1000d)) * 1000d * 0.0980665 * 100d)) / 100d);
+					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(((RecordField.KindDDetails.VolumeLimit - TrendBuffer.GetLossRatio() - TrendBuffer.GetBias()) / 1000d / 1000d / zwischenwert2 + RecordField.KindDDetails.ConeHeight + (RecordField.KindDDetails.BaseOffset / 1000d)) * 1000d * 0.0980665 * 100d)) / 100d);
 				}
-				else if (ReportBuilderField.KindDDetails.VolumeLimit > TrendBuffer.GetBias())
+				else if (RecordField.KindDDetails.VolumeLimit > TrendBuffer.GetBias())
 				{
 					double wasser = 0;
 					double hagliches = 0;
@@ -250,7 +250,7 @@ public sealed partial class MainForm : Form
 					// This is the volume left after the bias cylinder, scaled down by 1000 twice
 					// to the unit used by GetCylinderVolume and GetFrustumVolume. The search below
 					// finds the fill height newH whose volume first reaches it.
-					double hasserZahl = (ReportBuilderField.KindDDetails.VolumeLimit - TrendBuffer.GetBias()) / 1000d / 1000d;
+					double hasserZahl = (RecordField.KindDDetails.VolumeLimit - TrendBuffer.GetBias()) / 1000d / 1000d;
 					double qin = 0;
 					
 					double zabel = 0.01;
@@ -265,8 +265,8 @@ public sealed partial class MainForm : Form
 							bestH = wasser;
 							hagliches = newH;
 							newH = (newH + zabel);
-							qin = AppUtilities.GetCylinderVolume(ReportBuilderField.KindDDetails.LowerDiameter, newH);
-							wasser = qin + AppUtilities.GetFrustumVolume(ReportBuilderField.KindDDetails.LowerDiameter, ReportBuilderField.KindDDetails.UpperDiameter, ReportBuilderField.KindDDetails.ConeHeight, newH);
+							qin = AppUtilities.GetCylinderVolume(RecordField.KindDDetails.LowerDiameter, newH);
+							wasser = qin + AppUtilities.GetFrustumVolume(RecordField.KindDDetails.LowerDiameter, RecordField.KindDDetails.UpperDiameter, RecordField.KindDDetails.ConeHeight, newH);
 						}
 						
 						// Unless the step is already the finest one, the search steps back one
@@ -295,28 +295,28 @@ public sealed partial class MainForm : Form
 					
 					// The found fill height plus BaseOffset/1000 (a millimetre value turned into metres)
 					// is converted with the same 1000 × 0.0980665 factor and kept to two decimals.
-					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round((newH + ReportBuilderField.KindDDetails.BaseOffset / 1000d) * 1000d * 0.0980665 * 100d)) / 100d);
+					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round((newH + RecordField.KindDDetails.BaseOffset / 1000d) * 1000d * 0.0980665 * 100d)) / 100d);
 				}
 				else
 				{
 					// This branch applies when the volume does not exceed the bias cylinder. It
 					// uses the same formula as the other modes, dividing by WaterSurfaceArea, which equals
 					// zwischenwert7, the circle area of LowerDiameter.
-					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(ReportBuilderField.KindDDetails.VolumeLimit / 1000d / 1000d / ReportBuilderField.WaterSurfaceArea * 1000d * 0.0980665 * 100d)) / 100d);
+					TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(RecordField.KindDDetails.VolumeLimit / 1000d / 1000d / RecordField.WaterSurfaceArea * 1000d * 0.0980665 * 100d)) / 100d);
 				}                                    
 			}
 			else
 			{
 				//Prüfungsparameter: Summe Laminarer Fluss
-				ReportBuilderField.KindDDetails.SurfaceArea = 0;
+				RecordField.KindDDetails.SurfaceArea = 0;
 				
 				PitSurfaceAreaOutput.Text = string.Empty;
 				//Prüfungsparameter: Umrechnung in Qmin bzw. in einem maximalen Volumenstrom
-				ReportBuilderField.KindDDetails.VolumeLimit = 0;
+				RecordField.KindDDetails.VolumeLimit = 0;
 				
 				PitVolumeLimitOutput.Text = string.Empty;
 				//Prüfungsparameter: Max. Druck
-				ReportBuilderField.WaterSurfaceArea = 0;
+				RecordField.WaterSurfaceArea = 0;
 				
 				PitWaterSurfaceAreaOutput.Text = string.Empty;
 				//Prüfungsparameter 0: Zurücksetzen, Prüfungsparameter: Umrechnung in maximaler Förderstrom                
@@ -374,19 +374,19 @@ public sealed partial class MainForm : Form
 		
 		chart.ChartLabels.LabelsCollection.Clear();
 		
-		ReportBuilderField.StartPressure = -1000d;
-		ReportBuilderField.LastPressure = -1000d;
-		ReportBuilderField.PressureDrop = -1000d;
-		ReportBuilderField.LossVolume = -1000d;
-		ReportBuilderField.StartMidReading = -1000d;
-		ReportBuilderField.PeakPressure = -1000d;
+		RecordField.StartPressure = -1000d;
+		RecordField.LastPressure = -1000d;
+		RecordField.PressureDrop = -1000d;
+		RecordField.LossVolume = -1000d;
+		RecordField.StartMidReading = -1000d;
+		RecordField.PeakPressure = -1000d;
 		
 		//Erste Testansicht Achse einstellen
 		chart.ChartArea.AxisX.AnnoFormat = (FormatEnum)17;
 		
-		if (ReportBuilderField.TestType == TestKind.Wasserdruckpruefung)
+		if (RecordField.TestType == TestKind.Wasserdruckpruefung)
 		{
-			ReportBuilderField.DeviceName = SettingsStoreField.GetPressureDeviceText();
+			RecordField.DeviceName = SettingsStoreField.GetPressureDeviceText();
 			
 			statusLabel.Text = ResourceStrings.GetString(-2118650001);
 			
@@ -395,7 +395,7 @@ public sealed partial class MainForm : Form
 			
 			// The target pressure is 1.1 × TestPressure, and the axis maximum adds another 10% and rounds
 			// up. For example, TestPressure 10 gives a target of 11 and an axis maximum of 13.
-			TrendBuffer.SetTimeSpan(ReportBuilderField.KindADetails.TestPressure * 1.1);
+			TrendBuffer.SetTimeSpan(RecordField.KindADetails.TestPressure * 1.1);
 			
 			chart.ChartArea.AxisY.Text = ResourceStrings.GetString(-2118650037);
 			chart.ChartArea.AxisY.Min = 0;
@@ -404,7 +404,7 @@ public sealed partial class MainForm : Form
 			chart.ChartArea.AxisY.UnitMajor = 0.5;
 			chart.ChartArea.AxisY.UnitMinor = 0.25;
 			
-			switch (ReportBuilderField.SubType)
+			switch (RecordField.SubType)
 			{
 				case (int)ScaleMode.Normalsaugend:
 					chart.ChartArea.AxisY.UnitMajor = 1;
@@ -457,13 +457,13 @@ public sealed partial class MainForm : Form
 			CaptionLabel72.Text = ResourceStrings.GetString(-2118650058);
 			ResultCaptionLabel.Text = ResourceStrings.GetString(-2118650074);
 			CaptionLabel82.Text = ResourceStrings.GetString(-2118650104);
-			LimitValueLabel.Text = ReportBuilderField.KindADetails.AllowedDrop.ToString(ResourceStrings.GetString(-2118649873));
+			LimitValueLabel.Text = RecordField.KindADetails.AllowedDrop.ToString(ResourceStrings.GetString(-2118649873));
 			// The pressure test returns here, so none of the layout that follows, meant for the
 			// flow-type tests, is applied.
 			return;
 		}
 		
-		ReportBuilderField.DeviceName = SettingsStoreField.GetDeviceText().Replace(ResourceStrings.GetString(-2118649887), ResourceStrings.GetString(-2118649893) + StatusMonitorField.GetDeviceIdText().ToString(CultureInfo.InvariantCulture));
+		RecordField.DeviceName = SettingsStoreField.GetDeviceText().Replace(ResourceStrings.GetString(-2118649887), ResourceStrings.GetString(-2118649893) + DeviceMonitorField.GetDeviceIdText().ToString(CultureInfo.InvariantCulture));
 		
 		statusLabel.Text = ResourceStrings.GetString(-2118649901);
 		
@@ -484,30 +484,30 @@ public sealed partial class MainForm : Form
 		CaptionLabel82.Text = ResourceStrings.GetString(-2118650280);
 		
 		//Vorgegebene Grenzwerte je nach Prüfungsart anzeigen
-		if (ReportBuilderField.TestType == TestKind.Volumenstrompruefung)
+		if (RecordField.TestType == TestKind.Volumenstrompruefung)
 		{
-			LimitValueLabel.Text = ReportBuilderField.KindBDetails.Limit.ToString(ResourceStrings.GetString(-2118648972));
+			LimitValueLabel.Text = RecordField.KindBDetails.Limit.ToString(ResourceStrings.GetString(-2118648972));
 			return;
 		}
 		
-		if (ReportBuilderField.TestType == TestKind.Gegenstrompruefung)
+		if (RecordField.TestType == TestKind.Gegenstrompruefung)
 		{
-			LimitValueLabel.Text = ReportBuilderField.Tank.TotalMass.ToString(ResourceStrings.GetString(-2118648972));
+			LimitValueLabel.Text = RecordField.Tank.TotalMass.ToString(ResourceStrings.GetString(-2118648972));
 			return;
 		}
 		
-		if (ReportBuilderField.TestType == TestKind.Leistungspruefung)
+		if (RecordField.TestType == TestKind.Leistungspruefung)
 		{
 			ResultCaptionLabel.Text = ResourceStrings.GetString(-2118650306);
 			CaptionLabel82.Text = ResourceStrings.GetString(-2118650336);
-			LimitValueLabel.Text = ReportBuilderField.KindDDetails.VolumeLimit.ToString();
+			LimitValueLabel.Text = RecordField.KindDDetails.VolumeLimit.ToString();
 			
-			if (ReportBuilderField.SubType != (int)ScaleMode.Saugend)
+			if (RecordField.SubType != (int)ScaleMode.Saugend)
 			{
 				CalmingTimeLeftLabel.Text = ResourceStrings.GetString(-2118662264);
 				primaryButton.Text = ResourceStrings.GetString(-2118650361);
 				
-				if ((int)ReportBuilderField.KindDDetails.Mode == 0)
+				if ((int)RecordField.KindDDetails.Mode == 0)
 				{
 					ResultCaptionLabel.Text = string.Empty;
 				}
@@ -526,7 +526,7 @@ public sealed partial class MainForm : Form
 		primaryButton.Enabled = false;
 		secondaryButton.Enabled = false;
 		
-		ReportBuilderField.Status = PaperSize.Pruefen;
+		RecordField.Status = PaperSize.Pruefen;
 		
 		DialogResult result = MessageBox.Show(this, ResourceStrings.GetString(-2118650514), ResourceStrings.GetString(-2118663514), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 		
@@ -563,15 +563,15 @@ public sealed partial class MainForm : Form
 		}
 		
 		//Letzten Testdruck holen
-		ReportBuilderField.LastPressure = TrendBuffer.GetLastSample();
+		RecordField.LastPressure = TrendBuffer.GetLastSample();
 		
 		//Testergebnis anzeigen
-		LastPressureLabel.Text = ReportBuilderField.LastPressure.ToString(ResourceStrings.GetString(-2118662749));
+		LastPressureLabel.Text = RecordField.LastPressure.ToString(ResourceStrings.GetString(-2118662749));
 		
 		//Max. aufgetretenen Testdruck holen
-		ReportBuilderField.PeakPressure = TrendBuffer.GetPeakSample();
+		RecordField.PeakPressure = TrendBuffer.GetPeakSample();
 		
-		if (ReportBuilderField.TestType == TestKind.Wasserdruckpruefung)
+		if (RecordField.TestType == TestKind.Wasserdruckpruefung)
 		{
 			//Komplettes Ablassen
 			TrendBuffer.SetActiveItem(Phase.Ablassen);
@@ -579,17 +579,17 @@ public sealed partial class MainForm : Form
 			
 			statusLabel.Text = ResourceStrings.GetString(-2118650596);
 			
-			ResultValueLabel.Text = ReportBuilderField.PressureDrop.ToString(ResourceStrings.GetString(-2118649873));
+			ResultValueLabel.Text = RecordField.PressureDrop.ToString(ResourceStrings.GetString(-2118649873));
 			
 			// The test fails when the pressure drop exceeds the allowed drop; equal to the limit
 			// still passes.
-			if (ReportBuilderField.PressureDrop > ReportBuilderField.KindADetails.AllowedDrop)
+			if (RecordField.PressureDrop > RecordField.KindADetails.AllowedDrop)
 			{
 				ResultValueLabel.ForeColor = Color.Red;
 				
 				VerdictLabel.Text = ResourceStrings.GetString(-2118650382);
 				
-				ReportBuilderField.Status = PaperSize.Nicht_Ok;
+				RecordField.Status = PaperSize.Nicht_Ok;
 				return;
 			}
 			
@@ -597,7 +597,7 @@ public sealed partial class MainForm : Form
 			
 			VerdictLabel.Text = ResourceStrings.GetString(-2118650407);
 			
-			ReportBuilderField.Status = PaperSize.Ok;
+			RecordField.Status = PaperSize.Ok;
 			return;
 		}
 		
@@ -607,32 +607,32 @@ public sealed partial class MainForm : Form
 		statusLabel.Text = ResourceStrings.GetString(-2118650423);
 		
 		//Ergebnis weiterverarbeiten
-		if (ReportBuilderField.TestType == TestKind.Volumenstrompruefung)
+		if (RecordField.TestType == TestKind.Volumenstrompruefung)
 		{
 			InputDialog dialog = new InputDialog(ResourceStrings.GetString(-2118650448), ResourceStrings.GetString(-2118650489), string.Empty, false);
 			// If the dialog is cancelled, AddedVolume keeps its earlier value, which is still added to LossVolume
 			// below.
 			if (dialog.ShowDialog(this) == DialogResult.OK)
 			{
-				ReportBuilderField.KindBDetails.AddedVolume = dialog.GetValue();
+				RecordField.KindBDetails.AddedVolume = dialog.GetValue();
 			}
 			dialog.Dispose();
 			
-			ReportBuilderField.LossVolume = ReportBuilderField.LossVolume + ReportBuilderField.KindBDetails.AddedVolume;
+			RecordField.LossVolume = RecordField.LossVolume + RecordField.KindBDetails.AddedVolume;
 			
-			ResultValueLabel.Text = ReportBuilderField.LossVolume.ToString(ResourceStrings.GetString(-2118648972));
+			ResultValueLabel.Text = RecordField.LossVolume.ToString(ResourceStrings.GetString(-2118648972));
 			
 			// GeometryArea is the divisor; a zero value gives infinity or NaN, not an exception, because
 			// this is double division.
-			ReportBuilderField.Value5 = (ReportBuilderField.LossVolume / ReportBuilderField.KindBDetails.GeometryArea);
+			RecordField.Value5 = (RecordField.LossVolume / RecordField.KindBDetails.GeometryArea);
 			
-			if (ReportBuilderField.LossVolume > ReportBuilderField.KindBDetails.Limit)
+			if (RecordField.LossVolume > RecordField.KindBDetails.Limit)
 			{
 				ResultValueLabel.ForeColor = Color.Red;
 				
 				VerdictLabel.Text = ResourceStrings.GetString(-2118650382);
 				
-				ReportBuilderField.Status = PaperSize.Nicht_Ok;
+				RecordField.Status = PaperSize.Nicht_Ok;
 			}
 			else
 			{
@@ -640,40 +640,40 @@ public sealed partial class MainForm : Form
 				
 				VerdictLabel.Text = ResourceStrings.GetString(-2118650407);
 				
-				ReportBuilderField.Status = PaperSize.Ok;
+				RecordField.Status = PaperSize.Ok;
 			}
 		}
-		else if(ReportBuilderField.TestType == TestKind.Gegenstrompruefung)
+		else if(RecordField.TestType == TestKind.Gegenstrompruefung)
 		{
-			if (ReportBuilderField.SubType == (int)ScaleMode.Normalsaugend && (int)ReportBuilderField.Tank.CoatingMaterial == 0)
+			if (RecordField.SubType == (int)ScaleMode.Normalsaugend && (int)RecordField.Tank.CoatingMaterial == 0)
 			{
 				// In this mode LossVolume works as a flag: 1 selects one text, and any other value gives
 				// Value5 0.
-				if (ReportBuilderField.LossVolume == 1)
+				if (RecordField.LossVolume == 1)
 				{
 					ResultValueLabel.Text = ResourceStrings.GetString(-2118650770);
-					ReportBuilderField.Value5 = 1;
+					RecordField.Value5 = 1;
 				}
 				else
 				{
 					ResultValueLabel.Text = ResourceStrings.GetString(-2118649008);
-					ReportBuilderField.Value5 = 0;
+					RecordField.Value5 = 0;
 				}
 			}
 			else
 			{
-				ResultValueLabel.Text = ReportBuilderField.LossVolume.ToString(ResourceStrings.GetString(-2118648972));
+				ResultValueLabel.Text = RecordField.LossVolume.ToString(ResourceStrings.GetString(-2118648972));
 				
-				ReportBuilderField.Value5 = (ReportBuilderField.LossVolume / ReportBuilderField.Tank.big);
+				RecordField.Value5 = (RecordField.LossVolume / RecordField.Tank.big);
 			}
 			
-			if (ReportBuilderField.LossVolume > ReportBuilderField.Tank.TotalMass)
+			if (RecordField.LossVolume > RecordField.Tank.TotalMass)
 			{
 				ResultValueLabel.ForeColor = Color.Red;
 				
 				VerdictLabel.Text = ResourceStrings.GetString(-2118650382);
 
-				ReportBuilderField.Status = PaperSize.Nicht_Ok;
+				RecordField.Status = PaperSize.Nicht_Ok;
 			}
 			else
 			{
@@ -681,37 +681,37 @@ public sealed partial class MainForm : Form
 				
 				VerdictLabel.Text = ResourceStrings.GetString(-2118650407);
 
-				ReportBuilderField.Status = PaperSize.Ok;
+				RecordField.Status = PaperSize.Ok;
 			}
 		}
-		else if(ReportBuilderField.TestType == TestKind.Leistungspruefung)
+		else if(RecordField.TestType == TestKind.Leistungspruefung)
 		{
-			if ((int)ReportBuilderField.KindDDetails.Mode == 0)
+			if ((int)RecordField.KindDDetails.Mode == 0)
 			{
 				// With Mode zero the test passes when the last reading reaches the stored reference
 				// StartPressure. Because StartPressure starts at -1000, the test passes unless StartPressure has been set.
-				if (ReportBuilderField.LastPressure >= ReportBuilderField.StartPressure)
+				if (RecordField.LastPressure >= RecordField.StartPressure)
 				{
 					VerdictLabel.Text = ResourceStrings.GetString(-2118650407);
-					ReportBuilderField.Status = PaperSize.Ok;
+					RecordField.Status = PaperSize.Ok;
 				}
 				else
 				{
 					VerdictLabel.Text = ResourceStrings.GetString(-2118650382);
-					ReportBuilderField.Status = PaperSize.Nicht_Ok;
+					RecordField.Status = PaperSize.Nicht_Ok;
 				}
 			}
 			else
 			{
-				ResultValueLabel.Text = ReportBuilderField.LossVolume.ToString(ResourceStrings.GetString(-2118649008));
+				ResultValueLabel.Text = RecordField.LossVolume.ToString(ResourceStrings.GetString(-2118649008));
 				
-				if (ReportBuilderField.LossVolume > ReportBuilderField.KindDDetails.VolumeLimit)
+				if (RecordField.LossVolume > RecordField.KindDDetails.VolumeLimit)
 				{
 					ResultValueLabel.ForeColor = Color.Red;
 					
 					VerdictLabel.Text = ResourceStrings.GetString(-2118650382);
 					
-					ReportBuilderField.Status = PaperSize.Nicht_Ok;
+					RecordField.Status = PaperSize.Nicht_Ok;
 				}
 				else
 				{
@@ -719,7 +719,7 @@ public sealed partial class MainForm : Form
 					
 					VerdictLabel.Text = ResourceStrings.GetString(-2118650407);
 					
-					ReportBuilderField.Status = PaperSize.Ok;
+					RecordField.Status = PaperSize.Ok;
 				}
 			}
 		}
@@ -734,10 +734,10 @@ public sealed partial class MainForm : Form
 	{
 		ResetMeasurement();
 		TrendBuffer.SetIsPaused(true);
-		StatusMonitorField.SetSecondaryScanPaused(true);
-		StatusMonitorField.SetPrimaryScanPaused(true);
+		DeviceMonitorField.SetSecondaryScanPaused(true);
+		DeviceMonitorField.SetPrimaryScanPaused(true);
 		SelectTab((ScanProfile)6);
-		ActiveConfig.Start();
+		SampleTimerField.Start();
 	}
 
 	/// <summary>
@@ -768,7 +768,7 @@ public sealed partial class MainForm : Form
 	/// </summary>
 	private void UpdateFlowIndicator(double wert)
 	{
-		if (ReportBuilderField.TestType == TestKind.Wasserdruckpruefung)
+		if (RecordField.TestType == TestKind.Wasserdruckpruefung)
 		{
 			if (wert > SettingsStoreField.GetPressureLimit())
 			{
@@ -866,13 +866,13 @@ public sealed partial class MainForm : Form
 		// double.MinValue means there is no second value, so only the first value is shown.
 		if (!zweiterWert.Equals(double.MinValue))
 		{
-			if (ReportBuilderField.TestType == TestKind.Leistungspruefung)
+			if (RecordField.TestType == TestKind.Leistungspruefung)
 			{
 				CurrentValueLabel.Text = wert.ToString(ResourceStrings.GetString(-2118653073)) + ResourceStrings.GetString(-2118653089) + zweiterWert.ToString(ResourceStrings.GetString(-2118653097));
 				return;
 			}
 			
-			if (ReportBuilderField.TestType == TestKind.Gegenstrompruefung && ReportBuilderField.SubType == (int)ScaleMode.Normalsaugend && (int)ReportBuilderField.Tank.CoatingMaterial == 0 && zweiterWert == 1)
+			if (RecordField.TestType == TestKind.Gegenstrompruefung && RecordField.SubType == (int)ScaleMode.Normalsaugend && (int)RecordField.Tank.CoatingMaterial == 0 && zweiterWert == 1)
 			{
 				CurrentValueLabel.Text = wert.ToString(ResourceStrings.GetString(-2118653073)) + ResourceStrings.GetString(-2118653110);
 				return;

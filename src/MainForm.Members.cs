@@ -10,18 +10,18 @@ using System.Windows.Forms;
 /// </summary>
 public sealed partial class MainForm : Form
 {
-	private CacheEntry ReportBuilderField;
+	private CacheEntry RecordField;
 	private readonly ProcessingState TrendBuffer = new ProcessingState();
 	private readonly AlarmQueue AlarmQueueField = new AlarmQueue();
 	private readonly SettingsStore SettingsStoreField = SettingsStore.GetInstance();
-	private readonly SerialDeviceMonitor StatusMonitorField = SerialDeviceMonitor.GetInstance();
-	private readonly PageCacheDatabase ProfileRepositoryField = PageCacheDatabase.GetInstance();
-	private readonly ReportExporter ValueFormatterField = new ReportExporter();
-	private readonly RecordCache ChartDataSourceField = new RecordCache();
+	private readonly SerialDeviceMonitor DeviceMonitorField = SerialDeviceMonitor.GetInstance();
+	private readonly PageCacheDatabase DatabaseField = PageCacheDatabase.GetInstance();
+	private readonly ReportExporter ReportExporterField = new ReportExporter();
+	private readonly RecordCache RecordCacheField = new RecordCache();
 	private readonly SessionHandle SessionHandleField = new SessionHandle();
-	private readonly SampleTimer ActiveConfig = new SampleTimer();
+	private readonly SampleTimer SampleTimerField = new SampleTimer();
 	private readonly Brush OverlayBrush = new SolidBrush(Color.Black);
-	private List<CategoryItem> PendingItems;
+	private List<CategoryItem> Categories;
 	// From DateTime.MinValue the elapsed milliseconds overflow the int of ProcessSample.
 	private DateTime LastRefreshTime = DateTime.Now;
 	private StatusChangedHandler statusListener;
@@ -30,18 +30,18 @@ public sealed partial class MainForm : Form
 	public MainForm()
 	{
 		InitializeComponent();
-		ProfileRepositoryField.TryOpen();
+		DatabaseField.TryOpen();
 		SessionHandleField.Open(SettingsStoreField.GetDataPath());
 		// Before anything reads the database. Nothing in the code handles a failed step (1) or a
 		// downgrade (2).
 		RunVersionUpgrade();
-		PendingItems = ProfileRepositoryField.ListCategories();
-		foreach (CategoryItem item in PendingItems)
+		Categories = DatabaseField.ListCategories();
+		foreach (CategoryItem item in Categories)
 		{
 			ProfileSelector.Items.Add(item.GetName());
 		}
 		FillRecordList(true);
-		ActiveConfig.Tick += HandleSample;
+		SampleTimerField.Tick += HandleSample;
 		SelectTab(ScanProfile.Main);
 	}
 
@@ -52,29 +52,29 @@ public sealed partial class MainForm : Form
 		// BeginInvoke: the monitor raises these under the lock that GetCurrentStatus takes on this thread.
 		statusListener = (target, id) => BeginInvoke(new UiAction(new PathActionJob { form = this, target = target, path = id }.RunPathAction));
 		stateListener = state => BeginInvoke(new UiAction(new NodeActionJob { form = this, node = state }.RunNodeAction));
-		StatusMonitorField.AddStatusListener(statusListener);
-		StatusMonitorField.AddStateListener(stateListener);
-		ApplyStatusMessage(StatusMonitorField.GetCurrentStatus(), StatusMonitorField.GetDeviceIdText());
-		ApplyStateMessage(StatusMonitorField.GetCurrentState());
+		DeviceMonitorField.AddStatusListener(statusListener);
+		DeviceMonitorField.AddStateListener(stateListener);
+		ApplyStatusMessage(DeviceMonitorField.GetCurrentStatus(), DeviceMonitorField.GetDeviceIdText());
+		ApplyStateMessage(DeviceMonitorField.GetCurrentState());
 		// Polling does nothing for a device whose scan is not enabled.
-		StatusMonitorField.SetPrimaryScanEnabled(true);
-		StatusMonitorField.SetSecondaryScanEnabled(true);
-		StatusMonitorField.StartPolling();
-		ActiveConfig.Start();
+		DeviceMonitorField.SetPrimaryScanEnabled(true);
+		DeviceMonitorField.SetSecondaryScanEnabled(true);
+		DeviceMonitorField.StartPolling();
+		SampleTimerField.Start();
 	}
 
 	// The monitor outlives the window; its events must no longer reach it.
 	protected override void OnHandleDestroyed(EventArgs e)
 	{
-		StatusMonitorField.RemoveStatusListener(statusListener);
-		StatusMonitorField.RemoveStateListener(stateListener);
+		DeviceMonitorField.RemoveStatusListener(statusListener);
+		DeviceMonitorField.RemoveStateListener(stateListener);
 		base.OnHandleDestroyed(e);
 	}
 
 	private void OnFormClosed(object sender, FormClosedEventArgs e)
 	{
-		StatusMonitorField.StopPolling();
-		ProfileRepositoryField.Close2();
+		DeviceMonitorField.StopPolling();
+		DatabaseField.Close2();
 	}
 
 	private void SelectTab(ScanProfile profile)
@@ -92,8 +92,8 @@ public sealed partial class MainForm : Form
 	{
 		OnNewRecordClick(this, EventArgs.Empty);
 		AlarmQueueField.SetNewRecord(false);
-		StatusMonitorField.SetPrimaryScanPaused(false);
-		StatusMonitorField.SetSecondaryScanPaused(false);
+		DeviceMonitorField.SetPrimaryScanPaused(false);
+		DeviceMonitorField.SetSecondaryScanPaused(false);
 	}
 
 	private void ShowStatus(string text)
@@ -122,7 +122,7 @@ public sealed partial class MainForm : Form
 			try
 			{
 				job();
-				RefreshRecordList(ReportBuilderField == null);
+				RefreshRecordList(RecordField == null);
 			}
 			finally
 			{
@@ -199,10 +199,10 @@ public sealed partial class MainForm : Form
 			record.Images[i] = new LayerItem();
 			record.Images[i].Suffix = i + 1;
 		}
-		ReportBuilderField = record;
+		RecordField = record;
 		AlarmQueueField.SetNewRecord(true);
 		// With a record loaded a tick would run the test steps.
-		ActiveConfig.Stop();
+		SampleTimerField.Stop();
 		// The kinds' pages follow each other in the kinds' order.
 		SelectTab(ScanProfile.TypeAPage + (int)record.Kind);
 		ApplyInputs();
@@ -211,7 +211,7 @@ public sealed partial class MainForm : Form
 	private void OnRecordsClick(object sender, EventArgs e)
 	{
 		// Opening a record from the list must not start the test steps.
-		ActiveConfig.Stop();
+		SampleTimerField.Stop();
 		Validator.SelectedIndex = 8;
 	}
 

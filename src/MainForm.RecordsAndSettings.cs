@@ -15,7 +15,7 @@ public sealed partial class MainForm : Form
 	{
 		// This field is hidden for TypeA and for TypeD in mode 0. Its caption text changes below
 		// depending on whether the record is TypeD.
-		if(ReportBuilderField.Kind == TestKind.TypeA || (ReportBuilderField.Kind == TestKind.TypeD && ReportBuilderField.KindDDetails.Mode == 0))
+		if(RecordField.Kind == TestKind.TypeA || (RecordField.Kind == TestKind.TypeD && RecordField.KindDDetails.Mode == 0))
 		{
 			LossVolumeCaptionLabel.Visible = false;
 			LossVolumeOutput.Visible = false;
@@ -27,7 +27,7 @@ public sealed partial class MainForm : Form
 		}
 
 		// For TypeD, these fields are shown only for SubType 3.
-		if(ReportBuilderField.Kind == TestKind.TypeD && ReportBuilderField.SubType != 3)
+		if(RecordField.Kind == TestKind.TypeD && RecordField.SubType != 3)
 		{
 			MeasuringDurationCaptionLabel.Visible = false;
 			MeasuringDurationOutput.Visible = false;
@@ -42,7 +42,7 @@ public sealed partial class MainForm : Form
 			Value3Output.Visible = true;
 		}
 
-		if(ReportBuilderField.Kind == TestKind.TypeD)
+		if(RecordField.Kind == TestKind.TypeD)
 		{
 			LossVolumeCaptionLabel.Text = ResourceStrings.GetString(-2118650306);
 		}
@@ -51,54 +51,54 @@ public sealed partial class MainForm : Form
 			LossVolumeCaptionLabel.Text = ResourceStrings.GetString(-2118653139);
 		}
 
-		if((ReportBuilderField.Status == PaperSize.Narrow || ReportBuilderField.Status == PaperSize.Wide) == false)
+		if((RecordField.Status == PaperSize.Narrow || RecordField.Status == PaperSize.Wide) == false)
 		{
 			// A value of -1000 or less means there is no reading, and a placeholder text is shown
 			// instead of a number. This check only applies when the paper is neither Narrow nor
 			// Wide; for those two sizes the values are always formatted as they are.
-			if(ReportBuilderField.Value1 > -1000)
+			if(RecordField.Value1 > -1000)
 			{
-				StartPressureOutput.Text = ReportBuilderField.Value1.ToString(ResourceStrings.GetString(-2118662749));
+				StartPressureOutput.Text = RecordField.Value1.ToString(ResourceStrings.GetString(-2118662749));
 			}
 			else
 			{
 				StartPressureOutput.Text = ResourceStrings.GetString(-2118662264);
 			}
 
-			if(ReportBuilderField.Value2 > -1000)
+			if(RecordField.Value2 > -1000)
 			{
-				LastPressureOutput.Text = ReportBuilderField.Value2.ToString(ResourceStrings.GetString(-2118662749));
+				LastPressureOutput.Text = RecordField.Value2.ToString(ResourceStrings.GetString(-2118662749));
 			}
 			else
 			{
 				LastPressureOutput.Text = ResourceStrings.GetString(-2118662264);
 			}
 
-			if(ReportBuilderField.Value3 > -1000)
+			if(RecordField.Value3 > -1000)
 			{
-				Value3Output.Text = ReportBuilderField.Value3.ToString(ResourceStrings.GetString(-2118662749));
+				Value3Output.Text = RecordField.Value3.ToString(ResourceStrings.GetString(-2118662749));
 			}
 			else
 			{
 				Value3Output.Text = ResourceStrings.GetString(-2118662264);
 			}
 
-			if(ReportBuilderField.Value4 > -1000)
+			if(RecordField.Value4 > -1000)
 			{
 				// A TypeC record with SubType 0, Mode 0 and Value4 equal to 1 shows a fixed text
 				// instead of the number. TypeD shows Value4 alone, and all other kinds show Value4
 				// and Value5 together.
-				if(ReportBuilderField.Kind == TestKind.TypeC && ReportBuilderField.SubType == 0 && ReportBuilderField.KindCDetails.Mode == 0 && ReportBuilderField.Value4 == 1)
+				if(RecordField.Kind == TestKind.TypeC && RecordField.SubType == 0 && RecordField.KindCDetails.Mode == 0 && RecordField.Value4 == 1)
 				{
 					LossVolumeOutput.Text = ResourceStrings.GetString(-2118653171);
 				}
-				else if(ReportBuilderField.Kind == TestKind.TypeD)
+				else if(RecordField.Kind == TestKind.TypeD)
 				{
-					LossVolumeOutput.Text = ReportBuilderField.Value4.ToString(ResourceStrings.GetString(-2118649008));
+					LossVolumeOutput.Text = RecordField.Value4.ToString(ResourceStrings.GetString(-2118649008));
 				}
 				else
 				{
-					LossVolumeOutput.Text = ReportBuilderField.Value4.ToString(ResourceStrings.GetString(-2118648972)) + ResourceStrings.GetString(-2118649030) + ReportBuilderField.Value5.ToString(ResourceStrings.GetString(-2118662749));
+					LossVolumeOutput.Text = RecordField.Value4.ToString(ResourceStrings.GetString(-2118648972)) + ResourceStrings.GetString(-2118649030) + RecordField.Value5.ToString(ResourceStrings.GetString(-2118662749));
 				}
 			}
 			else
@@ -108,27 +108,27 @@ public sealed partial class MainForm : Form
 		}
 		else
 		{
-			StartPressureOutput.Text = ReportBuilderField.Value1.ToString(ResourceStrings.GetString(-2118662749));
-			LastPressureOutput.Text = ReportBuilderField.Value2.ToString(ResourceStrings.GetString(-2118662749));
-			Value3Output.Text = ReportBuilderField.Value3.ToString(ResourceStrings.GetString(-2118662749));
+			StartPressureOutput.Text = RecordField.Value1.ToString(ResourceStrings.GetString(-2118662749));
+			LastPressureOutput.Text = RecordField.Value2.ToString(ResourceStrings.GetString(-2118662749));
+			Value3Output.Text = RecordField.Value3.ToString(ResourceStrings.GetString(-2118662749));
 
-			if(ReportBuilderField.Kind == TestKind.TypeC && ReportBuilderField.SubType == 0 && ReportBuilderField.KindCDetails.Mode == 0 && ReportBuilderField.Value4 == 1)
+			if(RecordField.Kind == TestKind.TypeC && RecordField.SubType == 0 && RecordField.KindCDetails.Mode == 0 && RecordField.Value4 == 1)
 			{
 				LossVolumeOutput.Text = ResourceStrings.GetString(-2118653171);
 			}
-			else if(ReportBuilderField.Kind == TestKind.TypeD)
+			else if(RecordField.Kind == TestKind.TypeD)
 			{
-				LossVolumeOutput.Text = ReportBuilderField.Value4.ToString(ResourceStrings.GetString(-2118649008));
+				LossVolumeOutput.Text = RecordField.Value4.ToString(ResourceStrings.GetString(-2118649008));
 			}
 			else
 			{
-				LossVolumeOutput.Text = ReportBuilderField.Value4.ToString(ResourceStrings.GetString(-2118648972)) + ResourceStrings.GetString(-2118649030) + ReportBuilderField.Value5.ToString(ResourceStrings.GetString(-2118662749));
+				LossVolumeOutput.Text = RecordField.Value4.ToString(ResourceStrings.GetString(-2118648972)) + ResourceStrings.GetString(-2118649030) + RecordField.Value5.ToString(ResourceStrings.GetString(-2118662749));
 			}
 		}
 
-		MeasuringDurationOutput.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.Duration1);
-		Duration2Output.Text = AppUtilities.FormatMinutesSeconds(ReportBuilderField.Duration2);
-		RecordStatusLabel.Text = AppUtilities.GetStatusText(ReportBuilderField.Status);
+		MeasuringDurationOutput.Text = AppUtilities.FormatMinutesSeconds(RecordField.Duration1);
+		Duration2Output.Text = AppUtilities.FormatMinutesSeconds(RecordField.Duration2);
+		RecordStatusLabel.Text = AppUtilities.GetStatusText(RecordField.Status);
 
 		// A new record has nothing to open or export, so the button is turned off and the notes
 		// are cleared rather than taken from the previous record.
@@ -141,8 +141,8 @@ public sealed partial class MainForm : Form
 		else
 		{
 			ReportButton.Enabled = true;
-			Note1Input.Text = ReportBuilderField.Note1;
-			Note2Input.Text = ReportBuilderField.Note2;
+			Note1Input.Text = RecordField.Note1;
+			Note2Input.Text = RecordField.Note2;
 		}
 
 		// Print Area 초기화
@@ -163,46 +163,46 @@ public sealed partial class MainForm : Form
 		// also keeps an empty path, and ShowCurrentPage then shows no image for it.
 		if(AlarmQueueField.IsNewRecord() == false)
 		{
-			if(ReportBuilderField.PrintAreas[0].Enabled == true)
+			if(RecordField.PrintAreas[0].Enabled == true)
 			{
-				AlarmQueueField.GetImagePaths()[0] = AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660670) + ReportBuilderField.PrintAreas[0].Folder + ResourceStrings.GetString(-2118660468) + ReportBuilderField.PrintAreas[0].FileName + ResourceStrings.GetString(-2118660412);
+				AlarmQueueField.GetImagePaths()[0] = AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660670) + RecordField.PrintAreas[0].Folder + ResourceStrings.GetString(-2118660468) + RecordField.PrintAreas[0].FileName + ResourceStrings.GetString(-2118660412);
 			}
 			else
 			{
 				AlarmQueueField.GetImagePaths()[0] = string.Empty;
 			}
 
-			if(ReportBuilderField.PrintAreas[1].Enabled == true)
+			if(RecordField.PrintAreas[1].Enabled == true)
 			{
-				AlarmQueueField.GetImagePaths()[1] = AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660670) + ReportBuilderField.PrintAreas[1].Folder + ResourceStrings.GetString(-2118660468) + ReportBuilderField.PrintAreas[1].FileName + ResourceStrings.GetString(-2118660412);
+				AlarmQueueField.GetImagePaths()[1] = AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660670) + RecordField.PrintAreas[1].Folder + ResourceStrings.GetString(-2118660468) + RecordField.PrintAreas[1].FileName + ResourceStrings.GetString(-2118660412);
 			}
 			else
 			{
 				AlarmQueueField.GetImagePaths()[1] = string.Empty;
 			}
 
-			if(ReportBuilderField.PrintAreas[2].Enabled == true)
+			if(RecordField.PrintAreas[2].Enabled == true)
 			{
-				AlarmQueueField.GetImagePaths()[2] = AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660670) + ReportBuilderField.PrintAreas[2].Folder + ResourceStrings.GetString(-2118660468) + ReportBuilderField.PrintAreas[2].FileName + ResourceStrings.GetString(-2118660412);
+				AlarmQueueField.GetImagePaths()[2] = AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660670) + RecordField.PrintAreas[2].Folder + ResourceStrings.GetString(-2118660468) + RecordField.PrintAreas[2].FileName + ResourceStrings.GetString(-2118660412);
 			}
 			else
 			{
 				AlarmQueueField.GetImagePaths()[2] = string.Empty;
 			}
 
-			if(ReportBuilderField.PrintAreas[3].Enabled == true)
+			if(RecordField.PrintAreas[3].Enabled == true)
 			{
-				AlarmQueueField.GetImagePaths()[3] = AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660670) + ReportBuilderField.PrintAreas[3].Folder + ResourceStrings.GetString(-2118660468) + ReportBuilderField.PrintAreas[3].FileName + ResourceStrings.GetString(-2118660412);
+				AlarmQueueField.GetImagePaths()[3] = AppUtilities.AppDirectory + ResourceStrings.GetString(-2118660670) + RecordField.PrintAreas[3].Folder + ResourceStrings.GetString(-2118660468) + RecordField.PrintAreas[3].FileName + ResourceStrings.GetString(-2118660412);
 			}
 			else
 			{
 				AlarmQueueField.GetImagePaths()[3] = string.Empty;
 			}
 
-			AlarmQueueField.GetCaptions()[0] = ReportBuilderField.PrintAreas[0].Caption;
-			AlarmQueueField.GetCaptions()[1] = ReportBuilderField.PrintAreas[1].Caption;
-			AlarmQueueField.GetCaptions()[2] = ReportBuilderField.PrintAreas[2].Caption;
-			AlarmQueueField.GetCaptions()[3] = ReportBuilderField.PrintAreas[3].Caption;
+			AlarmQueueField.GetCaptions()[0] = RecordField.PrintAreas[0].Caption;
+			AlarmQueueField.GetCaptions()[1] = RecordField.PrintAreas[1].Caption;
+			AlarmQueueField.GetCaptions()[2] = RecordField.PrintAreas[2].Caption;
+			AlarmQueueField.GetCaptions()[3] = RecordField.PrintAreas[3].Caption;
 		}
 
 		ShowCurrentPage();
@@ -217,25 +217,25 @@ public sealed partial class MainForm : Form
 			TrendBuffer.SetProfile(ScanProfile.Editing);
 		}
 
-		if(ReportBuilderField.Kind == TestKind.TypeA)
+		if(RecordField.Kind == TestKind.TypeA)
 		{
 			SelectTab(ScanProfile.TypeAPage);
 			return;
 		}
 
-		if(ReportBuilderField.Kind == TestKind.TypeB)
+		if(RecordField.Kind == TestKind.TypeB)
 		{
 			SelectTab(ScanProfile.TypeBPage);
 			return;
 		}
 
-		if(ReportBuilderField.Kind == TestKind.TypeC)
+		if(RecordField.Kind == TestKind.TypeC)
 		{
 			SelectTab(ScanProfile.TypeCPage);
 			return;
 		}
 
-		if(ReportBuilderField.Kind == TestKind.TypeD)
+		if(RecordField.Kind == TestKind.TypeD)
 		{
 			SelectTab(ScanProfile.TypeDPage);
 		}
@@ -246,8 +246,8 @@ public sealed partial class MainForm : Form
 		ImageExportJob job = new ImageExportJob();
 		job.form = this;
 
-		ReportBuilderField.Note1 = Note1Input.Text;
-		ReportBuilderField.Note2 = Note2Input.Text;
+		RecordField.Note1 = Note1Input.Text;
+		RecordField.Note2 = Note2Input.Text;
 
 		// Page numbers run 1 to 4 while the caption slots run 0 to 3, so the caption for page 2
 		// lives in slot 1. The text box holds only the visible page's caption, so it must be
@@ -273,188 +273,188 @@ public sealed partial class MainForm : Form
 	{
 		// DateTime.Parse throws if the masked text is not a full, valid date. Nothing saved so
 		// far is rolled back.
-		ReportBuilderField.StartDate = DateTime.Parse(MeasurementDateInput.Text);
-		ReportBuilderField.Detail1 = HeaderText1Input.Text;
-		ReportBuilderField.Detail2 = HeaderText2Input.Text;
-		ReportBuilderField.EndDate = DateTime.Parse(SecondaryDateInput.Text);
-		ReportBuilderField.Detail3 = Description1Input.Text;
-		ReportBuilderField.Detail4 = Description2Input.Text;
-		ReportBuilderField.Detail5 = Description3Input.Text;
-		ReportBuilderField.Detail6 = Description4Input.Text;
-		ReportBuilderField.Detail7 = Remark1Input.Text;
-		ReportBuilderField.Detail8 = Remark2Input.Text;
-		ReportBuilderField.Detail9 = Remark3Input.Text;
-		ReportBuilderField.Detail10 = Remark4Input.Text;
+		RecordField.StartDate = DateTime.Parse(MeasurementDateInput.Text);
+		RecordField.Detail1 = HeaderText1Input.Text;
+		RecordField.Detail2 = HeaderText2Input.Text;
+		RecordField.EndDate = DateTime.Parse(SecondaryDateInput.Text);
+		RecordField.Detail3 = Description1Input.Text;
+		RecordField.Detail4 = Description2Input.Text;
+		RecordField.Detail5 = Description3Input.Text;
+		RecordField.Detail6 = Description4Input.Text;
+		RecordField.Detail7 = Remark1Input.Text;
+		RecordField.Detail8 = Remark2Input.Text;
+		RecordField.Detail9 = Remark3Input.Text;
+		RecordField.Detail10 = Remark4Input.Text;
 
 		// SelectedIndex must be 0 or more here. A value of -1 would make the indexer throw.
-		ReportBuilderField.Profile = PendingItems[ProfileSelector.SelectedIndex].GetValue();
+		RecordField.Profile = Categories[ProfileSelector.SelectedIndex].GetValue();
 
-		if(ReportBuilderField.Kind == TestKind.TypeA || ReportBuilderField.Kind == TestKind.TypeB)
+		if(RecordField.Kind == TestKind.TypeA || RecordField.Kind == TestKind.TypeB)
 		{
-			if(ReportBuilderField.Kind == TestKind.TypeA)
+			if(RecordField.Kind == TestKind.TypeA)
 			{
-				ReportBuilderField.Name = PressureTestNameInput.Text;
+				RecordField.Name = PressureTestNameInput.Text;
 
-				ReportBuilderField.GeneralDetails.Text1 = PressureTestText1Input.Text;
-				ReportBuilderField.GeneralDetails.Text2 = PressureTestText2Input.Text;
-				ReportBuilderField.GeneralDetails.Text3 = PressureTestText3Input.Text;
-				ReportBuilderField.GeneralDetails.Text4 = PressureTestText4Input.Text;
-				ReportBuilderField.GeneralDetails.Scope = (ScopeKind)PressureTestScopeSelector.SelectedIndex;
-				ReportBuilderField.GeneralDetails.Category = (CategoryKind)PressureTestCategorySelector.SelectedIndex;
+				RecordField.GeneralDetails.Text1 = PressureTestText1Input.Text;
+				RecordField.GeneralDetails.Text2 = PressureTestText2Input.Text;
+				RecordField.GeneralDetails.Text3 = PressureTestText3Input.Text;
+				RecordField.GeneralDetails.Text4 = PressureTestText4Input.Text;
+				RecordField.GeneralDetails.Scope = (ScopeKind)PressureTestScopeSelector.SelectedIndex;
+				RecordField.GeneralDetails.Category = (CategoryKind)PressureTestCategorySelector.SelectedIndex;
 
 				if(String.IsNullOrEmpty(PressureTestUserNumberInput.Text))
 				{
-					ReportBuilderField.Count = 0;
+					RecordField.Count = 0;
 				}
 				else
 				{
 					// NumberStyles.None accepts digits only, with no sign, spaces or group
 					// separators. Anything else throws a FormatException. An empty box is
 					// saved as 0 instead of being parsed.
-					ReportBuilderField.Count = Int32.Parse(PressureTestUserNumberInput.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+					RecordField.Count = Int32.Parse(PressureTestUserNumberInput.Text, NumberStyles.None, CultureInfo.CurrentCulture);
 				}
 
 				if(String.IsNullOrEmpty(PressureTestNumber1Input.Text))
 				{
-					ReportBuilderField.GeneralDetails.Number1 = 0;
+					RecordField.GeneralDetails.Number1 = 0;
 				}
 				else
 				{
-					ReportBuilderField.GeneralDetails.Number1 = Int32.Parse(PressureTestNumber1Input.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+					RecordField.GeneralDetails.Number1 = Int32.Parse(PressureTestNumber1Input.Text, NumberStyles.None, CultureInfo.CurrentCulture);
 				}
 
 				if(String.IsNullOrEmpty(PressureTestNumber2Input.Text))
 				{
-					ReportBuilderField.GeneralDetails.Number2 = 0;
+					RecordField.GeneralDetails.Number2 = 0;
 				}
 				else
 				{
-					ReportBuilderField.GeneralDetails.Number2 = Int32.Parse(PressureTestNumber2Input.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+					RecordField.GeneralDetails.Number2 = Int32.Parse(PressureTestNumber2Input.Text, NumberStyles.None, CultureInfo.CurrentCulture);
 				}
 
-				ReportBuilderField.Remarks = PressureTestRemarksInput.Text;
+				RecordField.Remarks = PressureTestRemarksInput.Text;
 				// Unlike the counts above, this has no empty check. An empty box throws, and a
 				// minus sign is also rejected.
-				ReportBuilderField.KindADetails.Ratio = Double.Parse(PressureTestRatioInput.Text, NumberStyles.AllowDecimalPoint, CultureInfo.CurrentCulture);
+				RecordField.KindADetails.Ratio = Double.Parse(PressureTestRatioInput.Text, NumberStyles.AllowDecimalPoint, CultureInfo.CurrentCulture);
 			}
-			else if(ReportBuilderField.Kind == TestKind.TypeB)
+			else if(RecordField.Kind == TestKind.TypeB)
 			{
-				ReportBuilderField.Name = FlowTestNameInput.Text;
+				RecordField.Name = FlowTestNameInput.Text;
 
-				ReportBuilderField.GeneralDetails.Text1 = FlowTestText1Input.Text;
-				ReportBuilderField.GeneralDetails.Text2 = FlowTestText2Input.Text;
-				ReportBuilderField.GeneralDetails.Text3 = FlowTestText3Input.Text;
-				ReportBuilderField.GeneralDetails.Text4 = FlowTestText4Input.Text;
-				ReportBuilderField.GeneralDetails.Scope = (ScopeKind)FlowTestScopeSelector.SelectedIndex;
-				ReportBuilderField.GeneralDetails.Category = (CategoryKind)FlowTestCategorySelector.SelectedIndex;
+				RecordField.GeneralDetails.Text1 = FlowTestText1Input.Text;
+				RecordField.GeneralDetails.Text2 = FlowTestText2Input.Text;
+				RecordField.GeneralDetails.Text3 = FlowTestText3Input.Text;
+				RecordField.GeneralDetails.Text4 = FlowTestText4Input.Text;
+				RecordField.GeneralDetails.Scope = (ScopeKind)FlowTestScopeSelector.SelectedIndex;
+				RecordField.GeneralDetails.Category = (CategoryKind)FlowTestCategorySelector.SelectedIndex;
 
 				// The component and channel are only written when these flags say they are
 				// editable. Otherwise the stored values stay unchanged.
 				if(AlarmQueueField.IsComponentEditable())
 				{
-					ReportBuilderField.KindBDetails.Component = (ComponentType)FlowTestComponentSelector.SelectedIndex;
+					RecordField.KindBDetails.Component = (ComponentType)FlowTestComponentSelector.SelectedIndex;
 				}
 
 				if(AlarmQueueField.IsChannelEditable())
 				{
-					ReportBuilderField.KindBDetails.Channel = (ChannelKind)FlowTestChannelSelector.SelectedIndex;
+					RecordField.KindBDetails.Channel = (ChannelKind)FlowTestChannelSelector.SelectedIndex;
 				}
 
 				if(String.IsNullOrEmpty(FlowTestUserNumberInput.Text))
 				{
-					ReportBuilderField.Count = 0;
+					RecordField.Count = 0;
 				}
 				else
 				{
-					ReportBuilderField.Count = Int32.Parse(FlowTestUserNumberInput.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+					RecordField.Count = Int32.Parse(FlowTestUserNumberInput.Text, NumberStyles.None, CultureInfo.CurrentCulture);
 				}
 
 				if(String.IsNullOrEmpty(FlowTestNumber1Input.Text))
 				{
-					ReportBuilderField.GeneralDetails.Number1 = 0;
+					RecordField.GeneralDetails.Number1 = 0;
 				}
 				else
 				{
-					ReportBuilderField.GeneralDetails.Number1 = Int32.Parse(FlowTestNumber1Input.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+					RecordField.GeneralDetails.Number1 = Int32.Parse(FlowTestNumber1Input.Text, NumberStyles.None, CultureInfo.CurrentCulture);
 				}
 
 				if(String.IsNullOrEmpty(FlowTestNumber2Input.Text))
 				{
-					ReportBuilderField.GeneralDetails.Number2 = 0;
+					RecordField.GeneralDetails.Number2 = 0;
 				}
 				else
 				{
-					ReportBuilderField.GeneralDetails.Number2 = Int32.Parse(FlowTestNumber2Input.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+					RecordField.GeneralDetails.Number2 = Int32.Parse(FlowTestNumber2Input.Text, NumberStyles.None, CultureInfo.CurrentCulture);
 				}
 
-				ReportBuilderField.Remarks = FlowTestRemarksInput.Text;
+				RecordField.Remarks = FlowTestRemarksInput.Text;
 
 				if(FlowTestToggleSelector.SelectedIndex == 0)
 				{
-					ReportBuilderField.Toggle = ToggleState.Ja;
+					RecordField.Toggle = ToggleState.Ja;
 				}
 				else
 				{
-					ReportBuilderField.Toggle = ToggleState.Nein;
+					RecordField.Toggle = ToggleState.Nein;
 				}
 			}
 		}
-		else if(ReportBuilderField.Kind == TestKind.TypeC)
+		else if(RecordField.Kind == TestKind.TypeC)
 		{
-			ReportBuilderField.Name = TankNameInput.Text;
+			RecordField.Name = TankNameInput.Text;
 
-			ReportBuilderField.KindCDetails.Text1 = TankText1Input.Text;
-			ReportBuilderField.KindCDetails.Text2 = TankText2Input.Text;
+			RecordField.KindCDetails.Text1 = TankText1Input.Text;
+			RecordField.KindCDetails.Text2 = TankText2Input.Text;
 
 			if(String.IsNullOrEmpty(TankUserNumberInput.Text))
 			{
-				ReportBuilderField.Count = 0;
+				RecordField.Count = 0;
 			}
 			else
 			{
-				ReportBuilderField.Count = Int32.Parse(TankUserNumberInput.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+				RecordField.Count = Int32.Parse(TankUserNumberInput.Text, NumberStyles.None, CultureInfo.CurrentCulture);
 			}
 
-			ReportBuilderField.Remarks = TankRemarksInput.Text;
+			RecordField.Remarks = TankRemarksInput.Text;
 
 			if(TankToggleSelector.SelectedIndex == 0)
 			{
-				ReportBuilderField.Toggle = ToggleState.Ja;
+				RecordField.Toggle = ToggleState.Ja;
 			}
 			else
 			{
-				ReportBuilderField.Toggle = ToggleState.Nein;
+				RecordField.Toggle = ToggleState.Nein;
 			}
 		}
-		else if(ReportBuilderField.Kind == TestKind.TypeD)
+		else if(RecordField.Kind == TestKind.TypeD)
 		{
-			ReportBuilderField.Name = PitNameInput.Text;
+			RecordField.Name = PitNameInput.Text;
 
-			ReportBuilderField.KindDDetails.Text1 = PitText1Input.Text;
-			ReportBuilderField.KindDDetails.Text2 = PitText2Input.Text;
-			ReportBuilderField.KindDDetails.Text3 = PitText3Input.Text;
-			ReportBuilderField.KindDDetails.Text4 = PitText4Input.Text;
-			ReportBuilderField.KindDDetails.Text5 = PitText5Input.Text;
-			ReportBuilderField.KindDDetails.Text6 = PitText6Input.Text;
+			RecordField.KindDDetails.Text1 = PitText1Input.Text;
+			RecordField.KindDDetails.Text2 = PitText2Input.Text;
+			RecordField.KindDDetails.Text3 = PitText3Input.Text;
+			RecordField.KindDDetails.Text4 = PitText4Input.Text;
+			RecordField.KindDDetails.Text5 = PitText5Input.Text;
+			RecordField.KindDDetails.Text6 = PitText6Input.Text;
 
 			if(String.IsNullOrEmpty(PitUserNumberInput.Text))
 			{
-				ReportBuilderField.Count = 0;
+				RecordField.Count = 0;
 			}
 			else
 			{
-				ReportBuilderField.Count = Int32.Parse(PitUserNumberInput.Text, NumberStyles.None, CultureInfo.CurrentCulture);
+				RecordField.Count = Int32.Parse(PitUserNumberInput.Text, NumberStyles.None, CultureInfo.CurrentCulture);
 			}
 
-			ReportBuilderField.Remarks = PitRemarksInput.Text;
+			RecordField.Remarks = PitRemarksInput.Text;
 
 			if(PitToggleSelector.SelectedIndex == 0)
 			{
-				ReportBuilderField.Toggle = ToggleState.Ja;
+				RecordField.Toggle = ToggleState.Ja;
 			}
 			else
 			{
-				ReportBuilderField.Toggle = ToggleState.Nein;
+				RecordField.Toggle = ToggleState.Nein;
 			}
 		}
 	}
@@ -542,16 +542,16 @@ public sealed partial class MainForm : Form
 		((C1ListBase)ListControl).ClearSelected();
 		((C1ListBase)ListControl).ClearItems();
 
-		List<Int64> ids = ChartDataSourceField.GetIds();
+		List<Int64> ids = RecordCacheField.GetIds();
 		// The ids list is indexed up to GetCount, so both must describe the same set of records.
-		for(jp = 0; jp < ChartDataSourceField.GetCount(); jp++)
+		for(jp = 0; jp < RecordCacheField.GetCount(); jp++)
 		{
-			((C1ListBase)ListControl).AddItem(ChartDataSourceField[ids[jp]].Id.ToString(CultureInfo.CurrentCulture) + ResourceStrings.GetString(-2118653419) +
-											ChartDataSourceField[ids[jp]].StartDate.ToString(ResourceStrings.GetString(-2118662272)) + ResourceStrings.GetString(-2118653419) +
-											ChartDataSourceField[ids[jp]].LastModified.ToString(ResourceStrings.GetString(-2118662272)) + ResourceStrings.GetString(-2118653419) +
-											AppUtilities.GetTypeLabel(ChartDataSourceField[ids[jp]].Kind) + ResourceStrings.GetString(-2118653419) +
-											AppUtilities.GetSubTypeLabel(ChartDataSourceField[ids[jp]].Kind, ChartDataSourceField[ids[jp]].SubType) + ResourceStrings.GetString(-2118653419) +
-											ChartDataSourceField[ids[jp]].Detail3);
+			((C1ListBase)ListControl).AddItem(RecordCacheField[ids[jp]].Id.ToString(CultureInfo.CurrentCulture) + ResourceStrings.GetString(-2118653419) +
+											RecordCacheField[ids[jp]].StartDate.ToString(ResourceStrings.GetString(-2118662272)) + ResourceStrings.GetString(-2118653419) +
+											RecordCacheField[ids[jp]].LastModified.ToString(ResourceStrings.GetString(-2118662272)) + ResourceStrings.GetString(-2118653419) +
+											AppUtilities.GetTypeLabel(RecordCacheField[ids[jp]].Kind) + ResourceStrings.GetString(-2118653419) +
+											AppUtilities.GetSubTypeLabel(RecordCacheField[ids[jp]].Kind, RecordCacheField[ids[jp]].SubType) + ResourceStrings.GetString(-2118653419) +
+											RecordCacheField[ids[jp]].Detail3);
 		}
 
 		((C1ListBase)ListControl).Splits[0].DisplayColumns[0].AutoSize();
@@ -596,7 +596,7 @@ public sealed partial class MainForm : Form
 					// If the delete fails, the failure message stays up for four seconds and the
 					// current record is kept. The record is only cleared after a successful
 					// delete.
-					if(ChartDataSourceField.Delete(ReportBuilderField.Id) == false)
+					if(RecordCacheField.Delete(RecordField.Id) == false)
 					{
 						ShowStatus(ResourceStrings.GetString(-2118691810));
 						Application.DoEvents();
@@ -604,7 +604,7 @@ public sealed partial class MainForm : Form
 						return;
 					}
 
-					ReportBuilderField = null;
+					RecordField = null;
 				});
 				RunJob(Cs);
 			}
@@ -613,10 +613,10 @@ public sealed partial class MainForm : Form
 
 	private void OnNewRecordClick(Object Sender, EventArgs e)
 	{
-		ReportBuilderField = null;
+		RecordField = null;
 		LivePressureLabel.Text = string.Empty;
 		TrendBuffer.SetEditing(false);
-		ActiveConfig.Reset();
+		SampleTimerField.Reset();
 		TrendBuffer.SetProfile(ScanProfile.Main);
 		SelectTab(ScanProfile.Main);
 	}
@@ -627,12 +627,12 @@ public sealed partial class MainForm : Form
 		{
 			// Column 0 holds the Id that FillRecordList writes first, using CurrentCulture. It has
 			// to be parsed back with the same culture.
-			ReportBuilderField = ChartDataSourceField[Int64.Parse((String)((C1ListBase)ListControl).Columns[0].CellValue(((C1ListBase)ListControl).SelectedIndex), CultureInfo.CurrentCulture)];
+			RecordField = RecordCacheField[Int64.Parse((String)((C1ListBase)ListControl).Columns[0].CellValue(((C1ListBase)ListControl).SelectedIndex), CultureInfo.CurrentCulture)];
 			return true;
 		}
 		else
 		{
-			ReportBuilderField = null;
+			RecordField = null;
 			return false;
 		}
 	}

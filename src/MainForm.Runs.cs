@@ -66,21 +66,21 @@ public sealed partial class MainForm : Form
 	{
 		TankUserNumberInput.TextChanged += Input(TankUserNumberInput, delegate { AlarmQueueField.SetHasTankName(TankUserNumberInput.Text.Length != 0); });
 		Choice(TankToggleSelector, i => { }, AlarmQueueField.SetHasTankType, UpdateResults);
-		Choice(TankCoatingMaterialSelector, i => ReportBuilderField.Tank.CoatingMaterial = (ChannelKind)i, AlarmQueueField.SetHasCoatingMaterial, UpdateResults);
-		Choice(TankShapeSelector, i => ReportBuilderField.Tank.Shape = (ShapeKind)i, AlarmQueueField.SetHasShape, UpdateResults);
+		Choice(TankCoatingMaterialSelector, i => RecordField.Tank.CoatingMaterial = (ChannelKind)i, AlarmQueueField.SetHasCoatingMaterial, UpdateResults);
+		Choice(TankShapeSelector, i => RecordField.Tank.Shape = (ShapeKind)i, AlarmQueueField.SetHasShape, UpdateResults);
 		// One box holds the round tank's diameter and the rectangular tank's length.
-		Number(TankDiameterOrLengthInput, v => ReportBuilderField.Tank.Diameter = ReportBuilderField.Tank.Length = v, p => { AlarmQueueField.SetHasDiameter(p); AlarmQueueField.SetHasLength(p); }, UpdateResults);
-		Number(TankWidthInput, v => ReportBuilderField.Tank.Width = v, AlarmQueueField.SetHasWidth, UpdateResults);
-		Number(TankHeightInput, v => ReportBuilderField.Tank.Height = v, AlarmQueueField.SetHasHeight, UpdateResults);
-		Number(TankFillHeightInput, v => ReportBuilderField.Tank.FillHeight = v, AlarmQueueField.SetHasFillHeight, UpdateResults);
-		Choice(TankBottomKindSelector, i => ReportBuilderField.Tank.BottomKind = (StateKind)i, AlarmQueueField.SetHasBottomKind, UpdateResults);
-		Number(TankBottomDiameterInput, v => ReportBuilderField.Tank.BottomDiameter = v, AlarmQueueField.SetHasBottomDiameter, UpdateResults);
-		Number(TankBottomLowerDiameterInput, v => ReportBuilderField.Tank.BottomLowerDiameter = v, AlarmQueueField.SetHasBottomLowerDiameter, UpdateResults);
-		Number(TankBottomDepthInput, v => ReportBuilderField.Tank.BottomDepth = v, AlarmQueueField.SetHasBottomDepth, UpdateResults);
-		Choice(TankPipeMaterialSelector, i => ReportBuilderField.Tank.PipeMaterial = (ComponentType)i, AlarmQueueField.SetHasPipeMaterial, UpdateResults);
+		Number(TankDiameterOrLengthInput, v => RecordField.Tank.Diameter = RecordField.Tank.Length = v, p => { AlarmQueueField.SetHasDiameter(p); AlarmQueueField.SetHasLength(p); }, UpdateResults);
+		Number(TankWidthInput, v => RecordField.Tank.Width = v, AlarmQueueField.SetHasWidth, UpdateResults);
+		Number(TankHeightInput, v => RecordField.Tank.Height = v, AlarmQueueField.SetHasHeight, UpdateResults);
+		Number(TankFillHeightInput, v => RecordField.Tank.FillHeight = v, AlarmQueueField.SetHasFillHeight, UpdateResults);
+		Choice(TankBottomKindSelector, i => RecordField.Tank.BottomKind = (StateKind)i, AlarmQueueField.SetHasBottomKind, UpdateResults);
+		Number(TankBottomDiameterInput, v => RecordField.Tank.BottomDiameter = v, AlarmQueueField.SetHasBottomDiameter, UpdateResults);
+		Number(TankBottomLowerDiameterInput, v => RecordField.Tank.BottomLowerDiameter = v, AlarmQueueField.SetHasBottomLowerDiameter, UpdateResults);
+		Number(TankBottomDepthInput, v => RecordField.Tank.BottomDepth = v, AlarmQueueField.SetHasBottomDepth, UpdateResults);
+		Choice(TankPipeMaterialSelector, i => RecordField.Tank.PipeMaterial = (ComponentType)i, AlarmQueueField.SetHasPipeMaterial, UpdateResults);
 		// The pipe diameter is stored in whole millimetres.
-		Number(TankPipeDiameterInput, v => ReportBuilderField.Tank.PipeDiameter = (int)v, AlarmQueueField.SetHasPipeDiameter, UpdateResults);
-		Number(TankPipeLengthInput, v => ReportBuilderField.Tank.PipeLength = v, AlarmQueueField.SetHasPipeLength, UpdateResults);
+		Number(TankPipeDiameterInput, v => RecordField.Tank.PipeDiameter = (int)v, AlarmQueueField.SetHasPipeDiameter, UpdateResults);
+		Number(TankPipeLengthInput, v => RecordField.Tank.PipeLength = v, AlarmQueueField.SetHasPipeLength, UpdateResults);
 		primaryButton.Click += OnPrimaryButtonClick;
 		PrintPageImageBox.Click += OnImageClick;
 		// Only the user's edit marks the caption changed, not ShowCurrentPage's own write.
@@ -111,14 +111,14 @@ public sealed partial class MainForm : Form
 		int seconds;
 		if (int.TryParse(CalmingInput.Text, out seconds))
 		{
-			ReportBuilderField.CalmingDuration = seconds;
+			RecordField.CalmingDuration = seconds;
 		}
 		if (int.TryParse(TestInput.Text, out seconds))
 		{
-			ReportBuilderField.TestDuration = seconds;
+			RecordField.TestDuration = seconds;
 		}
-		TrendBuffer.SetSampleCount(ReportBuilderField.CalmingDuration);
-		TrendBuffer.SetPhase(ReportBuilderField.TestDuration);
+		TrendBuffer.SetSampleCount(RecordField.CalmingDuration);
+		TrendBuffer.SetPhase(RecordField.TestDuration);
 		TrendBuffer.ClearRecords();
 		RunJob(new FormRecord(PostRefresh));
 	}
@@ -130,7 +130,7 @@ public sealed partial class MainForm : Form
 		{
 			case Phase.Vorbereitung:
 				// A Leistungspruefung other than Saugend has no settling (ResetMeasurement).
-				if (ReportBuilderField.Kind == TestKind.Leistungspruefung && ReportBuilderField.SubType != (int)ScaleMode.Saugend)
+				if (RecordField.Kind == TestKind.Leistungspruefung && RecordField.SubType != (int)ScaleMode.Saugend)
 				{
 					goto case Phase.Beruhigung;
 				}

@@ -51,7 +51,7 @@ public sealed partial class MainForm : Form
 
                 // When a batch fails, the method returns 1 at once. The stored version is then not
                 // updated, so the remaining steps run again on the next start.
-                if (!ProfileRepositoryField.ExecuteBatch(scripts)) return 1;
+                if (!DatabaseField.ExecuteBatch(scripts)) return 1;
 
                 oldVersion = 1110;
             }
@@ -72,7 +72,7 @@ public sealed partial class MainForm : Form
                 // Mass entries are rewritten in memory, and an update statement is added for each
                 // one. Variant 0 adds the extra volume to the out volume. Other variants move
                 // GbVolume into OutVolume and set GbVolume to zero.
-                Dictionary<long, CacheEntry> entries = ProfileRepositoryField.LoadAllPages();
+                Dictionary<long, CacheEntry> entries = DatabaseField.LoadAllPages();
                 if (entries != null)
                 {
                     foreach (CacheEntry entry in entries.Values)
@@ -98,7 +98,7 @@ public sealed partial class MainForm : Form
                     entries = null;
                 }
 
-                if (!ProfileRepositoryField.ExecuteBatch(scripts)) return 1;
+                if (!DatabaseField.ExecuteBatch(scripts)) return 1;
 
                 oldVersion = 1160;
                 // Stored at once: a later failed step must not move the volumes a second time.
@@ -113,8 +113,8 @@ public sealed partial class MainForm : Form
 
                 // An entry whose category no longer exists keeps categoryIndex -1 and gets an
                 // empty title.
-                List<CategoryItem> categories = ProfileRepositoryField.ListCategories();
-                Dictionary<long, CacheEntry> entries = ProfileRepositoryField.LoadAllPages();
+                List<CategoryItem> categories = DatabaseField.ListCategories();
+                Dictionary<long, CacheEntry> entries = DatabaseField.LoadAllPages();
                 if (entries != null)
                 {
                     foreach (CacheEntry entry in entries.Values)
@@ -133,7 +133,7 @@ public sealed partial class MainForm : Form
                         string reportPath;
                         // The report is re-exported for every stored entry. The first failed
                         // export ends the upgrade with 1, before the version is saved.
-                        if (!ValueFormatterField.TryExportReport(entry, categoryIndex < 0 ? string.Empty : categories[categoryIndex].GetName(), true, out reportPath))
+                        if (!ReportExporterField.TryExportReport(entry, categoryIndex < 0 ? string.Empty : categories[categoryIndex].GetName(), true, out reportPath))
                         {
                             return 1;
                         }
@@ -160,7 +160,7 @@ public sealed partial class MainForm : Form
                 scripts.Add(ResourceStrings.GetString(-2118673644));
                 scripts.Add(ResourceStrings.GetString(-2118673475));
 
-                if (!ProfileRepositoryField.ExecuteBatch(scripts)) return 1;
+                if (!DatabaseField.ExecuteBatch(scripts)) return 1;
 
                 oldVersion = 1180;
             }
@@ -170,8 +170,8 @@ public sealed partial class MainForm : Form
                 Application.DoEvents();
                 Thread.Sleep(500);
 
-                List<CategoryItem> categories = ProfileRepositoryField.ListCategories();
-                Dictionary<long, CacheEntry> entries = ProfileRepositoryField.LoadAllPages();
+                List<CategoryItem> categories = DatabaseField.ListCategories();
+                Dictionary<long, CacheEntry> entries = DatabaseField.LoadAllPages();
                 if (entries != null)
                 {
                     foreach (CacheEntry entry in entries.Values)
@@ -188,7 +188,7 @@ public sealed partial class MainForm : Form
                         }
 
                         string reportPath;
-                        if (!ValueFormatterField.TryExportReport(entry, categoryIndex < 0 ? string.Empty : categories[categoryIndex].GetName(), true, out reportPath))
+                        if (!ReportExporterField.TryExportReport(entry, categoryIndex < 0 ? string.Empty : categories[categoryIndex].GetName(), true, out reportPath))
                         {
                             return 1;
                         }
@@ -285,7 +285,7 @@ public sealed partial class MainForm : Form
                 scripts.Add(ResourceStrings.GetString(-2118672911));
                 scripts.Add(ResourceStrings.GetString(-2118672989));
 
-                if (!ProfileRepositoryField.ExecuteBatch(scripts)) return 1;
+                if (!DatabaseField.ExecuteBatch(scripts)) return 1;
 
                 oldVersion = 1300;
             }
@@ -311,7 +311,7 @@ public sealed partial class MainForm : Form
 
                 scripts.Clear();
 
-                Dictionary<long, CacheEntry> entries = ProfileRepositoryField.LoadAllPages();
+                Dictionary<long, CacheEntry> entries = DatabaseField.LoadAllPages();
                 if (entries != null)
                 {
                     foreach (CacheEntry entry in entries.Values)
@@ -330,7 +330,7 @@ public sealed partial class MainForm : Form
                     entries = null;
                 }
 
-                if (!ProfileRepositoryField.ExecuteBatch(scripts)) return 1;
+                if (!DatabaseField.ExecuteBatch(scripts)) return 1;
 
                 oldVersion = 1400;
                 SettingsStoreField.SetProgramVersion(new Version(1, 4, 0, 0).ToString());
@@ -366,7 +366,7 @@ public sealed partial class MainForm : Form
                 scripts.Add(ResourceStrings.GetString(-2118675821));
                 scripts.Add(ResourceStrings.GetString(-2118673475));
 
-                if (!ProfileRepositoryField.ExecuteBatch(scripts)) return 1;
+                if (!DatabaseField.ExecuteBatch(scripts)) return 1;
 
                 oldVersion = 1500;
             }
@@ -469,7 +469,7 @@ public sealed partial class MainForm : Form
         FolderOpenJob job = new FolderOpenJob();
         job.form = this;
 
-        if (!ValueFormatterField.TryExportReport(ReportBuilderField, PendingItems[index].GetName(), openFolder, out job.folderPath))
+        if (!ReportExporterField.TryExportReport(RecordField, Categories[index].GetName(), openFolder, out job.folderPath))
         {
             ShowStatus(ResourceStrings.GetString(-2118676249));
             Application.DoEvents();
@@ -520,7 +520,7 @@ public sealed partial class MainForm : Form
         // inside the lock, because another sample can finish the test between the two checks.
         if (TrendBuffer.GetIsComplete())
         {
-            ActiveConfig.Stop();
+            SampleTimerField.Stop();
             NativeMethods.SetThreadExecutionState(NativeMethods.ExecutionState.Continuous);
             return;
         }
@@ -536,7 +536,7 @@ public sealed partial class MainForm : Form
             Monitor.Enter(syncLock, ref lockTaken);
             if (TrendBuffer.GetIsComplete())
             {
-                ActiveConfig.Stop();
+                SampleTimerField.Stop();
                 NativeMethods.SetThreadExecutionState(NativeMethods.ExecutionState.Continuous);
                 return;
             }
@@ -551,18 +551,18 @@ public sealed partial class MainForm : Form
                 // The system and display are kept awake while a test is running. The flag is
                 // returned to continuous only when the test is complete.
                 NativeMethods.SetThreadExecutionState(NativeMethods.ExecutionState.SystemRequired | NativeMethods.ExecutionState.DisplayRequired);
-                if (ReportBuilderField == null)
+                if (RecordField == null)
                 {
-                    if (StatusMonitorField.GetCurrentStatus() == FolderTarget.PressureSensor || StatusMonitorField.GetCurrentStatus() == FolderTarget.PressureSensorExtended)     //Pressure only for devices with pressure sensor
+                    if (DeviceMonitorField.GetCurrentStatus() == FolderTarget.PressureSensor || DeviceMonitorField.GetCurrentStatus() == FolderTarget.PressureSensorExtended)     //Pressure only for devices with pressure sensor
                     {
-                        double pressure = StatusMonitorField.ReadMeasurement(true).GetLow();
+                        double pressure = DeviceMonitorField.ReadMeasurement(true).GetLow();
                         if (double.IsNaN(pressure)) LivePressureLabel.Text = ResourceStrings.GetString(-2118676339);
                         else LivePressureLabel.Text = pressure.ToString(ResourceStrings.GetString(-2118653073));
                     }
                 }
                 else
                 {
-                    switch (ReportBuilderField.TestType)
+                    switch (RecordField.TestType)
                     {
                         case TestKind.Leak:
                             RunLeakTest();
@@ -590,7 +590,7 @@ public sealed partial class MainForm : Form
 
     void RunLeakTest()
     {
-        TimingRecord reading = StatusMonitorField.ReadSecondaryMeasurement();
+        TimingRecord reading = DeviceMonitorField.ReadSecondaryMeasurement();
         reading.SetSource(TrendBuffer.GetActiveItem());
         // A NaN reading aborts the test. Writing is locked, both buttons are disabled, and the
         // user chooses between saving the aborted result and resetting.
@@ -599,7 +599,7 @@ public sealed partial class MainForm : Form
             TrendBuffer.SetIsComplete(true);
             primaryButton.Enabled = false;
             secondaryButton.Enabled = false;
-            ReportBuilderField.Status = PaperSize.Aborted;
+            RecordField.Status = PaperSize.Aborted;
             MessageBox.Show(this, ResourceStrings.GetString(-2118676350), ResourceStrings.GetString(-2118651982),
                 MessageBoxButtons.OK, MessageBoxIcon.Error);
             DialogResult answer = MessageBox.Show(this, ResourceStrings.GetString(-2118650514), ResourceStrings.GetString(-2118663514),
@@ -658,7 +658,7 @@ public sealed partial class MainForm : Form
                 // one decrement per refresh, which happens about once a second.
                 TrendBuffer.SetSampleCount(TrendBuffer.GetSampleCount() - 1);
                 CalmingTimeLeftLabel.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetSampleCount());
-                ReportBuilderField.CalmingElapsed = ReportBuilderField.CalmingDuration - TrendBuffer.GetSampleCount();
+                RecordField.CalmingElapsed = RecordField.CalmingDuration - TrendBuffer.GetSampleCount();
                 // At zero the form switches to the test phase in the paused state. The next sample
                 // then records the start value.
                 if (TrendBuffer.GetSampleCount() == 0)
@@ -675,13 +675,13 @@ public sealed partial class MainForm : Form
             case Phase.Prüfen:
                 if (TrendBuffer.GetIsPaused())
                 {
-                    ReportBuilderField.StartValue = reading.GetLow();
+                    RecordField.StartValue = reading.GetLow();
                     // The chart function draws a horizontal limit line at the low sample.
-                    TrendBuffer.SetLowSample(ReportBuilderField.StartValue - TrendBuffer.GetStartOffset());
+                    TrendBuffer.SetLowSample(RecordField.StartValue - TrendBuffer.GetStartOffset());
 
                     C1.Win.C1Chart.YFunction function = (C1.Win.C1Chart.YFunction)chart.ChartGroups.Group0.ChartData.FunctionsList[0];
                     function.CodeText = TrendBuffer.GetLowSample().ToString(CultureInfo.InvariantCulture);
-                    valueLabel.Text = ReportBuilderField.StartValue.ToString(ResourceStrings.GetString(-2118662749));
+                    valueLabel.Text = RecordField.StartValue.ToString(ResourceStrings.GetString(-2118662749));
                     statusLabel.Text = ResourceStrings.GetString(-2118674480);
                     AddPointLabel(reading.GetTimestamp(), reading.GetLow(), C1.Win.C1Chart.LabelCompassEnum.North, 20, ResourceStrings.GetString(-2118674504), ResourceStrings.GetString(-2118674513));
                     TrendBuffer.SetIsPaused(false);
@@ -690,7 +690,7 @@ public sealed partial class MainForm : Form
 
                 // The pressure drop is the start value minus the current reading, so it is
                 // positive when pressure falls.
-                ReportBuilderField.PressureDrop = ReportBuilderField.StartValue - reading.GetLow();
+                RecordField.PressureDrop = RecordField.StartValue - reading.GetLow();
 
                 UpdateValueColor(reading.GetLow());
                 chart.ChartGroups.Group0.ChartData.SeriesList[0].X.Add(reading.GetTimestamp());
@@ -700,7 +700,7 @@ public sealed partial class MainForm : Form
                 // ends the measurement step.
                 TrendBuffer.SetPhase(TrendBuffer.GetPhase() - 1);
                 TestTimeLeftLabel.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetPhase());
-                ReportBuilderField.TestElapsed = ReportBuilderField.TestDuration - TrendBuffer.GetPhase();
+                RecordField.TestElapsed = RecordField.TestDuration - TrendBuffer.GetPhase();
                 if (TrendBuffer.GetPhase() == 0)
                 {
                     primaryButton.Enabled = false;
@@ -749,7 +749,7 @@ public sealed partial class MainForm : Form
             TrendBuffer.SetIsComplete(true);
             primaryButton.Enabled = false;
             secondaryButton.Enabled = false;
-            ReportBuilderField.Status = PaperSize.Aborted;
+            RecordField.Status = PaperSize.Aborted;
             MessageBox.Show(this, ResourceStrings.GetString(-2118676350), ResourceStrings.GetString(-2118651982),
                 MessageBoxButtons.OK, MessageBoxIcon.Error);
             DialogResult answer = MessageBox.Show(this, ResourceStrings.GetString(-2118650514), ResourceStrings.GetString(-2118663514),
@@ -763,7 +763,7 @@ public sealed partial class MainForm : Form
         }
 
         // For MassEffect tests other than variant 3, the readings are plotted but not recorded.
-        if (ReportBuilderField.TestType == TestKind.MassEffect && ReportBuilderField.Variant != 3)
+        if (RecordField.TestType == TestKind.MassEffect && RecordField.Variant != 3)
         {
             //Don't use data raised by background timer (caused by flushing or raw getting)
         }
@@ -807,7 +807,7 @@ public sealed partial class MainForm : Form
 
     void RunFlowTest()
     {
-        TimingRecord reading = StatusMonitorField.ReadMeasurement(TrendBuffer.GetIsVerbose());
+        TimingRecord reading = DeviceMonitorField.ReadMeasurement(TrendBuffer.GetIsVerbose());
 
         if (!PlotReading(reading))
             return;
@@ -845,7 +845,7 @@ public sealed partial class MainForm : Form
 
                 TrendBuffer.SetSampleCount(TrendBuffer.GetSampleCount() - 1);
                 CalmingTimeLeftLabel.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetSampleCount());
-                ReportBuilderField.CalmingElapsed = ReportBuilderField.CalmingDuration - TrendBuffer.GetSampleCount();
+                RecordField.CalmingElapsed = RecordField.CalmingDuration - TrendBuffer.GetSampleCount();
                 if (TrendBuffer.GetSampleCount() == 0)
                 {
                     primaryButton.Enabled = false;
@@ -860,17 +860,17 @@ public sealed partial class MainForm : Form
             case Phase.Prüfen:
                 if (TrendBuffer.GetIsPaused())
                 {
-                    ReportBuilderField.StartValue = reading.GetLow();
-                    ReportBuilderField.StartSecondary = reading.GetMid();
+                    RecordField.StartValue = reading.GetLow();
+                    RecordField.StartSecondary = reading.GetMid();
                     // The two alarm thresholds are set once, on the first sample of the test
                     // phase. The comparisons below depend on these values.
                     TrendBuffer.SetEndOffset(7.3549875);
                     TrendBuffer.SetGainRatio(9.80665);
                     // The low sample is the start value minus the start offset. It is taken from
                     // the first reading of the test phase, while the phase is still paused.
-                    TrendBuffer.SetLowSample(ReportBuilderField.StartValue - TrendBuffer.GetStartOffset());
+                    TrendBuffer.SetLowSample(RecordField.StartValue - TrendBuffer.GetStartOffset());
 
-                    valueLabel.Text = ReportBuilderField.StartValue.ToString(ResourceStrings.GetString(-2118662749));
+                    valueLabel.Text = RecordField.StartValue.ToString(ResourceStrings.GetString(-2118662749));
                     statusLabel.Text = ResourceStrings.GetString(-2118674480);
                     AddPointLabel(reading.GetTimestamp(), reading.GetLow(), C1.Win.C1Chart.LabelCompassEnum.North, 20, ResourceStrings.GetString(-2118674504), ResourceStrings.GetString(-2118674513));
                     TrendBuffer.SetIsPaused(false);
@@ -878,21 +878,21 @@ public sealed partial class MainForm : Form
                     secondaryButton.Enabled = true;
                 }
 
-                ReportBuilderField.PressureDrop = ReportBuilderField.StartValue - reading.GetLow();
+                RecordField.PressureDrop = RecordField.StartValue - reading.GetLow();
 
                 // The alarm colours and the buoyancy are worked out only while pressure is
                 // falling. A zero or rising reading resets the buoyancy to 0 below.
-                if (ReportBuilderField.PressureDrop > 0)
+                if (RecordField.PressureDrop > 0)
                 {
                     // The red check must come before the orange one. Red uses the larger threshold
                     // (9.80665) and orange the smaller one (7.3549875), so testing orange first
                     // would hide red.
-                    if (ReportBuilderField.PressureDrop > TrendBuffer.GetGainRatio())
+                    if (RecordField.PressureDrop > TrendBuffer.GetGainRatio())
                     {
                         statusLabel.ForeColor = Color.Red;
                         statusLabel.Text = ResourceStrings.GetString(-2118674838);
                     }
-                    else if (ReportBuilderField.PressureDrop > TrendBuffer.GetEndOffset())
+                    else if (RecordField.PressureDrop > TrendBuffer.GetEndOffset())
                     {
                         statusLabel.ForeColor = Color.Orange;
                         statusLabel.Text = ResourceStrings.GetString(-2118674838);
@@ -905,53 +905,53 @@ public sealed partial class MainForm : Form
                     // Converts the pressure drop to a water column height. Pressure times 10.197
                     // gives millimetres of water, and dividing by 1000 gives metres. For example,
                     // a drop of 98.0665 gives about 1000 mm, which becomes 1.0 m.
-                    double height = ReportBuilderField.PressureDrop * 10.197162129779283 / 1000.0;
+                    double height = RecordField.PressureDrop * 10.197162129779283 / 1000.0;
                     if (AlarmQueueField.HasMainVolume() && !AlarmQueueField.HasExtraVolume())
                     {
                         //Buoyancy (pressure [hP] x Volume [litre])
-                        ReportBuilderField.Buoyancy = height * TrendBuffer.GetThreshold() * 1000;
+                        RecordField.Buoyancy = height * TrendBuffer.GetThreshold() * 1000;
                     }
                     else if (AlarmQueueField.HasMainVolume() && AlarmQueueField.HasExtraVolume())
                     {
                         //Buoyancy (pressure [hP] x Volume [litre])
-                        if (height > ReportBuilderField.Geometry.TaperHeight + ReportBuilderField.Geometry.BaseHeight) ReportBuilderField.Buoyancy = ((height - ReportBuilderField.Geometry.TaperHeight - ReportBuilderField.Geometry.BaseHeight) * TrendBuffer.GetTolerance() +
+                        if (height > RecordField.Geometry.TaperHeight + RecordField.Geometry.BaseHeight) RecordField.Buoyancy = ((height - RecordField.Geometry.TaperHeight - RecordField.Geometry.BaseHeight) * TrendBuffer.GetTolerance() +
                              height * TrendBuffer.GetThreshold()) * 1000 + TrendBuffer.GetLossRatio() + TrendBuffer.GetWeight();
-                        else if (height > ReportBuilderField.Geometry.BaseHeight && ReportBuilderField.Geometry.Shape == TankShape.Tapered)
+                        else if (height > RecordField.Geometry.BaseHeight && RecordField.Geometry.Shape == TankShape.Tapered)
                         {
-                            double cylinderVolume = AppUtilities.GetCylinderVolume(ReportBuilderField.Geometry.LowerDiameter, height - ReportBuilderField.Geometry.BaseHeight);
-                            ReportBuilderField.Buoyancy = (cylinderVolume +
-                                     0.5 * ((Math.Pow(ReportBuilderField.Geometry.LowerDiameter / 2 + (ReportBuilderField.Geometry.UpperDiameter / 2 - ReportBuilderField.Geometry.LowerDiameter / 2) *
-                                     (height - ReportBuilderField.Geometry.BaseHeight) / ReportBuilderField.Geometry.TaperHeight, 2) * Math.PI * (height - ReportBuilderField.Geometry.BaseHeight)) - cylinderVolume) +
+                            double cylinderVolume = AppUtilities.GetCylinderVolume(RecordField.Geometry.LowerDiameter, height - RecordField.Geometry.BaseHeight);
+                            RecordField.Buoyancy = (cylinderVolume +
+                                     0.5 * ((Math.Pow(RecordField.Geometry.LowerDiameter / 2 + (RecordField.Geometry.UpperDiameter / 2 - RecordField.Geometry.LowerDiameter / 2) *
+                                     (height - RecordField.Geometry.BaseHeight) / RecordField.Geometry.TaperHeight, 2) * Math.PI * (height - RecordField.Geometry.BaseHeight)) - cylinderVolume) +
                                      height * TrendBuffer.GetThreshold()) * 1000 + TrendBuffer.GetWeight();
                         }
-                        else ReportBuilderField.Buoyancy = height * (TrendBuffer.GetTolerance() + TrendBuffer.GetThreshold()) *
+                        else RecordField.Buoyancy = height * (TrendBuffer.GetTolerance() + TrendBuffer.GetThreshold()) *
                                      1000;      //Buoyancy (pressure [hP] x Volume [litre])
                     }
                     else if (!AlarmQueueField.HasMainVolume() && AlarmQueueField.HasExtraVolume())
                     {
                         //Buoyancy (pressure [hP] x Volume [litre])
-                        if (height > ReportBuilderField.Geometry.TaperHeight + ReportBuilderField.Geometry.BaseHeight) ReportBuilderField.Buoyancy = (height - ReportBuilderField.Geometry.TaperHeight - ReportBuilderField.Geometry.BaseHeight) * TrendBuffer.GetTolerance() * 1000 + TrendBuffer.GetLossRatio() + TrendBuffer.GetWeight();
-                        else if (height > ReportBuilderField.Geometry.BaseHeight && ReportBuilderField.Geometry.Shape == TankShape.Tapered)
+                        if (height > RecordField.Geometry.TaperHeight + RecordField.Geometry.BaseHeight) RecordField.Buoyancy = (height - RecordField.Geometry.TaperHeight - RecordField.Geometry.BaseHeight) * TrendBuffer.GetTolerance() * 1000 + TrendBuffer.GetLossRatio() + TrendBuffer.GetWeight();
+                        else if (height > RecordField.Geometry.BaseHeight && RecordField.Geometry.Shape == TankShape.Tapered)
                         {
-                            double cylinderVolume = AppUtilities.GetCylinderVolume(ReportBuilderField.Geometry.LowerDiameter, height - ReportBuilderField.Geometry.BaseHeight);
-                            ReportBuilderField.Buoyancy = (cylinderVolume + 0.5 * ((Math.Pow(ReportBuilderField.Geometry.LowerDiameter / 2 + (ReportBuilderField.Geometry.UpperDiameter / 2 - ReportBuilderField.Geometry.LowerDiameter / 2) * (height - ReportBuilderField.Geometry.BaseHeight) / ReportBuilderField.Geometry.TaperHeight, 2) *
-                             Math.PI * (height - ReportBuilderField.Geometry.BaseHeight)) - cylinderVolume)) * 1000 + TrendBuffer.GetWeight();
+                            double cylinderVolume = AppUtilities.GetCylinderVolume(RecordField.Geometry.LowerDiameter, height - RecordField.Geometry.BaseHeight);
+                            RecordField.Buoyancy = (cylinderVolume + 0.5 * ((Math.Pow(RecordField.Geometry.LowerDiameter / 2 + (RecordField.Geometry.UpperDiameter / 2 - RecordField.Geometry.LowerDiameter / 2) * (height - RecordField.Geometry.BaseHeight) / RecordField.Geometry.TaperHeight, 2) *
+                             Math.PI * (height - RecordField.Geometry.BaseHeight)) - cylinderVolume)) * 1000 + TrendBuffer.GetWeight();
                         }
-                        else ReportBuilderField.Buoyancy = height * TrendBuffer.GetTolerance() * 1000;      //Buoyancy (pressure [hP] x Volume [litre])
+                        else RecordField.Buoyancy = height * TrendBuffer.GetTolerance() * 1000;      //Buoyancy (pressure [hP] x Volume [litre])
                     }
                 }
                 else
                 {
-                    ReportBuilderField.Buoyancy = 0;
+                    RecordField.Buoyancy = 0;
                 }
 
-                UpdateValueDisplay(reading.GetLow(), ReportBuilderField.Buoyancy);
+                UpdateValueDisplay(reading.GetLow(), RecordField.Buoyancy);
                 chart.ChartGroups.Group0.ChartData.SeriesList[0].X.Add(reading.GetTimestamp());
                 chart.ChartGroups.Group0.ChartData.SeriesList[0].Y.Add(reading.GetLow());
 
                 TrendBuffer.SetPhase(TrendBuffer.GetPhase() - 1);
                 TestTimeLeftLabel.Text = AppUtilities.FormatMinutesSeconds(TrendBuffer.GetPhase());
-                ReportBuilderField.TestElapsed = ReportBuilderField.TestDuration - TrendBuffer.GetPhase();
+                RecordField.TestElapsed = RecordField.TestDuration - TrendBuffer.GetPhase();
                 if (TrendBuffer.GetPhase() == 0)
                 {
                     // Writing is locked before HandleMeasurementStep runs, so later samples return

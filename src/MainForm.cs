@@ -34,7 +34,7 @@ public sealed partial class MainForm : Form
 		}
 		// In mode 0 an Ungiessen coating needs no geometry, so validation ends here. UpdateResults
 		// shows "-" for this case.
-		if (this.ReportBuilderField.CalculationMode == 0 && this.ReportBuilderField.Tank.CoatingMaterial == ChannelKind.Ungiessen)
+		if (this.RecordField.CalculationMode == 0 && this.RecordField.Tank.CoatingMaterial == ChannelKind.Ungiessen)
 		{
 			return true;
 		}
@@ -44,7 +44,7 @@ public sealed partial class MainForm : Form
 			this.TankShapeSelector.Focus();
 			return false;
 		}
-		if (this.ReportBuilderField.Tank.Shape == ShapeKind.Quader)
+		if (this.RecordField.Tank.Shape == ShapeKind.Quader)
 		{
 			if (!this.AlarmQueueField.HasLength())
 			{
@@ -73,7 +73,7 @@ public sealed partial class MainForm : Form
 		}
 		// Fill height is checked only outside modes 0 and 3, and it may equal but not exceed the
 		// tank height.
-		if (this.ReportBuilderField.CalculationMode != 0 && this.ReportBuilderField.CalculationMode != 3)
+		if (this.RecordField.CalculationMode != 0 && this.RecordField.CalculationMode != 3)
 		{
 			if (!this.AlarmQueueField.HasFillHeight())
 			{
@@ -81,7 +81,7 @@ public sealed partial class MainForm : Form
 				this.TankFillHeightInput.Focus();
 				return false;
 			}
-			if (this.ReportBuilderField.Tank.FillHeight > this.ReportBuilderField.Tank.Height)
+			if (this.RecordField.Tank.FillHeight > this.RecordField.Tank.Height)
 			{
 				MessageBox.Show(this, ResourceStrings.GetString(-2118648599), "АКВА-ДП 1.4", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				this.TankFillHeightInput.Focus();
@@ -90,7 +90,7 @@ public sealed partial class MainForm : Form
 		}
 		// && binds tighter than ||. The bottom kind is therefore required in mode 0 for any shape,
 		// but in mode 3 only for Zylinder.
-		if (this.ReportBuilderField.CalculationMode == 0 || this.ReportBuilderField.CalculationMode == 3 && this.ReportBuilderField.Tank.Shape == ShapeKind.Zylinder)
+		if (this.RecordField.CalculationMode == 0 || this.RecordField.CalculationMode == 3 && this.RecordField.Tank.Shape == ShapeKind.Zylinder)
 		{
 			if (!this.AlarmQueueField.HasBottomKind())
 			{
@@ -101,7 +101,7 @@ public sealed partial class MainForm : Form
 		}
 		// This tests the stored BottomKind, not the current mode. A cone bottom kept from earlier
 		// input still demands its three dimensions here.
-		if (this.ReportBuilderField.Tank.BottomKind == StateKind.Kegel)
+		if (this.RecordField.Tank.BottomKind == StateKind.Kegel)
 		{
 			if (!this.AlarmQueueField.HasBottomDiameter())
 			{
@@ -122,7 +122,7 @@ public sealed partial class MainForm : Form
 				return false;
 			}
 		}
-		if (this.ReportBuilderField.CalculationMode == 2)
+		if (this.RecordField.CalculationMode == 2)
 		{
 			if (!this.AlarmQueueField.HasPipeMaterial())
 			{
@@ -151,54 +151,54 @@ public sealed partial class MainForm : Form
 		// The offset is cleared first, so any path that does not compute one (incomplete input,
 		// zero mass) leaves 0 rather than a stale value.
 		this.TrendBuffer.SetStartOffset(0.0);
-		if (this.ReportBuilderField.CalculationMode == 0 || this.ReportBuilderField.CalculationMode == 3)
+		if (this.RecordField.CalculationMode == 0 || this.RecordField.CalculationMode == 3)
 		{
 			if (this.AlarmQueueField.HasShape() && this.AlarmQueueField.HasCoatingMaterial() && this.AlarmQueueField.HasHeight() && (this.AlarmQueueField.HasDiameter() || this.AlarmQueueField.HasLength() && this.AlarmQueueField.HasWidth()))
 			{
 				// Only Beton has a nonzero coating factor, so for every other material the masses
 				// and the offset come out as 0.
-				this.ReportBuilderField.Tank.CoatingFactor = 0.0;
-				if (this.ReportBuilderField.Tank.CoatingMaterial == ChannelKind.Beton)
+				this.RecordField.Tank.CoatingFactor = 0.0;
+				if (this.RecordField.Tank.CoatingMaterial == ChannelKind.Beton)
 				{
-					this.ReportBuilderField.Tank.CoatingFactor = 0.1;
+					this.RecordField.Tank.CoatingFactor = 0.1;
 				}
 				// Index 0 is computed from Diameter and index 1 from Length and Width. Any other
 				// index leaves the areas and fields unchanged.
 				if (this.TankShapeSelector.SelectedIndex == 0)
 				{
-					this.ReportBuilderField.Tank.FloorArea = AppUtilities.GetCircleArea(this.ReportBuilderField.Tank.Diameter);
-					this.ReportBuilderField.Tank.WallArea = AppUtilities.GetLateralArea(this.ReportBuilderField.Tank.Diameter, this.ReportBuilderField.Tank.Height);
-					this.TankFloorAreaOutput.Text = this.ReportBuilderField.Tank.FloorArea.ToString("N3");
-					this.TankWallAreaOutput.Text = this.ReportBuilderField.Tank.WallArea.ToString("N3");
+					this.RecordField.Tank.FloorArea = AppUtilities.GetCircleArea(this.RecordField.Tank.Diameter);
+					this.RecordField.Tank.WallArea = AppUtilities.GetLateralArea(this.RecordField.Tank.Diameter, this.RecordField.Tank.Height);
+					this.TankFloorAreaOutput.Text = this.RecordField.Tank.FloorArea.ToString("N3");
+					this.TankWallAreaOutput.Text = this.RecordField.Tank.WallArea.ToString("N3");
 					// Without a bottom kind the floor and wall areas are still shown, but no
 					// totals or offset are computed.
 					if (this.AlarmQueueField.HasBottomKind())
 					{
-						if (this.ReportBuilderField.Tank.BottomKind == StateKind.Kegel && this.AlarmQueueField.HasBottomDiameter() && this.AlarmQueueField.HasBottomLowerDiameter() && this.AlarmQueueField.HasBottomDepth())
+						if (this.RecordField.Tank.BottomKind == StateKind.Kegel && this.AlarmQueueField.HasBottomDiameter() && this.AlarmQueueField.HasBottomLowerDiameter() && this.AlarmQueueField.HasBottomDepth())
 						{
-							this.ReportBuilderField.Tank.BottomArea = AppUtilities.GetArcLength(this.ReportBuilderField.Tank.BottomDiameter, this.ReportBuilderField.Tank.BottomLowerDiameter, this.ReportBuilderField.Tank.BottomDepth, this.ReportBuilderField.Tank.FloorArea);
-							this.ReportBuilderField.WaterSurfaceArea = AppUtilities.GetDiskArea(this.ReportBuilderField.Tank.BottomDiameter);
+							this.RecordField.Tank.BottomArea = AppUtilities.GetArcLength(this.RecordField.Tank.BottomDiameter, this.RecordField.Tank.BottomLowerDiameter, this.RecordField.Tank.BottomDepth, this.RecordField.Tank.FloorArea);
+							this.RecordField.WaterSurfaceArea = AppUtilities.GetDiskArea(this.RecordField.Tank.BottomDiameter);
 							// With a cone bottom, its area joins the total. The water surface is
 							// taken from the bottom's upper diameter, not the floor.
-							this.ReportBuilderField.Tank.TotalArea = this.ReportBuilderField.Tank.FloorArea + this.ReportBuilderField.Tank.WallArea + this.ReportBuilderField.Tank.BottomArea;
-							this.ReportBuilderField.Tank.CoatingMass = this.ReportBuilderField.Tank.TotalArea * this.ReportBuilderField.Tank.CoatingFactor;
-							this.ReportBuilderField.Tank.TotalMass = this.ReportBuilderField.Tank.CoatingMass;
-							this.ReportBuilderField.Tank.TotalFactor = this.ReportBuilderField.Tank.CoatingFactor;
-							this.TankBottomAreaOutput.Text = this.ReportBuilderField.Tank.BottomArea.ToString("N3");
-							this.TankTotalAreaOutput.Text = this.ReportBuilderField.Tank.TotalArea.ToString("N3");
-							this.TankWaterSurfaceAreaOutput.Text = this.ReportBuilderField.WaterSurfaceArea.ToString("N3");
-							this.TankCoatingMassOutput.Text = this.ReportBuilderField.Tank.CoatingMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.CoatingFactor.ToString("N3");
-							this.TankTotalMassOutput.Text = this.ReportBuilderField.Tank.TotalMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.TotalFactor.ToString("N3");
+							this.RecordField.Tank.TotalArea = this.RecordField.Tank.FloorArea + this.RecordField.Tank.WallArea + this.RecordField.Tank.BottomArea;
+							this.RecordField.Tank.CoatingMass = this.RecordField.Tank.TotalArea * this.RecordField.Tank.CoatingFactor;
+							this.RecordField.Tank.TotalMass = this.RecordField.Tank.CoatingMass;
+							this.RecordField.Tank.TotalFactor = this.RecordField.Tank.CoatingFactor;
+							this.TankBottomAreaOutput.Text = this.RecordField.Tank.BottomArea.ToString("N3");
+							this.TankTotalAreaOutput.Text = this.RecordField.Tank.TotalArea.ToString("N3");
+							this.TankWaterSurfaceAreaOutput.Text = this.RecordField.WaterSurfaceArea.ToString("N3");
+							this.TankCoatingMassOutput.Text = this.RecordField.Tank.CoatingMass.ToString("N3") + " кг | " + this.RecordField.Tank.CoatingFactor.ToString("N3");
+							this.TankTotalMassOutput.Text = this.RecordField.Tank.TotalMass.ToString("N3") + " кг | " + this.RecordField.Tank.TotalFactor.ToString("N3");
 							// The cone volume is scaled by 1000 so it can be compared directly
 							// with TotalMass in kilograms. It acts as the mass the bottom can hold
 							// before water rises into the main section.
-							this.TrendBuffer.SetLossRatio(AppUtilities.GetConeVolume(this.ReportBuilderField.Tank.BottomDiameter, this.ReportBuilderField.Tank.BottomLowerDiameter, this.ReportBuilderField.Tank.BottomDepth) * 1000.0);
-							if (this.ReportBuilderField.Tank.TotalMass > 0.0)
+							this.TrendBuffer.SetLossRatio(AppUtilities.GetConeVolume(this.RecordField.Tank.BottomDiameter, this.RecordField.Tank.BottomLowerDiameter, this.RecordField.Tank.BottomDepth) * 1000.0);
+							if (this.RecordField.Tank.TotalMass > 0.0)
 							{
 								// If the cone holds less than the mass, the excess is treated as a
 								// flat layer over the floor area. Otherwise the level is solved
 								// inside the bottom itself.
-								if (this.ReportBuilderField.Tank.TotalMass > this.TrendBuffer.GetLossRatio())
+								if (this.RecordField.Tank.TotalMass > this.TrendBuffer.GetLossRatio())
 								{
 									// The start offset is a water column converted to pressure.
 									// Mass beyond the cone's capacity is spread over the floor
@@ -207,7 +207,7 @@ public sealed partial class MainForm : Form
 									// and kept to two decimals. Example: mass 500, loss ratio 200,
 									// floor 10, depth 0.5 gives (300/1000/10 + 0.5) = 0.53, then
 									// 530 × 0.0980665 = 51.975, shown as 51.98.
-									this.TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(((this.ReportBuilderField.Tank.TotalMass - this.TrendBuffer.GetLossRatio()) / 1000.0 / this.ReportBuilderField.Tank.FloorArea + this.ReportBuilderField.Tank.BottomDepth) * 1000.0 * 0.0980665 * 100.0)) / 100.0);
+									this.TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(((this.RecordField.Tank.TotalMass - this.TrendBuffer.GetLossRatio()) / 1000.0 / this.RecordField.Tank.FloorArea + this.RecordField.Tank.BottomDepth) * 1000.0 * 0.0980665 * 100.0)) / 100.0);
 								}
 								else
 								{
@@ -217,7 +217,7 @@ public sealed partial class MainForm : Form
 									// The whole mass fits inside the cone bottom, so the level is
 									// found by stepping upward until the computed volume reaches
 									// the mass/1000 target, then refining with smaller steps.
-									double targetVolume = this.ReportBuilderField.Tank.TotalMass / 1000.0;
+									double targetVolume = this.RecordField.Tank.TotalMass / 1000.0;
 									double volume = 0.0;
 									double step = 0.01;
 									// The step runs 0.01, 0.005, 0.002, 0.001, 0.0005, 0.0002,
@@ -231,7 +231,7 @@ public sealed partial class MainForm : Form
 											previousVolume = volume;
 											previousLevel = level;
 											level += step;
-											volume = AppUtilities.GetCylinderVolume(this.ReportBuilderField.Tank.BottomDiameter, level) + AppUtilities.GetFrustumVolume(this.ReportBuilderField.Tank.BottomDiameter, this.ReportBuilderField.Tank.BottomLowerDiameter, this.ReportBuilderField.Tank.BottomDepth, level);
+											volume = AppUtilities.GetCylinderVolume(this.RecordField.Tank.BottomDiameter, level) + AppUtilities.GetFrustumVolume(this.RecordField.Tank.BottomDiameter, this.RecordField.Tank.BottomLowerDiameter, this.RecordField.Tank.BottomDepth, level);
 										}
 										// On every coarser step the level and volume drop back to
 										// just below the target so the next, finer step approaches
@@ -263,25 +263,25 @@ public sealed partial class MainForm : Form
 								}
 							}
 						}
-						else if (this.ReportBuilderField.Tank.BottomKind == StateKind.ohne)
+						else if (this.RecordField.Tank.BottomKind == StateKind.ohne)
 						{
 							this.TankBottomAreaOutput.Text = string.Empty;
-							this.ReportBuilderField.Tank.BottomArea = 0.0;
+							this.RecordField.Tank.BottomArea = 0.0;
 							this.TrendBuffer.SetLossRatio(0.0);
-							this.ReportBuilderField.WaterSurfaceArea = this.ReportBuilderField.Tank.FloorArea;
-							this.ReportBuilderField.Tank.TotalArea = this.ReportBuilderField.Tank.FloorArea + this.ReportBuilderField.Tank.WallArea;
-							this.ReportBuilderField.Tank.CoatingMass = this.ReportBuilderField.Tank.TotalArea * this.ReportBuilderField.Tank.CoatingFactor;
-							this.ReportBuilderField.Tank.TotalMass = this.ReportBuilderField.Tank.CoatingMass;
-							this.ReportBuilderField.Tank.TotalFactor = this.ReportBuilderField.Tank.CoatingFactor;
-							this.TankTotalAreaOutput.Text = this.ReportBuilderField.Tank.TotalArea.ToString("N3");
-							this.TankWaterSurfaceAreaOutput.Text = this.ReportBuilderField.WaterSurfaceArea.ToString("N3");
-							this.TankCoatingMassOutput.Text = this.ReportBuilderField.Tank.CoatingMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.CoatingFactor.ToString("N3");
-							this.TankTotalMassOutput.Text = this.ReportBuilderField.Tank.TotalMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.TotalFactor.ToString("N3");
-							if (this.ReportBuilderField.Tank.TotalMass > 0.0)
+							this.RecordField.WaterSurfaceArea = this.RecordField.Tank.FloorArea;
+							this.RecordField.Tank.TotalArea = this.RecordField.Tank.FloorArea + this.RecordField.Tank.WallArea;
+							this.RecordField.Tank.CoatingMass = this.RecordField.Tank.TotalArea * this.RecordField.Tank.CoatingFactor;
+							this.RecordField.Tank.TotalMass = this.RecordField.Tank.CoatingMass;
+							this.RecordField.Tank.TotalFactor = this.RecordField.Tank.CoatingFactor;
+							this.TankTotalAreaOutput.Text = this.RecordField.Tank.TotalArea.ToString("N3");
+							this.TankWaterSurfaceAreaOutput.Text = this.RecordField.WaterSurfaceArea.ToString("N3");
+							this.TankCoatingMassOutput.Text = this.RecordField.Tank.CoatingMass.ToString("N3") + " кг | " + this.RecordField.Tank.CoatingFactor.ToString("N3");
+							this.TankTotalMassOutput.Text = this.RecordField.Tank.TotalMass.ToString("N3") + " кг | " + this.RecordField.Tank.TotalFactor.ToString("N3");
+							if (this.RecordField.Tank.TotalMass > 0.0)
 							{
 								// Example: mass 2, floor 4 gives 0.0005 × 1000 = 0.5, × 0.0980665
 								// = 0.049, rounded to 0.05.
-								this.TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(this.ReportBuilderField.Tank.TotalMass / 1000.0 / this.ReportBuilderField.Tank.FloorArea * 1000.0 * 0.0980665 * 100.0)) / 100.0);
+								this.TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(this.RecordField.Tank.TotalMass / 1000.0 / this.RecordField.Tank.FloorArea * 1000.0 * 0.0980665 * 100.0)) / 100.0);
 							}
 						}
 						else
@@ -296,25 +296,25 @@ public sealed partial class MainForm : Form
 				}
 				else if (this.TankShapeSelector.SelectedIndex == 1)
 				{
-					this.ReportBuilderField.Tank.FloorArea = AppUtilities.GetRectangleArea(this.ReportBuilderField.Tank.Length, this.ReportBuilderField.Tank.Width);
-					this.ReportBuilderField.Tank.WallArea = AppUtilities.GetPerimeterCost(this.ReportBuilderField.Tank.Length, this.ReportBuilderField.Tank.Width, this.ReportBuilderField.Tank.Height);
+					this.RecordField.Tank.FloorArea = AppUtilities.GetRectangleArea(this.RecordField.Tank.Length, this.RecordField.Tank.Width);
+					this.RecordField.Tank.WallArea = AppUtilities.GetPerimeterCost(this.RecordField.Tank.Length, this.RecordField.Tank.Width, this.RecordField.Tank.Height);
 					this.TankBottomAreaOutput.Text = string.Empty;
-					this.ReportBuilderField.Tank.BottomArea = 0.0;
+					this.RecordField.Tank.BottomArea = 0.0;
 					this.TrendBuffer.SetLossRatio(0.0);
-					this.ReportBuilderField.WaterSurfaceArea = this.ReportBuilderField.Tank.FloorArea;
-					this.ReportBuilderField.Tank.TotalArea = this.ReportBuilderField.Tank.FloorArea + this.ReportBuilderField.Tank.WallArea;
-					this.ReportBuilderField.Tank.CoatingMass = this.ReportBuilderField.Tank.TotalArea * this.ReportBuilderField.Tank.CoatingFactor;
-					this.ReportBuilderField.Tank.TotalMass = this.ReportBuilderField.Tank.CoatingMass;
-					this.ReportBuilderField.Tank.TotalFactor = this.ReportBuilderField.Tank.CoatingFactor;
-					this.TankFloorAreaOutput.Text = this.ReportBuilderField.Tank.FloorArea.ToString("N3");
-					this.TankWallAreaOutput.Text = this.ReportBuilderField.Tank.WallArea.ToString("N3");
-					this.TankTotalAreaOutput.Text = this.ReportBuilderField.Tank.TotalArea.ToString("N3");
-					this.TankWaterSurfaceAreaOutput.Text = this.ReportBuilderField.WaterSurfaceArea.ToString("N3");
-					this.TankCoatingMassOutput.Text = this.ReportBuilderField.Tank.CoatingMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.CoatingFactor.ToString("N3");
-					this.TankTotalMassOutput.Text = this.ReportBuilderField.Tank.TotalMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.TotalFactor.ToString("N3");
-					if (this.ReportBuilderField.Tank.TotalMass > 0.0)
+					this.RecordField.WaterSurfaceArea = this.RecordField.Tank.FloorArea;
+					this.RecordField.Tank.TotalArea = this.RecordField.Tank.FloorArea + this.RecordField.Tank.WallArea;
+					this.RecordField.Tank.CoatingMass = this.RecordField.Tank.TotalArea * this.RecordField.Tank.CoatingFactor;
+					this.RecordField.Tank.TotalMass = this.RecordField.Tank.CoatingMass;
+					this.RecordField.Tank.TotalFactor = this.RecordField.Tank.CoatingFactor;
+					this.TankFloorAreaOutput.Text = this.RecordField.Tank.FloorArea.ToString("N3");
+					this.TankWallAreaOutput.Text = this.RecordField.Tank.WallArea.ToString("N3");
+					this.TankTotalAreaOutput.Text = this.RecordField.Tank.TotalArea.ToString("N3");
+					this.TankWaterSurfaceAreaOutput.Text = this.RecordField.WaterSurfaceArea.ToString("N3");
+					this.TankCoatingMassOutput.Text = this.RecordField.Tank.CoatingMass.ToString("N3") + " кг | " + this.RecordField.Tank.CoatingFactor.ToString("N3");
+					this.TankTotalMassOutput.Text = this.RecordField.Tank.TotalMass.ToString("N3") + " кг | " + this.RecordField.Tank.TotalFactor.ToString("N3");
+					if (this.RecordField.Tank.TotalMass > 0.0)
 					{
-						this.TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(this.ReportBuilderField.Tank.TotalMass / 1000.0 / this.ReportBuilderField.Tank.FloorArea * 1000.0 * 0.0980665 * 100.0)) / 100.0);
+						this.TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(this.RecordField.Tank.TotalMass / 1000.0 / this.RecordField.Tank.FloorArea * 1000.0 * 0.0980665 * 100.0)) / 100.0);
 					}
 				}
 			}
@@ -323,7 +323,7 @@ public sealed partial class MainForm : Form
 				// When the Ungiessen coating is set, the results show "-" and "not counted" and
 				// every value is zeroed. BottomKind is forced to ohne so later validation asks for
 				// no cone dimensions.
-				if (!this.AlarmQueueField.HasCoatingMaterial() || this.ReportBuilderField.Tank.CoatingMaterial != ChannelKind.Ungiessen)
+				if (!this.AlarmQueueField.HasCoatingMaterial() || this.RecordField.Tank.CoatingMaterial != ChannelKind.Ungiessen)
 				{
 					this.TankFloorAreaOutput.Text = string.Empty;
 					this.TankWallAreaOutput.Text = string.Empty;
@@ -342,24 +342,24 @@ public sealed partial class MainForm : Form
 					this.TankBottomAreaOutput.Text = "-";
 					this.TankTotalAreaOutput.Text = "-";
 					this.TankWaterSurfaceAreaOutput.Text = "-";
-					this.ReportBuilderField.WaterSurfaceArea = 0.0;
-					this.ReportBuilderField.Tank.TotalArea = 0.0;
-					this.ReportBuilderField.Tank.FloorArea = 0.0;
-					this.ReportBuilderField.Tank.WallArea = 0.0;
-					this.ReportBuilderField.Tank.BottomArea = 0.0;
-					this.ReportBuilderField.Tank.TotalArea = 0.0;
-					this.ReportBuilderField.Tank.TotalMass = 0.0;
-					this.ReportBuilderField.Tank.CoatingMass = 0.0;
-					this.ReportBuilderField.Tank.CoatingFactor = 0.0;
-					this.ReportBuilderField.Tank.TotalMass = 0.0;
-					this.ReportBuilderField.Tank.TotalFactor = 0.0;
-					this.ReportBuilderField.Tank.BottomKind = StateKind.ohne;
+					this.RecordField.WaterSurfaceArea = 0.0;
+					this.RecordField.Tank.TotalArea = 0.0;
+					this.RecordField.Tank.FloorArea = 0.0;
+					this.RecordField.Tank.WallArea = 0.0;
+					this.RecordField.Tank.BottomArea = 0.0;
+					this.RecordField.Tank.TotalArea = 0.0;
+					this.RecordField.Tank.TotalMass = 0.0;
+					this.RecordField.Tank.CoatingMass = 0.0;
+					this.RecordField.Tank.CoatingFactor = 0.0;
+					this.RecordField.Tank.TotalMass = 0.0;
+					this.RecordField.Tank.TotalFactor = 0.0;
+					this.RecordField.Tank.BottomKind = StateKind.ohne;
 					this.TrendBuffer.SetLossRatio(0.0);
 					this.TrendBuffer.SetStartOffset(0.0);
 				}
 			}
 		}
-		else if (this.ReportBuilderField.CalculationMode == 1 || this.ReportBuilderField.CalculationMode == 4)
+		else if (this.RecordField.CalculationMode == 1 || this.RecordField.CalculationMode == 4)
 		{
 			if (this.AlarmQueueField.HasShape())
 			{
@@ -368,10 +368,10 @@ public sealed partial class MainForm : Form
 				{
 					if (this.AlarmQueueField.HasDiameter() && this.AlarmQueueField.HasFillHeight() && this.AlarmQueueField.HasCoatingMaterial())
 					{
-						this.ReportBuilderField.Tank.FloorArea = AppUtilities.GetCircleArea(this.ReportBuilderField.Tank.Diameter);
+						this.RecordField.Tank.FloorArea = AppUtilities.GetCircleArea(this.RecordField.Tank.Diameter);
 						// Modes 1 and 4 take the wall area from the fill height, while modes 0 and
 						// 3 use the full height.
-						this.ReportBuilderField.Tank.WallArea = AppUtilities.GetLateralArea(this.ReportBuilderField.Tank.Diameter, this.ReportBuilderField.Tank.FillHeight);
+						this.RecordField.Tank.WallArea = AppUtilities.GetLateralArea(this.RecordField.Tank.Diameter, this.RecordField.Tank.FillHeight);
 					}
 					else
 					{
@@ -382,8 +382,8 @@ public sealed partial class MainForm : Form
 				{
 					if (this.AlarmQueueField.HasLength() && this.AlarmQueueField.HasWidth() && this.AlarmQueueField.HasFillHeight() && this.AlarmQueueField.HasCoatingMaterial())
 					{
-						this.ReportBuilderField.Tank.FloorArea = AppUtilities.GetRectangleArea(this.ReportBuilderField.Tank.Length, this.ReportBuilderField.Tank.Width);
-						this.ReportBuilderField.Tank.WallArea = AppUtilities.GetPerimeterCost(this.ReportBuilderField.Tank.Length, this.ReportBuilderField.Tank.Width, this.ReportBuilderField.Tank.FillHeight);
+						this.RecordField.Tank.FloorArea = AppUtilities.GetRectangleArea(this.RecordField.Tank.Length, this.RecordField.Tank.Width);
+						this.RecordField.Tank.WallArea = AppUtilities.GetPerimeterCost(this.RecordField.Tank.Length, this.RecordField.Tank.Width, this.RecordField.Tank.FillHeight);
 					}
 					else
 					{
@@ -403,30 +403,30 @@ public sealed partial class MainForm : Form
 				}
 				else
 				{
-					this.ReportBuilderField.Tank.CoatingFactor = 0.0;
-					if (this.ReportBuilderField.Tank.CoatingMaterial == ChannelKind.Beton)
+					this.RecordField.Tank.CoatingFactor = 0.0;
+					if (this.RecordField.Tank.CoatingMaterial == ChannelKind.Beton)
 					{
-						this.ReportBuilderField.Tank.CoatingFactor = 0.1;
+						this.RecordField.Tank.CoatingFactor = 0.1;
 					}
-					this.ReportBuilderField.Tank.TotalArea = this.ReportBuilderField.Tank.FloorArea + this.ReportBuilderField.Tank.WallArea;
-					this.ReportBuilderField.WaterSurfaceArea = this.ReportBuilderField.Tank.FloorArea;
-					this.ReportBuilderField.Tank.CoatingMass = this.ReportBuilderField.Tank.TotalArea * this.ReportBuilderField.Tank.CoatingFactor;
-					this.ReportBuilderField.Tank.TotalMass = this.ReportBuilderField.Tank.CoatingMass;
-					this.ReportBuilderField.Tank.TotalFactor = this.ReportBuilderField.Tank.CoatingFactor;
-					this.TankFloorAreaOutput.Text = this.ReportBuilderField.Tank.FloorArea.ToString("N3");
-					this.TankWallAreaOutput.Text = this.ReportBuilderField.Tank.WallArea.ToString("N3");
-					this.TankTotalAreaOutput.Text = this.ReportBuilderField.Tank.TotalArea.ToString("N3");
-					this.TankWaterSurfaceAreaOutput.Text = this.ReportBuilderField.WaterSurfaceArea.ToString("N3");
-					this.TankCoatingMassOutput.Text = this.ReportBuilderField.Tank.CoatingMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.CoatingFactor.ToString("N3");
-					this.TankTotalMassOutput.Text = this.ReportBuilderField.Tank.TotalMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.TotalFactor.ToString("N3");
-					if (this.ReportBuilderField.Tank.TotalMass > 0.0)
+					this.RecordField.Tank.TotalArea = this.RecordField.Tank.FloorArea + this.RecordField.Tank.WallArea;
+					this.RecordField.WaterSurfaceArea = this.RecordField.Tank.FloorArea;
+					this.RecordField.Tank.CoatingMass = this.RecordField.Tank.TotalArea * this.RecordField.Tank.CoatingFactor;
+					this.RecordField.Tank.TotalMass = this.RecordField.Tank.CoatingMass;
+					this.RecordField.Tank.TotalFactor = this.RecordField.Tank.CoatingFactor;
+					this.TankFloorAreaOutput.Text = this.RecordField.Tank.FloorArea.ToString("N3");
+					this.TankWallAreaOutput.Text = this.RecordField.Tank.WallArea.ToString("N3");
+					this.TankTotalAreaOutput.Text = this.RecordField.Tank.TotalArea.ToString("N3");
+					this.TankWaterSurfaceAreaOutput.Text = this.RecordField.WaterSurfaceArea.ToString("N3");
+					this.TankCoatingMassOutput.Text = this.RecordField.Tank.CoatingMass.ToString("N3") + " кг | " + this.RecordField.Tank.CoatingFactor.ToString("N3");
+					this.TankTotalMassOutput.Text = this.RecordField.Tank.TotalMass.ToString("N3") + " кг | " + this.RecordField.Tank.TotalFactor.ToString("N3");
+					if (this.RecordField.Tank.TotalMass > 0.0)
 					{
-						this.TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(this.ReportBuilderField.Tank.TotalMass / 1000.0 / this.ReportBuilderField.Tank.FloorArea * 1000.0 * 0.0980665 * 100.0)) / 100.0);
+						this.TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(this.RecordField.Tank.TotalMass / 1000.0 / this.RecordField.Tank.FloorArea * 1000.0 * 0.0980665 * 100.0)) / 100.0);
 					}
 				}
 			}
 		}
-		else if (this.ReportBuilderField.CalculationMode == 2)
+		else if (this.RecordField.CalculationMode == 2)
 		{
 			// Without a shape the tank counts as incomplete.
 			bool tankIncomplete = !this.AlarmQueueField.HasShape();
@@ -437,8 +437,8 @@ public sealed partial class MainForm : Form
 				{
 					if (this.AlarmQueueField.HasDiameter() && this.AlarmQueueField.HasFillHeight() && this.AlarmQueueField.HasCoatingMaterial())
 					{
-						this.ReportBuilderField.Tank.FloorArea = AppUtilities.GetCircleArea(this.ReportBuilderField.Tank.Diameter);
-						this.ReportBuilderField.Tank.WallArea = AppUtilities.GetLateralArea(this.ReportBuilderField.Tank.Diameter, this.ReportBuilderField.Tank.FillHeight);
+						this.RecordField.Tank.FloorArea = AppUtilities.GetCircleArea(this.RecordField.Tank.Diameter);
+						this.RecordField.Tank.WallArea = AppUtilities.GetLateralArea(this.RecordField.Tank.Diameter, this.RecordField.Tank.FillHeight);
 					}
 					else
 					{
@@ -449,8 +449,8 @@ public sealed partial class MainForm : Form
 				{
 					if (this.AlarmQueueField.HasLength() && this.AlarmQueueField.HasWidth() && this.AlarmQueueField.HasFillHeight() && this.AlarmQueueField.HasCoatingMaterial())
 					{
-						this.ReportBuilderField.Tank.FloorArea = AppUtilities.GetRectangleArea(this.ReportBuilderField.Tank.Length, this.ReportBuilderField.Tank.Width);
-						this.ReportBuilderField.Tank.WallArea = AppUtilities.GetPerimeterCost(this.ReportBuilderField.Tank.Length, this.ReportBuilderField.Tank.Width, this.ReportBuilderField.Tank.FillHeight);
+						this.RecordField.Tank.FloorArea = AppUtilities.GetRectangleArea(this.RecordField.Tank.Length, this.RecordField.Tank.Width);
+						this.RecordField.Tank.WallArea = AppUtilities.GetPerimeterCost(this.RecordField.Tank.Length, this.RecordField.Tank.Width, this.RecordField.Tank.FillHeight);
 					}
 					else
 					{
@@ -462,7 +462,7 @@ public sealed partial class MainForm : Form
 			{
 				// Pipe diameter is divided by 1000 to put it in the same scale as the pipe length,
 				// e.g. 100 becomes 0.1.
-				this.ReportBuilderField.Tank.PipeArea = AppUtilities.GetLateralArea(this.ReportBuilderField.Tank.PipeDiameter / 1000.0, this.ReportBuilderField.Tank.PipeLength);
+				this.RecordField.Tank.PipeArea = AppUtilities.GetLateralArea(this.RecordField.Tank.PipeDiameter / 1000.0, this.RecordField.Tank.PipeLength);
 			}
 			else
 			{
@@ -488,24 +488,24 @@ public sealed partial class MainForm : Form
 				}
 				// With only the pipe complete, just the pipe area and pipe mass are shown. Totals
 				// and the offset are not computed.
-				this.ReportBuilderField.Tank.PipeFactor = 0.1;
-				this.ReportBuilderField.Tank.PipeMass = this.ReportBuilderField.Tank.PipeArea * this.ReportBuilderField.Tank.PipeFactor;
-				this.TankBottomAreaOutput.Text = this.ReportBuilderField.Tank.PipeArea.ToString("N3");
-				this.TankPipeMassOutput.Text = this.ReportBuilderField.Tank.PipeMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.PipeFactor.ToString("N3");
+				this.RecordField.Tank.PipeFactor = 0.1;
+				this.RecordField.Tank.PipeMass = this.RecordField.Tank.PipeArea * this.RecordField.Tank.PipeFactor;
+				this.TankBottomAreaOutput.Text = this.RecordField.Tank.PipeArea.ToString("N3");
+				this.TankPipeMassOutput.Text = this.RecordField.Tank.PipeMass.ToString("N3") + " кг | " + this.RecordField.Tank.PipeFactor.ToString("N3");
 			}
 			else
 			{
-				this.ReportBuilderField.Tank.CoatingFactor = 0.0;
-				if (this.ReportBuilderField.Tank.CoatingMaterial == ChannelKind.Beton)
+				this.RecordField.Tank.CoatingFactor = 0.0;
+				if (this.RecordField.Tank.CoatingMaterial == ChannelKind.Beton)
 				{
-					this.ReportBuilderField.Tank.CoatingFactor = 0.1;
+					this.RecordField.Tank.CoatingFactor = 0.1;
 				}
-				this.ReportBuilderField.WaterSurfaceArea = this.ReportBuilderField.Tank.FloorArea;
+				this.RecordField.WaterSurfaceArea = this.RecordField.Tank.FloorArea;
 				// The coating mass is computed before the pipe check, so it is stored even when
 				// the pipe is incomplete.
-				this.ReportBuilderField.Tank.CoatingMass = (this.ReportBuilderField.Tank.FloorArea + this.ReportBuilderField.Tank.WallArea) * this.ReportBuilderField.Tank.CoatingFactor;
-				this.TankFloorAreaOutput.Text = this.ReportBuilderField.Tank.FloorArea.ToString("N3");
-				this.TankWallAreaOutput.Text = this.ReportBuilderField.Tank.WallArea.ToString("N3");
+				this.RecordField.Tank.CoatingMass = (this.RecordField.Tank.FloorArea + this.RecordField.Tank.WallArea) * this.RecordField.Tank.CoatingFactor;
+				this.TankFloorAreaOutput.Text = this.RecordField.Tank.FloorArea.ToString("N3");
+				this.TankWallAreaOutput.Text = this.RecordField.Tank.WallArea.ToString("N3");
 				if (pipeIncomplete)
 				{
 					this.TankTotalAreaOutput.Text = string.Empty;
@@ -514,25 +514,25 @@ public sealed partial class MainForm : Form
 					this.TankTotalMassOutput.Text = string.Empty;
 					return;
 				}
-				this.ReportBuilderField.Tank.TotalArea = this.ReportBuilderField.Tank.FloorArea + this.ReportBuilderField.Tank.WallArea + this.ReportBuilderField.Tank.PipeArea;
-				this.ReportBuilderField.Tank.PipeFactor = 0.1;
-				this.ReportBuilderField.Tank.PipeMass = this.ReportBuilderField.Tank.PipeArea * this.ReportBuilderField.Tank.PipeFactor;
-				this.ReportBuilderField.Tank.TotalMass = this.ReportBuilderField.Tank.CoatingMass + this.ReportBuilderField.Tank.PipeMass;
+				this.RecordField.Tank.TotalArea = this.RecordField.Tank.FloorArea + this.RecordField.Tank.WallArea + this.RecordField.Tank.PipeArea;
+				this.RecordField.Tank.PipeFactor = 0.1;
+				this.RecordField.Tank.PipeMass = this.RecordField.Tank.PipeArea * this.RecordField.Tank.PipeFactor;
+				this.RecordField.Tank.TotalMass = this.RecordField.Tank.CoatingMass + this.RecordField.Tank.PipeMass;
 				// Unlike the other modes, the total factor here is an area-weighted average.
 				// Example: 15 m² of coated surface at 0.1 plus 5 m² of pipe at 0.1 gives 2.0 kg
 				// over 20 m², which is 0.1.
-				this.ReportBuilderField.Tank.TotalFactor = this.ReportBuilderField.Tank.TotalMass / this.ReportBuilderField.Tank.TotalArea;
-				this.TankBottomAreaOutput.Text = this.ReportBuilderField.Tank.PipeArea.ToString("N3");
-				this.TankTotalAreaOutput.Text = this.ReportBuilderField.Tank.TotalArea.ToString("N3");
-				this.TankWaterSurfaceAreaOutput.Text = this.ReportBuilderField.WaterSurfaceArea.ToString("N3");
-				this.TankCoatingMassOutput.Text = this.ReportBuilderField.Tank.CoatingMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.CoatingFactor.ToString("N3");
-				this.TankPipeMassOutput.Text = this.ReportBuilderField.Tank.PipeMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.PipeFactor.ToString("N3");
-				this.TankTotalMassOutput.Text = this.ReportBuilderField.Tank.TotalMass.ToString("N3") + " кг | " + this.ReportBuilderField.Tank.TotalFactor.ToString("N3");
-				if (this.ReportBuilderField.Tank.TotalMass > 0.0)
+				this.RecordField.Tank.TotalFactor = this.RecordField.Tank.TotalMass / this.RecordField.Tank.TotalArea;
+				this.TankBottomAreaOutput.Text = this.RecordField.Tank.PipeArea.ToString("N3");
+				this.TankTotalAreaOutput.Text = this.RecordField.Tank.TotalArea.ToString("N3");
+				this.TankWaterSurfaceAreaOutput.Text = this.RecordField.WaterSurfaceArea.ToString("N3");
+				this.TankCoatingMassOutput.Text = this.RecordField.Tank.CoatingMass.ToString("N3") + " кг | " + this.RecordField.Tank.CoatingFactor.ToString("N3");
+				this.TankPipeMassOutput.Text = this.RecordField.Tank.PipeMass.ToString("N3") + " кг | " + this.RecordField.Tank.PipeFactor.ToString("N3");
+				this.TankTotalMassOutput.Text = this.RecordField.Tank.TotalMass.ToString("N3") + " кг | " + this.RecordField.Tank.TotalFactor.ToString("N3");
+				if (this.RecordField.Tank.TotalMass > 0.0)
 				{
 					// The pipe mass raises the offset, but it is still spread over the tank floor
 					// area only.
-					this.TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(this.ReportBuilderField.Tank.TotalMass / 1000.0 / this.ReportBuilderField.Tank.FloorArea * 1000.0 * 0.0980665 * 100.0)) / 100.0);
+					this.TrendBuffer.SetStartOffset(Math.Truncate(Math.Round(this.RecordField.Tank.TotalMass / 1000.0 / this.RecordField.Tank.FloorArea * 1000.0 * 0.0980665 * 100.0)) / 100.0);
 				}
 			}
 		}

@@ -2,7 +2,7 @@ using System;
 
 public sealed class TimestampEventArgs: EventArgs
 {
-	private DateTime _dtTime;
+	private DateTime timestamp;
 
 	/// <summary>
 	/// Stamps local time when the event data is created.
@@ -14,11 +14,11 @@ public sealed class TimestampEventArgs: EventArgs
 
 	public DateTime GetTimestamp()
 	{
-		return _dtTime;
+		return timestamp;
 	}
 
 	internal void SetTimestamp(DateTime value)
 	{
-		_dtTime = value;
+		timestamp = value;
 	}
 }

@@ -69,7 +69,7 @@ public sealed class RunTests
 			// Without a shape an Ungiessen coating counts nothing and drops the bottom.
 			Enter(form, "TankShapeSelector=-1", "TankCoatingMaterialSelector=0");
 			Assert.Equal(new[] { "-", "отсутствует | не учтено" }, Texts(form, "TankTotalAreaOutput", "TankTotalMassOutput"));
-			Assert.Equal(StateKind.ohne, Member<CacheEntry>(form, "ReportBuilderField").Tank.BottomKind);
+			Assert.Equal(StateKind.ohne, Member<CacheEntry>(form, "RecordField").Tank.BottomKind);
 		}
 		// Mode 2's example: 15 m² of tank and 5 m² of pipe at 0.1 give 2.0 kg over 20 m², factor 0.1;
 		// an uncoated tank leaves the pipe's 0.5 kg over the same area.
@@ -84,7 +84,7 @@ public sealed class RunTests
 			MainFormTests.Answer("Yes");
 			MainFormTests.Click(form, "TankCancelButton");
 			MainFormTests.Click(form, "CreateButton");
-			Assert.Equal(15.9154943, Member<CacheEntry>(form, "ReportBuilderField").Tank.PipeLength);
+			Assert.Equal(15.9154943, Member<CacheEntry>(form, "RecordField").Tank.PipeLength);
 		}
 	}
 
@@ -124,7 +124,7 @@ public sealed class RunTests
 			// circle above the cone's 0.15 m, plus the cone's and base's volumes.
 			devices.Write("pressure=1");
 			ProcessingState state = Member<ProcessingState>(form, "TrendBuffer");
-			CacheEntry record = Member<CacheEntry>(form, "ReportBuilderField");
+			CacheEntry record = Member<CacheEntry>(form, "RecordField");
 			Assert.Equal(1000, DeviceFixture.WaitFor(() => devices.Monitor.ReadMeasurement(true).GetLow(), 1000));
 			state.SetActiveItem(Phase.Prüfen);
 			state.SetIsPaused(false);
@@ -179,7 +179,7 @@ public sealed class RunTests
 	{
 		using (MainForm form = Create(kind, 0))
 		{
-			CacheEntry record = Member<CacheEntry>(form, "ReportBuilderField");
+			CacheEntry record = Member<CacheEntry>(form, "RecordField");
 			record.PressureDrop = record.LossVolume = value;
 			if (kind == 0) record.KindADetails.AllowedDrop = limit;
 			if (kind == 1) record.KindBDetails.Limit = limit;
@@ -218,7 +218,7 @@ public sealed class RunTests
 			};
 			// A Leistungspruefung other than Saugend has no settling.
 			Assert.Equal(Phase.Prüfen, click(Phase.Vorbereitung));
-			Member<CacheEntry>(form, "ReportBuilderField").SubType = (int)ScaleMode.Saugend;
+			Member<CacheEntry>(form, "RecordField").SubType = (int)ScaleMode.Saugend;
 			Assert.Equal(Phase.Beruhigung, click(Phase.Vorbereitung));
 			Assert.True(state.GetIsPaused() && !primary.Enabled);
 			Assert.Equal(Phase.Prüfen, click(Phase.Beruhigung));
@@ -229,13 +229,13 @@ public sealed class RunTests
 			Assert.Equal(7, MainFormTests.Page(form));
 			// A removed picture is dropped on saving; with the database closed the save fails and
 			// the form returns to the main page.
-			CacheEntry record = Member<CacheEntry>(form, "ReportBuilderField");
+			CacheEntry record = Member<CacheEntry>(form, "RecordField");
 			record.Images[0].HasImage = true;
 			MainFormTests.Click(form, "RemoveButton");
 			MainFormTests.Click(form, "SaveButton");
 			Assert.True(MainFormTests.Pump(() => MainFormTests.Page(form) == 0));
 			Assert.False(record.Images[0].HasImage);
-			Assert.Null(Member<CacheEntry>(form, "ReportBuilderField"));
+			Assert.Null(Member<CacheEntry>(form, "RecordField"));
 		}
 	}
 
@@ -251,7 +251,7 @@ public sealed class RunTests
 				// The one category the database would list at the form's start.
 				CategoryItem category = new CategoryItem();
 				category.SetName("Tanks");
-				Member<List<CategoryItem>>(form, "PendingItems").Add(category);
+				Member<List<CategoryItem>>(form, "Categories").Add(category);
 				MainFormTests.Find<ComboBox>(form, "ProfileSelector").Items.Add(category.GetName());
 				Enter(form, "PressureTestRatioInput=1.5", "TestPressure=10", "AllowedDrop=0.5");
 				MainFormTests.Click(form, "PressureTestNextButton");
@@ -274,7 +274,7 @@ public sealed class RunTests
 				Assert.True(MainFormTests.Pump(() => state.GetActiveItem() == Phase.Ablassen));
 				Assert.Equal(new[] { "12.3", "00:00", "00:00", "12.3", "0", "0.5" }, Texts(form, "valueLabel", "CalmingTimeLeftLabel", "TestTimeLeftLabel", "LastPressureLabel", "ResultValueLabel", "LimitValueLabel"));
 				Assert.Equal(new[] { Color.Green, Color.Green }, new[] { colour("CurrentValueLabel"), colour("ResultValueLabel") });
-				Assert.Equal(PaperSize.Ok, Member<CacheEntry>(form, "ReportBuilderField").Status);
+				Assert.Equal(PaperSize.Ok, Member<CacheEntry>(form, "RecordField").Status);
 				// Drained to 0 the run ends, and the phase button opens its details.
 				devices.Write("secondary=0");
 				Assert.True(MainFormTests.Pump(() => state.GetActiveItem() == Phase.Ende && primary.Enabled));
